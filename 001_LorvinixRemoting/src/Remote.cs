@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Diagnostics;
 
-using Lorvinix.Mediator;
+using Logos.Mediator;
 
 namespace Lorvinix.Remoting
 {
@@ -24,6 +24,8 @@ namespace Lorvinix.Remoting
         public Dalc DB = null;
 
         public PostaSlovenije PostaSlovenije = null;
+
+        public MikroCop MikroCop = null;
 
         public bool IsCorect = false;
 
@@ -55,6 +57,7 @@ namespace Lorvinix.Remoting
             DB = null;
             im = null;
             PostaSlovenije = null;
+            MikroCop = null;
 
             bool Main = false;
 
@@ -102,6 +105,7 @@ namespace Lorvinix.Remoting
             {
                 DB = new Dalc(im, this);
                 PostaSlovenije = new PostaSlovenije(im, this);
+                MikroCop = new MikroCop(im, this);
             }
             return iu;
         }
@@ -156,6 +160,7 @@ namespace Lorvinix.Remoting
             {
                 DB = new Dalc(im, this);
                 PostaSlovenije = new PostaSlovenije(im, this);
+                MikroCop = new MikroCop(im, this);
             }
             else
             {
@@ -188,6 +193,7 @@ namespace Lorvinix.Remoting
             {
                 DB = new Dalc(im, this);
                 PostaSlovenije = new PostaSlovenije(im, this);
+                MikroCop = new MikroCop(im, this);
             }
             else
             {
@@ -492,6 +498,7 @@ namespace Lorvinix.Remoting
             channelProvider = null;
             secProvider = null;
             PostaSlovenije = null;
+            MikroCop = null;
             GetArgs = null;
             ErrorMessage = null;
         }

@@ -5,6 +5,7 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Http;
 using System.Runtime.Serialization.Formatters;
+using Mediator = Logos.Mediator;
 
 namespace Lorvinix.Remoting.Utils
 {
@@ -49,6 +50,7 @@ namespace Lorvinix.Remoting.Utils
             props["domain"] = domain;
 
             BinaryClientFormatterSinkProvider clientProvider = new BinaryClientFormatterSinkProvider();
+            clientProvider.Next = new MonoResponseSinkProvider();          // Mono: glej MonoResponseSink
 
             BinaryServerFormatterSinkProvider serverProvider = new BinaryServerFormatterSinkProvider();     // ni obvezen
 
@@ -65,7 +67,15 @@ namespace Lorvinix.Remoting.Utils
                 return;
             try
             {
-                ChannelServices.RegisterChannel(channel, true);
+                try
+                {
+                    ChannelServices.RegisterChannel(channel, true);
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono ne zna zavarovati HttpChannel-a; brez registracije bi klici sli skozi privzeti SOAP kanal
+                    ChannelServices.RegisterChannel(channel, false);
+                }
                 RemotingConfiguration.RegisterWellKnownClientType(typeof(Mediator.IMediator), url);
             }
             catch (Exception)

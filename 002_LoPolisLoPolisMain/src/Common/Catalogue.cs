@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Logos_RC.DB;
-using Logos.Utility;
 using Logos.Mediator;
 using System.Windows.Forms;
 using Logos_RC;

@@ -6,7 +6,6 @@ using System.Data;
 using Microsoft.Win32;
 
 using LoPolis.LoPolisMain.Struct;
-using LoPolis.LoPolisMain.Uc.UserInterface;
 using Logos.Mediator.Enums;
 
 namespace LoPolis.LoPolisMain.Common

@@ -35,7 +35,7 @@ namespace LoPolis.LoPolisMain.Struct
         /// Every overload passes its arguments straight to r.DB. Service errors reach the caller
         /// everywhere except Execute(String).
         /// </summary>
-        public Object Scalar(String CommandText, Logos.Mediator.Parameter[] parameters)
+        public Object Scalar(String CommandText, params Logos.Mediator.Parameter[] parameters)
         {
             return r.DB.Scalar(UporabID, z1, z2, CommandText, parameters);
         }
@@ -50,7 +50,7 @@ namespace LoPolis.LoPolisMain.Struct
             return r.DB.Scalar(UporabID, z1, z2, CommandText);
         }
 
-        public int Execute(String CommandText, Logos.Mediator.Parameter[] parameters)
+        public int Execute(String CommandText, params Logos.Mediator.Parameter[] parameters)
         {
             return r.DB.Execute(UporabID, z1, z2, CommandText, parameters);
         }
@@ -105,7 +105,7 @@ namespace LoPolis.LoPolisMain.Struct
             return r.DB.GetDataTable(UporabID, z1, z2, CommandText, parameter, TableName);
         }
 
-        public DataTable GetDataTable(String CommandText, Logos.Mediator.Parameter[] parameters)
+        public DataTable GetDataTable(String CommandText, params Logos.Mediator.Parameter[] parameters)
         {
             return r.DB.GetDataTable(UporabID, z1, z2, CommandText, parameters);
         }

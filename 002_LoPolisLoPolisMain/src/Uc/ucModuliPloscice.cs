@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using Logos.Utility;
 using System.Data;
 
 namespace LoPolis.LoPolisMain.Uc {

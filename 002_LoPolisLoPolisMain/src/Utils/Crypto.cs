@@ -43,7 +43,7 @@ namespace LoPolis.LoPolisMain.Utils
         {
             try
             {
-                return Encrypt(clearText.ToString(), LoPolis.LoPolisMain.Common.cm.ImageInfo(Properties.Resources.LoPolis_1));
+                return Encrypt(clearText.ToString(), LoPolis.LoPolisMain.cm.ImageInfo(Properties.Resources.LoPolis_1));
             }
             catch 
             {
@@ -52,7 +52,7 @@ namespace LoPolis.LoPolisMain.Utils
         }
         public static string Encrypt(string clearText)
         {
-            return Encrypt(clearText, LoPolis.LoPolisMain.Common.cm.ImageInfo(Properties.Resources.LoPolis_1));
+            return Encrypt(clearText, LoPolis.LoPolisMain.cm.ImageInfo(Properties.Resources.LoPolis_1));
 		}
 
         public static void Decrypt(string fileIn, string fileOut, string Password)

@@ -45,26 +45,26 @@ namespace LoPolis.LoPolisMain.Uc.Nastavitve
             if (e.Node.Tag == null)
                 return;
 
-            if (Convert.ToByte(e.Node.Tag) == (byte)NastavitveTreeViewNodeTag.MainWindow)
+            if (Convert.ToByte(e.Node.Tag) == (byte)NastavitveTreeViewNodeTag.OsnovnoOkno)
             {
                 // Prikazi MainWindow nastavitve
                 this.ucOsnovnoOkno.BringToFront();
             }
 
-            if (Convert.ToByte(e.Node.Tag) == (byte)NastavitveTreeViewNodeTag.User)
+            if (Convert.ToByte(e.Node.Tag) == (byte)NastavitveTreeViewNodeTag.Uporabnik)
             {
                 // Prikazi User nastavitve
                 this.ucUporabnik.BringToFront();
             }
 
             // Bank and Stock share one panel, so Fill reloads it for whichever module was picked.
-            if (Convert.ToByte(e.Node.Tag) == (byte)NastavitveTreeViewNodeTag.Bank || Convert.ToByte(e.Node.Tag) == (byte)NastavitveTreeViewNodeTag.Stock)
+            if (Convert.ToByte(e.Node.Tag) == (byte)NastavitveTreeViewNodeTag.ModulBanka || Convert.ToByte(e.Node.Tag) == (byte)NastavitveTreeViewNodeTag.ModulSkladisce)
             {
                 this.ucModulPot.BringToFront();
                 this.ucModulPot.Fill((NastavitveTreeViewNodeTag)Convert.ToByte(e.Node.Tag));
             }
 
-            if (Convert.ToByte(e.Node.Tag) == (byte)NastavitveTreeViewNodeTag.SchoolYear)
+            if (Convert.ToByte(e.Node.Tag) == (byte)NastavitveTreeViewNodeTag.SolskoLeto)
             {
                 // Prikazi SchoolYear nastavitve
                 this.ucSolskoLeto.BringToFront();

@@ -3,8 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Logos.Utility;
-using Logos.Utility.Tools;
 using LoPolis.LoPolisMain.Properties;
 using LoPolis.LoPolisMain.Struct;
 #endregion

@@ -10,7 +10,6 @@ using System.IO;
 using System.Windows.Forms;
 using LoPolis.LoPolisMain;
 using LoPolis.LoPolisMain.Struct;
-using Logos.Utility;
 #endregion
 
 namespace LoPolis.LoPolisMain.Uc.VerzijeModulov {

@@ -1,0 +1,17 @@
+#!/usr/bin/env bash
+# Zgradi resitev in pozene teste pod Mono; na koncu izpise "N passed, N failed".
+set -u
+cd "$(dirname "$0")/.."
+dotnet build LoPolis.sln -c Debug -nologo -v q || exit 1
+export MONO_IOMAP=all
+out=tests/LoPolis.Tests/bin/Debug/net48
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+cp -u "$(dirname "$runner")"/xunit.* "$out"/
+mono "$out/xunit.console.exe" "$out/LoPolis.Tests.dll" -noshadow -xml /tmp/lopolis-tests.xml "$@"
+rc=$?
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+a = ET.parse('/tmp/lopolis-tests.xml').getroot().find('assembly')
+print(f"{a.get('passed')} passed, {int(a.get('failed')) + int(a.get('errors', 0))} failed")
+PY
+exit $rc
