@@ -720,8 +720,8 @@ namespace LoPolis.LoPolisMain
             // dot-ended labels, then 2 to 4 letters or 1 to 3 digits, with an optional closing
             // bracket.
             sb.Append(@"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}");
-            sb.Append(@"\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\");
-            sb.Append(@").)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$");
+            sb.Append(@"\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+");
+            sb.Append(@"\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$");
             Regex pattern = new Regex(sb.ToString());
 
             Boolean retValue = false;

@@ -95,6 +95,15 @@ namespace LoPolis.LoPolisMain.Strings {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        public static string Cancel {
+            get {
+                return ResourceManager.GetString("Cancel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         public static string Change {
             get {
                 return ResourceManager.GetString("Change", resourceCulture);
@@ -134,6 +143,15 @@ namespace LoPolis.LoPolisMain.Strings {
         public static string CloseLoPolis {
             get {
                 return ResourceManager.GetString("CloseLoPolis", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string Confirm {
+            get {
+                return ResourceManager.GetString("Confirm", resourceCulture);
             }
         }
         
@@ -473,6 +491,15 @@ namespace LoPolis.LoPolisMain.Strings {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        public static string MissingComponents {
+            get {
+                return ResourceManager.GetString("MissingComponents", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         public static string Module {
             get {
                 return ResourceManager.GetString("Module", resourceCulture);
@@ -638,6 +665,15 @@ namespace LoPolis.LoPolisMain.Strings {
         public static string Organization {
             get {
                 return ResourceManager.GetString("Organization", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string Password {
+            get {
+                return ResourceManager.GetString("Password", resourceCulture);
             }
         }
         

@@ -95,6 +95,24 @@ namespace LoPolis.LoPolisMain.Strings {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        public static string EnterThePassword {
+            get {
+                return ResourceManager.GetString("EnterThePassword", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string EnterTheUserName {
+            get {
+                return ResourceManager.GetString("EnterTheUserName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         public static string Error {
             get {
                 return ResourceManager.GetString("Error", resourceCulture);

@@ -1,0 +1,119 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using LoPolis.LoPolisMain;
+using LoPolis.LoPolisMain.Common;
+using LoPolis.LoPolisMain.Uc.Mesto;
+using Lorvinix.Remoting;
+using Xunit;
+
+namespace LoPolis.Tests
+{
+    /// <summary>
+    /// Pravila zaganjalnika, na katerih stojijo njegova opravila in ki ne potrebujejo streznika.
+    /// </summary>
+    public class LauncherRulesTests
+    {
+        [Theory]
+        [InlineData("abcde1", "")]
+        [InlineData("šččžž1", "")]
+        [InlineData("ab1", "NewPasswordLessThan6characters")]
+        [InlineData("123456", "NewPasswordDoesNotContainAnyLetters")]
+        [InlineData("abcdefg", "NewPasswordDoesNotContainAnyNumbers")]
+        [InlineData("abc de1", "NewPasswordContainsIllegalCharacters")]
+        public void ValidatePasswordNamesEachBrokenRule(string geslo, string napaka)
+        {
+            string sporocilo = Validation.ValidatePassword(geslo);
+
+            if (napaka == "")
+                Assert.Equal("", sporocilo);
+            else
+                Assert.Equal("- " + LoPolis.LoPolisMain.Strings.Errors.ResourceManager.GetString(napaka) + ".\r\n", sporocilo);
+        }
+
+        [Theory]
+        [InlineData("ana.novak@sola.si", true)]
+        [InlineData("ana@[10.0.0.1]", true)]
+        [InlineData("ana@sola", false)]
+        [InlineData("ana novak@sola.si", false)]
+        [InlineData("", false)]
+        public void ValidateEmail(string naslov, bool veljaven)
+        {
+            Assert.Equal(veljaven, cm.ValidateEmail(naslov));
+        }
+
+        [Fact]
+        public void GetModulIDFromControlTagSplitsModuleAndRight()
+        {
+            Assert.Equal(new[] { "SPO", "SPO_R" }, cm.GetModulIDFromControlTag("SPO;SPO_R;x"));
+            Assert.Equal(new[] { "SPO", "SPO" }, cm.GetModulIDFromControlTag("SPO"));
+            Assert.Equal(new string[2], cm.GetModulIDFromControlTag(null));
+        }
+
+        [Fact]
+        public void LauncherKeyPassesTheLibrarysKeyCheck()
+        {
+            string kljuc = cm.ImageInfo(LoPolis.LoPolisMain.Properties.Resources.LoPolis_1);
+
+            Assert.True(new Remote(new[] { "Start", "LoPolis_1", kljuc }, false).IsCorect);
+            Assert.False(new Remote(new[] { "Start", "LoPolis_1", kljuc + "x" }, false).IsCorect);
+        }
+
+        [Fact]
+        public void UcSchoolYearStepsUpAndDownWithinTheYears()
+        {
+            DataTable leta = new DataTable();
+            leta.Columns.Add("ID", typeof(short));
+            leta.Columns.Add("Name", typeof(string));
+            leta.Rows.Add((short)2022, "2022/23");
+            leta.Rows.Add((short)2023, "2023/24");
+            leta.Rows.Add((short)2024, "2024/25");
+            UcSchoolYear uc = new UcSchoolYear();
+            uc.DataSource = leta;
+            uc.DisplayMember = "Name";
+            uc.ValueMember = "ID";
+            int spremembe = 0;
+            uc.SelectedValueChanged += (s, e) => spremembe++;
+            ToolStripButton gor = Gumb(uc, "tsbUp"), dol = Gumb(uc, "tsbDown");
+
+            gor.PerformClick();
+            gor.PerformClick();
+            Assert.Equal((short)2024, uc.SelectedValue);
+            Assert.False(gor.Enabled);
+
+            dol.PerformClick();
+            dol.PerformClick();
+            Assert.Equal((short)2022, uc.SelectedValue);
+            Assert.False(dol.Enabled);
+            Assert.True(gor.Enabled);
+            Assert.Equal(4, spremembe);
+
+            uc.SelectedValue = (short)2023;
+            Assert.Equal(1, uc.SelectedIndex);
+        }
+
+        [Fact]
+        public void ScanTempMovesTmpFilesIntoTheProgramFolder()
+        {
+            string mapa = Application.StartupPath;
+            string tmp = Path.Combine(mapa, "tmp");
+            Directory.CreateDirectory(tmp);
+            File.WriteAllText(Path.Combine(tmp, "scantemp.txt"), "nova");
+            File.WriteAllText(Path.Combine(mapa, "scantemp.txt"), "stara");
+
+            Assert.True(Updater.ScanTemp());
+
+            Assert.Equal("nova", File.ReadAllText(Path.Combine(mapa, "scantemp.txt")));
+            Assert.Empty(Directory.GetFiles(tmp));
+            Directory.Delete(tmp);
+            Assert.False(Updater.ScanTemp());
+        }
+
+        private static ToolStripButton Gumb(UcSchoolYear uc, string ime)
+        {
+            return (ToolStripButton)typeof(UcSchoolYear).GetField(ime, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(uc);
+        }
+    }
+}
