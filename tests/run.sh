@@ -7,7 +7,7 @@ export MONO_IOMAP=all
 out=tests/LoPolis.Tests/bin/Debug/net48
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 cp -u "$(dirname "$runner")"/xunit.* "$out"/
-mono "$out/xunit.console.exe" "$out/LoPolis.Tests.dll" -noshadow -xml /tmp/lopolis-tests.xml "$@"
+mono "$out/xunit.console.exe" "$out/LoPolis.Tests.exe" -noshadow -xml /tmp/lopolis-tests.xml "$@"
 rc=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace LoPolis.Tests
+{
+    /// <summary>
+    /// Pomocnik testov: scenarij tece v svojem procesu (mono LoPolis.Tests.exe Razred.Metoda), kot bi
+    /// uporabnik zagnal program; okna in sporocila, ki jih program pokaze, izpise in nanje odgovori.
+    /// </summary>
+    public static class Zaslon
+    {
+        public static int Main(string[] args)
+        {
+            int pika = args[0].LastIndexOf('.');
+            MethodInfo scenarij = typeof(Zaslon).Assembly.GetType("LoPolis.Tests." + args[0].Substring(0, pika))
+                .GetMethod(args[0].Substring(pika + 1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            try
+            {
+                scenarij.Invoke(null, null);
+                Console.WriteLine("KONEC");
+                return 0;
+            }
+            catch (TargetInvocationException ex)
+            {
+                Console.WriteLine("NAPAKA " + ex.InnerException);
+                return 1;
+            }
+        }
+
+        /// <summary>
+        /// Pozene scenarij v novem procesu; brezStreznika: v lastnem omreznem imenskem prostoru, kjer
+        /// streznika ni. Vrne, kar je scenarij izpisal.
+        /// </summary>
+        public static string Pozeni(string scenarij, bool brezStreznika = false)
+        {
+            string ukaz = "exec mono \"" + typeof(Zaslon).Assembly.Location + "\" " + scenarij;
+            ProcessStartInfo psi = new ProcessStartInfo("sh", "-c '" + (brezStreznika ? "unshare -n sh -c \"ip link set lo up; " + ukaz.Replace("\"", "") + "\"" : ukaz) + "'");
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            psi.RedirectStandardError = true;
+            using (Process p = Process.Start(psi))
+            {
+                string napake = p.StandardError.ReadToEndAsync().Result;
+                string izpis = p.StandardOutput.ReadToEnd();
+                if (!p.WaitForExit(120000))
+                    p.Kill();
+                return izpis + napake;
+            }
+        }
+
+        private static readonly HashSet<Form> videna = new HashSet<Form>();
+
+        /// <summary>
+        /// Na vsakih 200 ms pregleda odprta okna: novo izpise ("OKNO tip: naslov" ali "SPOROCILO
+        /// naslov: besedilo") in ga izroci odzivu.
+        /// </summary>
+        public static void Odgovarjaj(Action<Form, string> odziv)
+        {
+            Timer t = new Timer();
+            t.Interval = 200;
+            t.Tick += delegate
+            {
+                List<Form> okna = new List<Form>();
+                foreach (Form f in Application.OpenForms)
+                    okna.Add(f);
+                foreach (Form f in okna)
+                {
+                    if (!f.Visible || f.IsDisposed)
+                        continue;
+                    string besedilo = Besedilo(f);
+                    if (videna.Add(f))
+                        Console.WriteLine((JeSporocilo(f) ? "SPOROCILO " + f.Text + ": " : "OKNO " + f.GetType().Name + ": ") + besedilo);
+                    odziv(f, besedilo);
+                }
+            };
+            t.Start();
+        }
+
+        public static bool JeSporocilo(Form f)
+        {
+            return f.GetType().Name == "MessageBoxForm";
+        }
+
+        public static string Besedilo(Form f)
+        {
+            FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return fi != null ? (string)fi.GetValue(f) : f.Text;
+        }
+
+        /// <summary>Klikne gumb z danim besedilom (OK, Yes, No, Cancel pri sporocilih).</summary>
+        public static void Klikni(Form f, string gumb)
+        {
+            foreach (Control c in f.Controls)
+                if (c is Button && c.Text.Replace("&", "") == gumb)
+                {
+                    ((Button)c).PerformClick();
+                    return;
+                }
+        }
+
+        public static T Polje<T>(object o, string ime)
+        {
+            return (T)o.GetType().GetField(ime, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+        }
+
+        /// <summary>Zaganjalnik, kot ga zazene uporabnik.</summary>
+        public static void ZaganjalnikMain(params string[] args)
+        {
+            typeof(LoPolis.LoPolisMain.Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args });
+        }
+    }
+}
