@@ -3,6 +3,7 @@
 set -u
 cd "$(dirname "$0")/.."
 dotnet build LoPolis.sln -c Debug -nologo -v q || exit 1
+bash stubs/start-server.sh || exit 1
 export MONO_IOMAP=all
 out=tests/LoPolis.Tests/bin/Debug/net48
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)

@@ -19,7 +19,7 @@ namespace LoPolis.Tests
 
         static void BrezStreznika()
         {
-            Zaslon.Odgovarjaj((f, besedilo) => Zaslon.Klikni(f, "OK"));
+            Zaslon.Odgovarjaj(Zaslon.Sporocilo("OK"));
             Zaslon.ZaganjalnikMain();
         }
     }

@@ -57,10 +57,12 @@ namespace LoPolis.Tests
 
         /// <summary>
         /// Na vsakih 200 ms pregleda odprta okna: novo izpise ("OKNO tip: naslov" ali "SPOROCILO
-        /// naslov: besedilo") in ga izroci odzivu.
+        /// naslov: besedilo"), nato ga ponudi trenutnemu koraku; korak, ki okno vzame (vrne true),
+        /// je opravljen in na vrsti je naslednji.
         /// </summary>
-        public static void Odgovarjaj(Action<Form, string> odziv)
+        public static void Odgovarjaj(params Func<Form, string, bool>[] koraki)
         {
+            int korak = 0;
             Timer t = new Timer();
             t.Interval = 200;
             t.Tick += delegate
@@ -75,10 +77,49 @@ namespace LoPolis.Tests
                     string besedilo = Besedilo(f);
                     if (videna.Add(f))
                         Console.WriteLine((JeSporocilo(f) ? "SPOROCILO " + f.Text + ": " : "OKNO " + f.GetType().Name + ": ") + besedilo);
-                    odziv(f, besedilo);
+                    if (korak < koraki.Length && koraki[korak](f, besedilo))
+                    {
+                        korak++;
+                        return;
+                    }
                 }
             };
             t.Start();
+        }
+
+        /// <summary>Korak: na sporocilo odgovori z gumbom.</summary>
+        public static Func<Form, string, bool> Sporocilo(string gumb)
+        {
+            return (f, besedilo) =>
+            {
+                if (!JeSporocilo(f))
+                    return false;
+                f.BeginInvoke(new Action(() => Klikni(f, gumb)));
+                return true;
+            };
+        }
+
+        /// <summary>Korak: na oknu tipa T naredi, kar naredi uporabnik.</summary>
+        public static Func<Form, string, bool> Okno<T>(Action<T> akcija) where T : Form
+        {
+            return (f, besedilo) =>
+            {
+                if (!(f is T))
+                    return false;
+                f.BeginInvoke(new Action(() => akcija((T)f)));
+                return true;
+            };
+        }
+
+        /// <summary>Korak: v prijavno okno vpise uporabnika in geslo ter potrdi.</summary>
+        public static Func<Form, string, bool> Prijava(string uporabnik, string geslo)
+        {
+            return Okno<LoPolis.LoPolisMain.frmLogOn>(f =>
+            {
+                Polje<TextBox>(f, "tbUporabnik").Text = uporabnik;
+                Polje<TextBox>(f, "tbGeslo").Text = geslo;
+                Polje<Button>(f, "bPotrdi").PerformClick();
+            });
         }
 
         public static bool JeSporocilo(Form f)
@@ -96,9 +137,9 @@ namespace LoPolis.Tests
         public static void Klikni(Form f, string gumb)
         {
             foreach (Control c in f.Controls)
-                if (c is Button && c.Text.Replace("&", "") == gumb)
+                if (c is ButtonBase && c.Text.Replace("&", "") == gumb)
                 {
-                    ((Button)c).PerformClick();
+                    ((IButtonControl)c).PerformClick();
                     return;
                 }
         }
