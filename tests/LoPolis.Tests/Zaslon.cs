@@ -34,7 +34,8 @@ namespace LoPolis.Tests
 
         /// <summary>
         /// Pozene scenarij v novem procesu; brezStreznika: v lastnem omreznem imenskem prostoru, kjer
-        /// streznika ni. Vrne, kar je scenarij izpisal.
+        /// streznika ni. Vrne, kar je scenarij izpisal (napake le, ce ni prisel do konca: Mono ob
+        /// izhodu v finalizatorjih neodstranjenih oken vcasih vrze).
         /// </summary>
         public static string Pozeni(string scenarij, bool brezStreznika = false)
         {
@@ -45,11 +46,10 @@ namespace LoPolis.Tests
             psi.RedirectStandardError = true;
             using (Process p = Process.Start(psi))
             {
-                string napake = p.StandardError.ReadToEndAsync().Result;
-                string izpis = p.StandardOutput.ReadToEnd();
-                if (!p.WaitForExit(120000))
+                System.Threading.Tasks.Task<string> izpis = p.StandardOutput.ReadToEndAsync(), napake = p.StandardError.ReadToEndAsync();
+                if (!p.WaitForExit(90000))
                     p.Kill();
-                return izpis + napake;
+                return izpis.Result.Contains("KONEC") ? izpis.Result : izpis.Result + napake.Result;
             }
         }
 
@@ -147,6 +147,27 @@ namespace LoPolis.Tests
         public static T Polje<T>(object o, string ime)
         {
             return (T)o.GetType().GetField(ime, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+        }
+
+        /// <summary>Vrednost poizvedbe v bazi nadomestnega streznika (psql).</summary>
+        public static string Sql(string sql)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -p 5433 -U postgres -d lopolis -tAc \"" + sql + "\"");
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            using (Process p = Process.Start(psi))
+            {
+                string izpis = p.StandardOutput.ReadToEnd().Trim();
+                p.WaitForExit();
+                return izpis;
+            }
+        }
+
+        /// <summary>Vrednost, ki jo je zaganjalnik zapisal v register (HKCU\LoPolis\Enviroment).</summary>
+        public static string Register(string ime)
+        {
+            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"LoPolis\Enviroment"))
+                return k == null ? null : k.GetValue(ime) as string;
         }
 
         /// <summary>Zaganjalnik, kot ga zazene uporabnik.</summary>

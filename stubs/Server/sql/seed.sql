@@ -2,7 +2,7 @@
 -- modules of the town map and the toolbar, school years, files, messages and documents.
 -- Dates are computed from current_date, so the seed is the same on any day.
 -- Passwords are held in the form the launcher sends them (its Crypto.Encrypt, Base64); the plain
--- ones are Admin123, Ucitelj123, Napacen123 and Rojstni123, in the order of the users below.
+-- ones are Admin123, "Ucitelj 123" (with a space), Napacen123 and Rojstni123, in the order of the users below.
 SET search_path = dbo, public;
 
 INSERT INTO Ustanova (UstanovaID, Naziv, NazivKrat, UstanovaIDnad, UstanovaVrstaID, LetoTekoce, ModulPravica, MaxSchoolYearInEffectFrom)
@@ -82,7 +82,7 @@ INSERT INTO Uporab (UporabID, UporabniskoIme, Geslo, Ime, Priimek, Spol, Ustanov
 (1, 'admin', 'QP2B2icJxaaoA2Kfu1dxsXPpSwbkGl+6Flw7EwEHdgA=', 'Marija', 'Kovač', 'Ž', 1, 1, 1,
     'SPO;ISK;ADM;LPR;NAP;UPD;SLT;ABO;DLP;KUH;VOB;DNV;SOL;TPR;URN;PRO;UPR;EDC;STA;MAT;POS;TIS;MDS;DOG;NPZ;ZEL;BAN;KAV',
     true, CAST(current_date + 100 - interval '44 years' AS date), 0, NULL, NULL),
-(2, 'ucitelj', 'umhY3U4eqcf1XDxK0m1RWS5gjNwXJIgUGBOjTu0ZfIA=', 'Janez', 'Horvat', 'M', 1, 2, NULL, 'SPO;DNV;TPR;URN',
+(2, 'ucitelj', 'RimqHk3TfVup7JSOAROr41NfQunLPmWg7c6TTfoo5/Q=', 'Janez', 'Horvat', 'M', 1, 2, NULL, 'SPO;DNV;TPR;URN',
     false, CAST(current_date + 200 - interval '51 years' AS date), 0, NULL, NULL),
 (3, 'napacen', 'x48kGYwLiPY3mWgPGboUoCIf4kdHMhxy2kQpkZvChAQ=', 'Petra', 'Zupan', 'Ž', 1, 3, 3, 'SPO;SOL;DNV;SLT',
     false, CAST(current_date + 300 - interval '29 years' AS date), 0, NULL, NULL),
