@@ -6,13 +6,13 @@ dotnet build LoPolis.sln -c Debug -nologo -v q || exit 1
 bash stubs/start-server.sh || exit 1
 export MONO_IOMAP=all
 out=tests/LoPolis.Tests/bin/Debug/net48
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 cp -u "$(dirname "$runner")"/xunit.* "$out"/
-mono "$out/xunit.console.exe" "$out/LoPolis.Tests.exe" -noshadow -xml /tmp/lopolis-tests.xml "$@"
+mono "$out/xunit.console.exe" "$out/LoPolis.Tests.exe" -noshadow -xml "$out/tests.xml" "$@"
 rc=$?
-python3 - <<'PY'
-import xml.etree.ElementTree as ET
-a = ET.parse('/tmp/lopolis-tests.xml').getroot().find('assembly')
+python3 - "$out/tests.xml" <<'PY'
+import sys, xml.etree.ElementTree as ET
+a = ET.parse(sys.argv[1]).getroot().find('assembly')
 print(f"{a.get('passed')} passed, {int(a.get('failed')) + int(a.get('errors', 0))} failed")
 PY
 exit $rc
