@@ -348,7 +348,10 @@ namespace Lorvinix.Remoting
 		private bool UserFileSaveToBase(int uporabID, long z1, long z2, string fileName, string fileExtention, long fileSize, byte[] fileData, out int? userFileID, out string errorMessage)
 		{
             _r.RaiseDataTransfer(DataTransferMode.Read);
-			bool rslt = _mediator.UserFileSave(uporabID, z1, z2, fileName, fileExtention, fileSize, fileData, out userFileID, out errorMessage);
+			// Mono defect: an "out int?" loses its value across remoting (the client gets 0), so the contract has "out int"
+			int id;
+			bool rslt = _mediator.UserFileSave(uporabID, z1, z2, fileName, fileExtention, fileSize, fileData, out id, out errorMessage);
+			userFileID = rslt ? id : (int?)null;
             _r.RaiseDataTransfer(DataTransferMode.None);
             return rslt;
         }

@@ -44,7 +44,7 @@ namespace Logos.Mediator
 
         #region Uporabniske datoteke
         bool UserFileLoad(int uporabID, long z1, long z2, int userFileID, out byte[] fileData, out string errorMessage);
-        bool UserFileSave(int uporabID, long z1, long z2, string fileName, string fileExtention, long fileSize, byte[] fileData, out int? userFileID, out string errorMessage);
+        bool UserFileSave(int uporabID, long z1, long z2, string fileName, string fileExtention, long fileSize, byte[] fileData, out int userFileID, out string errorMessage);
         bool UserFileDelete(int uporabID, long z1, long z2, int userFileID, out string errorMessage);
         #endregion
 

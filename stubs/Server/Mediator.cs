@@ -246,9 +246,9 @@ namespace LoPolis.Stub.Server
             return fileData != null;
         }
 
-        public bool UserFileSave(int uporabID, long z1, long z2, string fileName, string fileExtention, long fileSize, byte[] fileData, out int? userFileID, out string errorMessage)
+        public bool UserFileSave(int uporabID, long z1, long z2, string fileName, string fileExtention, long fileSize, byte[] fileData, out int userFileID, out string errorMessage)
         {
-            userFileID = null;
+            userFileID = 0;
             if (fileData == null || string.IsNullOrEmpty(fileName))
             {
                 errorMessage = "Datoteka nima imena ali vsebine.";

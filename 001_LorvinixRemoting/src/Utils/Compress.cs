@@ -54,7 +54,8 @@ namespace Lorvinix.Remoting.Utils
         {
             byte[] rezultat;
 
-            string fileName = "";
+            // vnos mora imeti ime: SharpZipLib (Path.GetPathRoot) prazno ime zavrne, UnZip pa vnos brez imena preskoci
+            string fileName = "datoteka";
 
             using (MemoryStream ms = new MemoryStream())
             {
