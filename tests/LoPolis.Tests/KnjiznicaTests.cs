@@ -67,6 +67,9 @@ namespace LoPolis.Tests
 
             Assert.Equal("True 2 True Osnovna šola Primer", Vrstica(izpis, "R2"));
             Assert.Equal("True 2 True", Vrstica(izpis, "R3"));
+            string[] odjava = Vrstica(izpis, "R2 ODJAVA").Split(' ');
+            Assert.Equal("False", odjava[0]);
+            Assert.Equal("f", Zaslon.Sql("SELECT OdjavilSistem FROM dbo.UporabSeja WHERE Z1 = " + odjava[1] + " AND Odjava IS NOT NULL"));
         }
 
         [Fact]
@@ -130,6 +133,10 @@ namespace LoPolis.Tests
             string geslo = Crypto.Encrypt("Ucitelj 123");
             IUporab p = g.UporabPrijava("ucitelj", geslo, (int)TipLp.WinLogos_);
             Izpisi("R4 PRVI KORAK", p.MsgAction + " " + p.Msg);
+
+            // R2: program dokumentov se odjavi (s tem konca sejo zaganjalnika)
+            d.UporabOdjava(ud.UporabID, ud.Z1, ud.Z2);
+            Izpisi("R2 ODJAVA", new Remote(a, false).IsUserConnected(ud.UporabID, ud.Z1, ud.Z2) + " " + ud.Z1);
             IUporab b = Prijava(g, geslo);
             Izpisi("R4 PRIJAVA", b.MsgAction + " " + b.UporabID + " " + (b.Z1 != cm.up.Z1));
             Izpisi("R4 POVEZAN", g.IsUserConnected(b.UporabID, b.Z1, b.Z2) + " " + g.IsUserConnected(cm.up.UporabID, cm.up.Z1, cm.up.Z2));
@@ -196,11 +203,12 @@ namespace LoPolis.Tests
         }
 
         [Theory]
-        [InlineData("DA", "0")]
-        [InlineData("NE", "1")]
-        public void FailingRowRollsBackOnlyTheChangeWithTransaction(string transakcija, string shranjenih)
+        [InlineData("TABELA DA", "0")]
+        [InlineData("SET DA", "0")]
+        [InlineData("TABELA NE", "1")]
+        public void FailingRowRollsBackTheWholeChangeOnlyWithTransaction(string primer, string shranjenih)
         {
-            Assert.Equal("DataException " + shranjenih, Vrstica(baza.Value, "R5 TRANSAKCIJA " + transakcija));
+            Assert.Equal("DataException " + shranjenih, Vrstica(baza.Value, "R5 TRANSAKCIJA " + primer));
         }
 
         [Fact]
@@ -235,16 +243,22 @@ namespace LoPolis.Tests
             Izpisi("R5 SHEMA", s.TableName + " " + s.Columns.Count + " " + s.Rows.Count);
 
             // druga vrstica krsi tuji kljuc: s transakcijo se ne shrani nic
-            foreach (bool transakcija in new[] { true, false })
+            foreach (string primer in new[] { "TABELA DA", "SET DA", "TABELA NE" })
             {
                 DataTable n = t.Clone();
-                Sporocilo(n, "R5 tx" + transakcija, 3);
-                Sporocilo(n, "R5 tx" + transakcija, 999);
+                Sporocilo(n, "R5 " + primer, 3);
+                Sporocilo(n, "R5 " + primer, 999);
                 string napaka = "";
                 try
                 {
-                    if (transakcija)
+                    DataSet ns = new DataSet();
+                    if (primer == "TABELA DA")
                         db.ExecuteWithTransaction(id, z1, z2, ref n);
+                    else if (primer == "SET DA")
+                    {
+                        ns.Tables.Add(n);
+                        db.ExecuteWithTransaction(id, z1, z2, ref ns);
+                    }
                     else
                         db.Execute(id, z1, z2, ref n);
                 }
@@ -252,7 +266,7 @@ namespace LoPolis.Tests
                 {
                     napaka = ex.GetType().Name;
                 }
-                Izpisi("R5 TRANSAKCIJA " + (transakcija ? "DA" : "NE"), napaka + " " + db.Scalar(id, z1, z2, "SELECT count(*) FROM dbo.Sporocilo WHERE Zadeva = @Z;", new Parameter("@Z", "R5 tx" + transakcija)));
+                Izpisi("R5 TRANSAKCIJA " + primer, napaka + " " + db.Scalar(id, z1, z2, "SELECT count(*) FROM dbo.Sporocilo WHERE Zadeva = @Z;", new Parameter("@Z", "R5 " + primer)));
             }
 
             // postopki: 10 mest @vhod/@izhod in oblika s parametri
