@@ -746,7 +746,9 @@ namespace LoPolis.LoPolisMain
 					try
 					{
 						Process p = new Process();
-						p.StartInfo.FileName = run;
+						// Full path: under Mono (MONO_IOMAP) it turns the "\" separators into "/", else the
+						// started module takes the parent folder as its own and finds no libraries.
+						p.StartInfo.FileName = System.IO.Path.GetFullPath(run);
 						switch (style)
 						{
 							case 0:

@@ -176,7 +176,8 @@ namespace LoPolis.LoPolisMain.Common
 
             cm.FrmSplashScreen.OsveziStatus(Text.Update + " " + (1) + "/" + 1, Text.FileUpload + " " + System.IO.Path.GetFileNameWithoutExtension(filePath));
             Application.DoEvents();
-            Updater.Download(filePath, folderPath, true);
+            // Download adds folderPath itself, so it takes the path without it (as UpdateFiles gives it)
+            Updater.Download(System.Windows.Forms.Application.StartupPath + "\\" + drDatoteka["Datoteka"].ToString(), folderPath, true);
             Application.DoEvents();
 
             cm.FrmSplashScreen.OsveziStatus(100, 100);

@@ -24,7 +24,7 @@ namespace LoPolis.LoPolisMain.Utils
                 using (Stream responseStream = response.GetResponseStream())
                 {
                     // Append adds to whatever already sits at fileDL. FileFolder is joined by
-                    // plain concatenation, so it must end with a path separator.
+                    // plain concatenation: "<dir>\tmp" + "x.zip" downloads to <dir>\tmpx.zip.
                     using (FileStream fileStream = new FileStream(fileDL, FileMode.Append))
                     {
                         // Buffer for read bytes. Set to 1KB
@@ -60,15 +60,17 @@ namespace LoPolis.LoPolisMain.Utils
                 }
 
                 //Delete target file
-                if (File.Exists(fileName))
+                // The target is fileName in the folder of the download (not the current
+                // directory): with FileFolder "<dir>\tmp" that is <dir>, where the caller unzips it.
+                string fileTarget = Path.Combine(Path.GetDirectoryName(fileDL), fileName);
+                if (File.Exists(fileTarget))
                 {
-                    // Removed first because File.Move does not overwrite an existing target. The
-                    // target is fileName without FileFolder.
-                    File.Delete(fileName);
+                    // Removed first because File.Move does not overwrite an existing target.
+                    File.Delete(fileTarget);
                 }
 
                 //Rename file
-                File.Move(fileDL, fileName);
+                File.Move(fileDL, fileTarget);
             }
             catch
             {

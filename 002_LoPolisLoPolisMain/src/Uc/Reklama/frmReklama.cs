@@ -150,7 +150,6 @@ namespace LoPolis.LoPolisMain.Uc.Reklama
 
         private void frmReklama_Load(object sender, EventArgs e)
         {
-            lOpozorilo.Text = Strings.Controls.YouHaveNoRight;
             bPredstavitev.Text = Strings.Controls.ModulePresentation;
             bZapri.Text = Strings.Controls.Close;
         }
