@@ -36,6 +36,7 @@ namespace LoPolis.Tests
                 Assert.True(Trenutna("Urnik.exe", "tmp"));
                 Assert.Equal("stara", File.ReadAllText(Path.Combine(Mapa, "Urnik.exe")));
 
+                // naslednji zagon: ScanTemp prenese tmp v mapo programa, vse je trenutno, nic se ne prenese
                 izpis = Zaslon.Pozeni("ModulTests.Posodobitev");
                 Assert.Contains("OKNO frmMain", izpis);
                 Assert.DoesNotContain("OKNO frmSplashScreen", izpis);
@@ -243,6 +244,7 @@ namespace LoPolis.Tests
                     Zaslon.Polje<Button>(r, "bPredstavitev").PerformClick();
                     r.Close();
                 }),
+                // Mono brez namizja datoteke ne odpre (Process.Start vrze): opozorilo zaganjalnika
                 Zaslon.Sporocilo("OK"),
                 Zaslon.Okno<frmMain>(f => Klikni(Zaslon.Polje<Control>(f, "ucMesto"), "lUprava")),
                 Zaslon.Okno<frmReklama>(r =>
@@ -286,6 +288,7 @@ namespace LoPolis.Tests
                     typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(3, 0) });
                     n.Close();
                 }),
+                // Mono brez namizja datoteke ne odpre (Process.Start vrze): opozorilo zaganjalnika
                 Zaslon.Sporocilo("OK"),
                 Zaslon.Okno<frmMain>(f => f.Close()),
                 Zaslon.Sporocilo("OK"));
