@@ -119,7 +119,8 @@ namespace LoPolis.Stub.Server
         }
 
         /// <summary>The stand-in holds no key to decrypt parm: it takes the second step when the first
-        /// one succeeded for this user in this process a short time ago and parm is not empty.</summary>
+        /// one succeeded for this user in this process a short time ago and parm is not empty (for a
+        /// certificate user: parm is what the launcher sends for his certificate).</summary>
         static IUporab SecondStep(DataRow u, string key, string parm, string pcDomain, string pcName, string pcUser, string ip)
         {
             int id = (int)u["UporabID"];
@@ -133,6 +134,10 @@ namespace LoPolis.Stub.Server
 
             long z1 = RandomNumber(), z2 = RandomNumber();
             bool token = (byte)u["TipPrijaveID"] != 0;
+            // A certificate user sends his certificate encrypted; without a key the stand-in compares
+            // the SHA-256 of what arrives with the one stored for the user's certificate.
+            if (token && !(u["CertifikatPrijava"] is string && Sha256Hex(parm) == (string)u["CertifikatPrijava"]))
+                return Refuse(2, "Napaka pri preverjanju digitalnega potrdila.\n\n\nPodrobnosti:\nDigitalno potrdilo ni potrdilo tega uporabnika.");
             // One live session per user: a new sign-in ends the old one.
             Pg.Execute("UPDATE dbo.UporabSeja SET Odjava = localtimestamp, OdjavilSistem = true WHERE UporabID = @UporabID AND Odjava IS NULL; " +
                        "INSERT INTO dbo.UporabSeja (UporabID, Z1, Z2, PCDomainName, PcName, PCUser, IpLocal, Certifikat) " +
@@ -154,6 +159,12 @@ namespace LoPolis.Stub.Server
                 }
             }
             return up;
+        }
+
+        static string Sha256Hex(string s)
+        {
+            using (SHA256 sha = SHA256.Create())
+                return BitConverter.ToString(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(s))).Replace("-", "").ToLowerInvariant();
         }
 
         public static bool IsLive(int id, long z1, long z2)

@@ -134,6 +134,7 @@ CREATE TABLE dbo.Uporab (
     DatumRojstva date,
     TipPrijaveID dbo.tinyint NOT NULL DEFAULT 0,            -- 0 password; 1, 2, 3 LpPrijavaTip (certificate)
     CertifikatSerijskaStevilka text,                        -- serial numbers, ';'-separated
+    CertifikatPrijava text,                                 -- SHA-256 (hex) of what the launcher sends for that certificate
     ActivateModuleOnLoPolisStart varchar(3) REFERENCES dbo._LoPolisMODUL,
     GesloSpremeniti boolean NOT NULL DEFAULT false,         -- must change the password at the next start
     GesloSpremenjeno timestamp

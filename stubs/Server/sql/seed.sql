@@ -2,15 +2,22 @@
 -- modules of the town map and the toolbar, school years, files, messages and documents.
 -- Dates are computed from current_date, so the seed is the same on any day.
 -- Passwords are held in the form the launcher sends them (its Crypto.Encrypt, Base64); the plain
--- ones are Admin123, "Ucitelj 123" (with a space), Napacen123 and Rojstni123, in the order of the users below.
+-- ones are Admin123, "Ucitelj 123" (with a space), Napacen123 and Rojstni123, in the order of the users below,
+-- then Zeton123 (users 5 and 6), Spremeni123 and Nastavi123 (users 8 and 9).
 SET search_path = dbo, public;
 
 INSERT INTO Ustanova (UstanovaID, Naziv, NazivKrat, UstanovaIDnad, UstanovaVrstaID, LetoTekoce, ModulPravica, MaxSchoolYearInEffectFrom)
 VALUES (1, 'Osnovna šola Primer', 'OŠ Primer', NULL, 89, SchoolYearOf(current_date),
         'SPO;ISK;ADM;LPR;NAP;UPD;SLT;ABO;DLP;KUH;VOB;DNV;SOL;TPR;URN;PRO;PRI;UPR;EDC;STA;MAT;POS;TIS;MDS;DOG;NPZ;ZEL', 30);
 
+-- A second school, only for user 8 (settings and school-year tests change its data).
+INSERT INTO Ustanova (UstanovaID, Naziv, NazivKrat, UstanovaIDnad, UstanovaVrstaID, LetoTekoce, ModulPravica, MaxSchoolYearInEffectFrom)
+VALUES (2, 'Gimnazija Primer', 'Gimnazija Primer', NULL, 2, SchoolYearOf(current_date), 'SPO;SLT;DNV', 0);
+
 INSERT INTO UstanovaSolskoLeto (UstanovaID, SolskoLeto, Ustvarjeno)
-SELECT 1, y, make_date(y, 6, 15) FROM generate_series(SchoolYearOf(current_date) - 3, SchoolYearOf(current_date)) AS y;
+SELECT 1, y, make_date(y, 6, 15) FROM generate_series(SchoolYearOf(current_date) - 3, SchoolYearOf(current_date)) AS y
+UNION ALL
+SELECT 2, y, make_date(y, 6, 15) FROM generate_series(SchoolYearOf(current_date) - 1, SchoolYearOf(current_date)) AS y;
 
 -- ModulTypeID: 0 launcher, 1 program, 2 package, 3 link, 4 tool, 6 instructions.
 INSERT INTO _LoPolisMODUL (ModulID, Ime, KratekOpis, ParentModulID, CheckIfOrganizationHasPermission, CheckIfUserHasPermission, CheckIfUserIsAdministrator, ModulTypeID, TileSort) VALUES
@@ -67,13 +74,20 @@ INSERT INTO MDS_Opis (ModulID, Naziv, Opis) VALUES
 INSERT INTO Person (PersonID, Ime, Priimek, Email) VALUES
 (1, 'Marija', 'Kovač', 'marija.kovac@sola.test'),
 (3, 'Petra', 'Zupan', 'petra.zupan@sola'),                -- not a valid address
-(4, 'Luka', 'Krajnc', 'luka.krajnc@sola.test');
+(4, 'Luka', 'Krajnc', 'luka.krajnc@sola.test'),
+(7, 'Tina', 'Novak', 'tina.novak'),                       -- not a valid address
+(8, 'Nina', 'Kos', 'nina.kos@gimnazija.test');
 
 INSERT INTO Delavec (UstanovaID, DelavecID, Ime, Priimek, Eposta) VALUES
 (1, 1, 'Marija', 'Kovač', 'marija.kovac@sola.test'),
 (1, 2, 'Janez', 'Horvat', 'janez.horvat@sola.test'),
 (1, 3, 'Petra', 'Zupan', 'petra.zupan@sola'),
-(1, 4, 'Luka', 'Krajnc', 'luka.krajnc@sola.test');
+(1, 4, 'Luka', 'Krajnc', 'luka.krajnc@sola.test'),
+(1, 5, 'Ana', 'Golob', 'ana.golob@sola.test'),
+(1, 6, 'Rok', 'Vidmar', 'rok.vidmar@sola.test'),
+(1, 7, 'Tina', 'Novak', 'tina.novak'),
+(2, 8, 'Nina', 'Kos', 'nina.kos@gimnazija.test'),
+(1, 9, 'Maja', 'Rozman', 'maja.rozman@sola.test');
 
 -- 1 administrator; 2 teacher with few rights ("old program": no PersonID); 3 invalid e-mail address;
 -- 4 birthday today (36 years back keeps 29 February). GesloSpremeniti = true forces a password change.
@@ -88,12 +102,29 @@ INSERT INTO Uporab (UporabID, UporabniskoIme, Geslo, Ime, Priimek, Spol, Ustanov
     false, CAST(current_date + 300 - interval '29 years' AS date), 0, NULL, NULL),
 (4, 'slavljenec', 'x/V+PH0rLQnpIuBOQOvl7tspYtCn9hFMxUa8Xc5w5fM=', 'Luka', 'Krajnc', 'M', 1, 4, 4, 'SPO;KUH;ABO',
     false, CAST(current_date - interval '36 years' AS date), 0, NULL, 'SPO');
-SELECT setval(pg_get_serial_sequence('dbo.uporab', 'uporabid'), 4);
+-- 5 and 6 sign in with a certificate (TipPrijaveID 1 software token, 3 CRDOP). CertifikatPrijava is the
+-- SHA-256 of what the launcher sends (its Crypto.Encrypt of the certificate's Base64) for the test
+-- certificate tests/LoPolis.Tests/Potrdila/zeton.cer (serial 5A01C3) for user 5, and for another
+-- certificate for user 6, so user 6 is refused with the test certificate. 7 must change the password
+-- and has an invalid e-mail address; 8 (school 2) changes settings and school years; 9 changes the
+-- password in the settings.
+INSERT INTO Uporab (UporabID, UporabniskoIme, Geslo, Ime, Priimek, Spol, UstanovaID, DelavecID, PersonID, ModulPravica,
+                    Administrator, DatumRojstva, TipPrijaveID, CertifikatSerijskaStevilka, CertifikatPrijava, GesloSpremeniti) VALUES
+(5, 'zeton', 'kPmS/NFy9FYy89/nSmMoY4YNgBNWyL1TcCcdDLM0ZLo=', 'Ana', 'Golob', 'Ž', 1, 5, NULL, 'SPO', false, NULL, 1,
+    '5A01C3;0BAD01', 'ba38a114facb14142df164a57e576bb84553603a0e24b29aaf440305312e6177', false),
+(6, 'zeton2', 'kPmS/NFy9FYy89/nSmMoY4YNgBNWyL1TcCcdDLM0ZLo=', 'Rok', 'Vidmar', 'M', 1, 6, NULL, 'SPO', false, NULL, 3,
+    '5A01C3', '24f87facbb15ed8401e0b2b574faff490dc50be0fadca2742951a759a14ae980', false),
+(7, 'spremeni', 'GyLxjnhPZIt0aKpjen8S+cWL88LWTU52tc4uM/fRLJA=', 'Tina', 'Novak', 'Ž', 1, 7, 7, 'SPO', false, NULL, 0, NULL, NULL, true),
+(8, 'nastavitve', '8ufD9+B4rfAKDD1obudTk4m2iWCkhrTgLRJzIApsMR8=', 'Nina', 'Kos', 'Ž', 2, 8, 8, 'SPO;SLT;DNV', false, NULL, 0, NULL, NULL, false),
+(9, 'geslo', '8ufD9+B4rfAKDD1obudTk4m2iWCkhrTgLRJzIApsMR8=', 'Maja', 'Rozman', 'Ž', 1, 9, NULL, 'SPO', false, NULL, 0, NULL, NULL, false);
+SELECT setval(pg_get_serial_sequence('dbo.uporab', 'uporabid'), 9);
 
 INSERT INTO UserOrganization2 (UserID, OrganizationID, IsAdministrator, SolskoLetoOd, SolskoLetoDo) VALUES
 (1, 1, true, SchoolYearOf(current_date) - 3, NULL),
 (3, 1, false, SchoolYearOf(current_date) - 3, NULL),
-(4, 1, false, SchoolYearOf(current_date) - 1, NULL);
+(4, 1, false, SchoolYearOf(current_date) - 1, NULL),
+(7, 1, false, SchoolYearOf(current_date) - 1, NULL),
+(8, 2, true, SchoolYearOf(current_date) - 1, NULL);
 
 INSERT INTO UserSettings (UserID, MainWindowModulesAsTiles, MainWindowAllowMinimized, MainWindowHideWhenMinimized) VALUES
 (1, false, true, true);
@@ -121,6 +152,7 @@ INSERT INTO _LoPolisDatoteka (DatotekaID, Datoteka, Pot, Izvor) VALUES
 (12, 'Urnik.exe', NULL, 'LoPolis.Modul.exe'),
 (13, 'Kuhinja.exe', NULL, 'LoPolis.Modul.exe'),
 (14, 'Posta.exe', NULL, 'LoPolis.Modul.exe'),
+(15, 'Podpora.exe', NULL, 'LoPolis.Modul.exe'),
 (20, 'Navodila_SPO.html', 'Navodila', NULL),
 (21, 'Navodila_DNV.html', 'Navodila', NULL),
 (22, 'Navodila_SOL.html', 'Navodila', NULL),
@@ -132,6 +164,7 @@ INSERT INTO _LoPolisModulDatoteka (ModulID, DatotekaID, Tip, UstanovaVrstaID) VA
 ('_OS', 1, 1, NULL), ('_OS', 6, 0, NULL),
 ('SPO', 10, 1, NULL),
 ('DNV', 11, 1, NULL), ('URN', 12, 1, NULL), ('KUH', 13, 1, NULL), ('POS', 14, 1, NULL),
+('ODP', 15, 1, NULL),
 ('SPO', 20, 2, NULL), ('DNV', 21, 2, 89), ('SOL', 22, 2, 2),
 ('BAN', 30, 3, NULL), ('KAV', 31, 3, NULL);
 
