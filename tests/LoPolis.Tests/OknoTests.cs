@@ -113,5 +113,173 @@ namespace LoPolis.Tests
                 Zaslon.Okno<frmLogOn>(f => Zaslon.Polje<Button>(f, "bPreklici").PerformClick()));
             Zaslon.ZaganjalnikMain();
         }
+
+        // L11, L12 ------------------------------------------------------------------------------------
+
+        /// <summary>
+        /// Povezave (mailto:, http:) zaganjalnik preda namizju (cm.StartProcces); Mono 6.8 jih ne
+        /// odpre (Win32Exception, tudi z xdg-open v PATH), zato zaganjalnik pokaze svojo napako.
+        /// osk.exe Windows: napako zaganjalnik molce izpusti. Oddaljena pomoc je modul ODP.
+        /// </summary>
+        [Fact]
+        public void HelpMenuItemsHandLinksToTheDesktopStartRemoteAssistanceAndShowAbout()
+        {
+            string izpis = Zaslon.Pozeni("OknoTests.Pomoc");
+
+            Assert.Equal(3, izpis.Split(new[] { "SPOROCILO " + Errors.Warning + ": " + Errors.ErrorOccurred }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("TIPKOVNICA brez sporocila", izpis);
+            Assert.Matches("MODUL Podpora.exe 2 [0-9]+ [0-9]+", izpis);
+            Assert.Contains("OKNO frmOprogramu: " + Controls.AboutTheProgram, izpis);
+            Assert.EndsWith("KONEC", izpis.Trim());
+        }
+
+        static void Pomoc()
+        {
+            Zaslon.Odgovarjaj(Koraki(
+                Zaslon.Sporocilo("Cancel"),
+                Zaslon.Okno<frmMain>(f =>
+                {
+                    foreach (string ime in new[] { "tsmiPodpora_Mail", "tsmiPodpora_SpletnaStran", "tsmiLoPolis" })
+                        Zaslon.Polje<ToolStripItem>(f, ime).PerformClick();
+                    int okna = Application.OpenForms.Count;
+                    Zaslon.Polje<ToolStripItem>(f, "tsmiTipkovnica").PerformClick();
+                    Izpisi("TIPKOVNICA", Application.OpenForms.Count == okna ? "brez sporocila" : "sporocilo");
+                    Zaslon.Polje<ToolStripItem>(f, "tsmiPodpora_OddaljenaPomoc").PerformClick();
+                    Process modul = Zaslon.Polje<List<Process>>(f, "ZagnaniModuli")[0];
+                    Izpisi("MODUL", Path.GetFileName(modul.StartInfo.FileName) + " " + modul.StartInfo.Arguments + "");
+                    modul.Kill();
+                    Pocakaj(1000);
+                    Zaslon.Polje<ToolStripItem>(f, "tsmiAbout").PerformClick();
+                }),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Oprogramu.frmOprogramu>(f => f.Close()),
+                Zapri()));
+            Zaslon.ZaganjalnikMain("ucitelj", "Ucitelj@⅞123", "2", "x");
+        }
+
+        static void Pocakaj(int ms)
+        {
+            Stopwatch s = Stopwatch.StartNew();
+            while (s.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        // L17 -----------------------------------------------------------------------------------------
+
+        /// <summary>
+        /// Mono pomanjsa okno prek upravitelja oken (XIconifyWindow); Xvfb ga nima, zato WindowState
+        /// ostane Normal in frmMain_Resize (skrij v vrstico + balon) se ne zgodi.
+        /// </summary>
+        [Fact]
+        public void MinimisingHidesToTheTrayAndTheTrayRestoresTogglesAndCloses()
+        {
+            string izpis = Zaslon.Pozeni("OknoTests.Vrstica");
+
+            Assert.Contains("DVOKLIK vidno True Normal", izpis);
+            Assert.Contains("MENI vidno True Normal", izpis);
+            Assert.Contains("BREZ SKRIVANJA kljukica False False vidno True", izpis);
+            Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Controls.DoYouWantToExitApplication, izpis);
+            Assert.EndsWith("KONEC", izpis.Trim());
+        }
+
+        static void Vrstica()
+        {
+            Zaslon.Odgovarjaj(
+                Zaslon.Sporocilo("Cancel"),
+                Zaslon.Okno<frmMain>(f =>
+                {
+                    f.WindowState = FormWindowState.Minimized;
+                    Poklici(f, "ni_DoubleClick");
+                    Izpisi("DVOKLIK", "vidno " + f.Visible + " " + f.WindowState);
+                    f.WindowState = FormWindowState.Minimized;
+                    Zaslon.Polje<ToolStripItem>(f, "cmiShowMainForm").PerformClick();
+                    Izpisi("MENI", "vidno " + f.Visible + " " + f.WindowState);
+                    ToolStripMenuItem skrij = Zaslon.Polje<ToolStripMenuItem>(f, "cmiHideWhenMinimized");
+                    skrij.PerformClick();
+                    f.WindowState = FormWindowState.Minimized;
+                    Izpisi("BREZ SKRIVANJA", "kljukica " + skrij.Checked + " " + f.hideWhenMinimized + " vidno " + f.Visible);
+                    f.WindowState = FormWindowState.Normal;
+                    Zaslon.Polje<ToolStripItem>(f, "cmiCloseForm").PerformClick();
+                }),
+                Zaslon.Sporocilo("OK"));
+            Zaslon.ZaganjalnikMain("ucitelj", "Ucitelj@⅞123", "2", "x");
+        }
+
+        // L12 -----------------------------------------------------------------------------------------
+
+        [Fact]
+        public void AboutShowsTheServersYearAndTheModuleVersions()
+        {
+            string izpis = Zaslon.Pozeni("OknoTests.Oprogramu");
+
+            Assert.Contains("PRAVICE " + Controls.Copyright + " 2002-" + Zaslon.Sql("SELECT extract(year FROM now())") + " " + Controls.AllRightsReserved, izpis);
+            Assert.Contains("LoPolis (LoPolis_1.exe):  " + FileVersionInfo.GetVersionInfo(typeof(cm).Assembly.Location).FileVersion, izpis);
+            Assert.Contains("Lorvinix.Remoting.dll:  ", izpis);
+            Assert.EndsWith("KONEC", izpis.Trim());
+        }
+
+        static void Oprogramu()
+        {
+            Zaslon.Odgovarjaj(Koraki(
+                Zaslon.Sporocilo("Cancel"),
+                Zaslon.Okno<frmMain>(f => Zaslon.Polje<ToolStripItem>(f, "tsbAbout").PerformClick()),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Oprogramu.frmOprogramu>(f =>
+                {
+                    Izpisi("PRAVICE", Zaslon.Polje<Label>(f, "lPravice").Text);
+                    Zaslon.Polje<Button>(f, "btnVerzijeModulov").PerformClick();
+                }),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.VerzijeModulov.frmVerzijeModulov>(f =>
+                {
+                    Izpisi("VERZIJE", Zaslon.Polje<TextBox>(f, "tbVerzijeModulov").Text);
+                    f.Close();
+                }),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Oprogramu.frmOprogramu>(f => f.Close()),
+                Zapri()));
+            Zaslon.ZaganjalnikMain("ucitelj", "Ucitelj@⅞123", "2", "x");
+        }
+
+        // L15 -----------------------------------------------------------------------------------------
+
+        [Fact]
+        public void NewMessagesAreCountedAtStartOnTheTimerAndTheStatusLabelOpensMessages()
+        {
+            string izpis = Zaslon.Pozeni("OknoTests.Sporocila");
+
+            Assert.Contains("SPOROCILO " + Controls.Messages + ": " + Controls.GetMesssage + " 2 " + Controls.NewMessage2 + ".\r\n" + Controls.Or + " ju " + Controls.Read + "?", izpis);
+            Assert.Contains("STATUS True  " + Controls.GetMesssage + " 2 " + Controls.NewMessage2, izpis);
+            Assert.Contains("CASOVNIK 60000 True", izpis);
+            Assert.Contains("OKNO BalloonWindow: " + Controls.GetMesssage + " 3 " + Controls.NewMessage3 + ".\r\n" + Controls.If + " jih" + Controls.ToReadClickOnThisPost + ".", izpis);
+            Assert.Matches("MODUL Sporocila.exe 1 [0-9]+ [0-9]+", izpis);
+            Assert.EndsWith("KONEC", izpis.Trim());
+        }
+
+        static void Sporocila()
+        {
+            Zaslon.Odgovarjaj(Koraki(
+                Zaslon.Sporocilo("Cancel"),
+                Zaslon.Okno<frmMain>(f =>
+                {
+                    ToolStripItem status = Zaslon.Polje<ToolStripItem>(f, "tsslMail");
+                    Izpisi("STATUS", status.Visible + " " + status.Text);
+                    cm.db.Execute("INSERT INTO dbo.Sporocilo (PosiljateljID, PrejemnikID, UstanovaID, Zadeva, Besedilo, Poslano) VALUES (2, 1, 1, 'Nova', 'Nova', GETDATE());");
+                    Timer casovnik = Zaslon.Polje<Timer>(f, "timerSporocila");
+                    Poklici(f, "timerSporocila_Tick");
+                    Izpisi("CASOVNIK", casovnik.Interval + " " + casovnik.Enabled);
+                    cm.db.Execute("UPDATE dbo.Sporocilo SET Prebrano = GETDATE() WHERE Zadeva = 'Nova';");
+                    status.PerformClick();
+                    Process modul = Zaslon.Polje<List<Process>>(f, "ZagnaniModuli")[0];
+                    Izpisi("MODUL", Path.GetFileName(modul.StartInfo.FileName) + " " + modul.StartInfo.Arguments);
+                    modul.Kill();
+                    Pocakaj(1000);
+                    f.Close();
+                }),
+                Zaslon.Sporocilo("OK")));
+            Zaslon.ZaganjalnikMain("admin", "Admin123", "1", "x");
+        }
     }
 }

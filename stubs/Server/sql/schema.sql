@@ -65,7 +65,7 @@ CREATE TABLE dbo.Delavec (
 );
 
 -- Modules ------------------------------------------------------------------------------------------
--- ModulTypeID: 0 the launcher itself (_OS), 1 program, 2 package (pop-up), 3 link, 4 tool, 6 instructions.
+-- ModulTypeID: 0 or 5 the launcher itself (_OS), 1 program, 2 package (pop-up), 3 link, 4 tool, 6 instructions.
 CREATE TABLE dbo._LoPolisMODUL (
     ModulID varchar(3) PRIMARY KEY,
     Ime text NOT NULL,

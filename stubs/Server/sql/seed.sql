@@ -19,9 +19,10 @@ SELECT 1, y, make_date(y, 6, 15) FROM generate_series(SchoolYearOf(current_date)
 UNION ALL
 SELECT 2, y, make_date(y, 6, 15) FROM generate_series(SchoolYearOf(current_date) - 1, SchoolYearOf(current_date)) AS y;
 
--- ModulTypeID: 0 launcher, 1 program, 2 package, 3 link, 4 tool, 6 instructions.
+-- ModulTypeID: 1 program, 2 package, 3 link, 4 tool, 5 the launcher (in the catalogue, so the module
+-- versions list names its exe; no tile), 6 instructions.
 INSERT INTO _LoPolisMODUL (ModulID, Ime, KratekOpis, ParentModulID, CheckIfOrganizationHasPermission, CheckIfUserHasPermission, CheckIfUserIsAdministrator, ModulTypeID, TileSort) VALUES
-('_OS', 'LoPolis', 'Zaganjalnik', NULL, false, false, false, 0, NULL),
+('_OS', 'LoPolis', 'Zaganjalnik', NULL, false, false, false, 5, NULL),
 ('RES', 'Restavracija', 'Prehrana: abonenti, dobavnice, kuhinja in vodenje blaga', NULL, true, true, false, 2, 30),
 ('SOD', 'Šola', 'Dnevnik in šolska evidenca', NULL, true, true, false, 2, 20),
 ('TMP', 'Tempelj', 'Tedenske priprave, urnik in prostori', NULL, true, true, false, 2, 40),
