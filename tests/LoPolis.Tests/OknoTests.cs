@@ -281,5 +281,89 @@ namespace LoPolis.Tests
                 Zaslon.Sporocilo("OK")));
             Zaslon.ZaganjalnikMain("admin", "Admin123", "1", "x");
         }
+
+        // L16, L13 ------------------------------------------------------------------------------------
+
+        static void Geslo(Control uc, string staro, string novo)
+        {
+            Zaslon.Polje<TextBox>(uc, "tbGesloStaro").Text = staro;
+            Zaslon.Polje<TextBox>(uc, "tbGesloNovo").Text = novo;
+            Zaslon.Polje<TextBox>(uc, "tbGesloNovoPonovno").Text = novo;
+            Zaslon.Polje<Button>(uc, "bGesloSpremeni").PerformClick();
+        }
+
+        [Fact]
+        public void StartForcesThePasswordChangeAndAsksForAValidEmail()
+        {
+            string izpis = Zaslon.Pozeni("OknoTests.Zagon");
+
+            Assert.Contains("OKNO frmGeslo: " + Controls.LoPolisSettings, izpis);
+            Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Errors.PasswordIsChanged + ".", izpis);
+            Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Errors.InvalidEmail + ".", izpis);
+            Assert.EndsWith("KONEC", izpis.Trim());
+            Assert.Equal("tina.novak@sola.test", Zaslon.Sql("SELECT Email FROM dbo.Person WHERE PersonID = 7"));
+            Assert.Equal("yQNiBAR0G1qDaAHrTAY6I9pmKGaVUIT9eid0XwmDDgI=|false", Zaslon.Sql("SELECT Geslo || '|' || GesloSpremeniti FROM dbo.Uporab WHERE UporabID = 7"));
+        }
+
+        static void Zagon()
+        {
+            Zaslon.Odgovarjaj(Koraki(
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Geslo.frmGeslo>(f => Geslo(Zaslon.Polje<Control>(f, "ucGeslo"), "Spremeni123", "Novo4567")),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Email.frmEmail>(f =>
+                {
+                    Zaslon.Polje<TextBox>(f, "tbEmail").Text = "tina.novak@sola";
+                    Zaslon.Polje<Button>(f, "bShrani").PerformClick();
+                }),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Email.frmEmail>(f =>
+                {
+                    Zaslon.Polje<TextBox>(f, "tbEmail").Text = "tina.novak@sola.test";
+                    Zaslon.Polje<Button>(f, "bShrani").PerformClick();
+                }),
+                Zapri()));
+            Zaslon.ZaganjalnikMain("spremeni", "Spremeni123", "7", "x");
+        }
+
+        [Fact]
+        public void UserPageRefusesAWrongOldPasswordAndTheNewOneSignsIn()
+        {
+            string izpis = Zaslon.Pozeni("OknoTests.NastavitveGeslo");
+
+            Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Errors.ExistingPasswordIsIncorrect + ".", izpis);
+            Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Errors.PasswordIsChanged + ".", izpis);
+            Assert.Contains("SOLSKO LETO False", izpis);
+            Assert.EndsWith("KONEC", izpis.Trim());
+
+            izpis = Zaslon.Pozeni("OknoTests.NovoGeslo");
+            Assert.Contains("OKNO frmMain", izpis);
+            Assert.EndsWith("KONEC", izpis.Trim());
+        }
+
+        static void NastavitveGeslo()
+        {
+            Zaslon.Odgovarjaj(Koraki(
+                Zaslon.Okno<frmMain>(f => Zaslon.Polje<ToolStripItem>(f, "tsbNastavitve").PerformClick()),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f =>
+                {
+                    TreeView drevo = Zaslon.Polje<TreeView>(f, "tvMain");
+                    Izpisi("SOLSKO LETO", drevo.Nodes.Find("tvnSolskoLeto", false).Length > 0);
+                    drevo.SelectedNode = Zaslon.Polje<TreeNode>(f, "tvnUporabnik");
+                    Geslo(Zaslon.Polje<Control>(Zaslon.Polje<Control>(f, "ucUporabnik"), "ucGeslo"), "Napacno1", "Novo4567");
+                }),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f =>
+                    Geslo(Zaslon.Polje<Control>(Zaslon.Polje<Control>(f, "ucUporabnik"), "ucGeslo"), "Nastavi123", "Novo4567")),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f => f.Close()),
+                Zapri()));
+            Zaslon.ZaganjalnikMain("geslo", "Nastavi123", "9", "x");
+        }
+
+        static void NovoGeslo()
+        {
+            Zaslon.Odgovarjaj(Zapri());
+            Zaslon.ZaganjalnikMain("geslo", "Novo4567", "9", "x");
+        }
     }
 }
