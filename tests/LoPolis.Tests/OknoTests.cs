@@ -29,10 +29,19 @@ namespace LoPolis.Tests
             o.GetType().GetMethod(metoda, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
         }
 
-        /// <summary>Zapre glavno okno in potrdi izhod.</summary>
+        /// <summary>Zapre glavno okno, ko so vsa druga okna zaganjalnika zaprta, in potrdi izhod.</summary>
         static Func<Form, string, bool>[] Zapri()
         {
-            return new[] { Zaslon.Okno<frmMain>(f => f.Close()), Zaslon.Sporocilo("OK") };
+            Func<Form, string, bool> zapri = Zaslon.Okno<frmMain>(f => f.Close());
+            return new[] { (f, besedilo) => SamoGlavno() && zapri(f, besedilo), Zaslon.Sporocilo("OK") };
+        }
+
+        static bool SamoGlavno()
+        {
+            foreach (Form o in Application.OpenForms)
+                if (o.Visible && !(o is frmMain) && (o.GetType().Assembly == typeof(frmMain).Assembly || Zaslon.JeSporocilo(o)))
+                    return false;
+            return true;
         }
 
         static Func<Form, string, bool>[] Koraki(params object[] koraki)
@@ -94,7 +103,7 @@ namespace LoPolis.Tests
 
             Assert.Equal(sprejet, izpis.Contains("OKNO frmMain"));
             Assert.Equal(!sprejet, izpis.Contains("Digitalno potrdilo ni potrdilo tega uporabnika."));
-            Assert.EndsWith("KONEC", izpis.Trim());
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
             Assert.Equal(sprejet ? "ba38a114facb14142df164a57e576bb84553603a0e24b29aaf440305312e6177" : "",
                 Zaslon.Sql("SELECT encode(sha256(convert_to(Certifikat, 'UTF8')), 'hex') FROM dbo.UporabSeja WHERE UporabID = " + (sprejet ? 5 : 6)));
         }
@@ -130,7 +139,7 @@ namespace LoPolis.Tests
             Assert.Contains("TIPKOVNICA brez sporocila", izpis);
             Assert.Matches("MODUL Podpora.exe 2 [0-9]+ [0-9]+", izpis);
             Assert.Contains("OKNO frmOprogramu: " + Controls.AboutTheProgram, izpis);
-            Assert.EndsWith("KONEC", izpis.Trim());
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
         }
 
         static void Pomoc()
@@ -147,7 +156,7 @@ namespace LoPolis.Tests
                     Zaslon.Polje<ToolStripItem>(f, "tsmiPodpora_OddaljenaPomoc").PerformClick();
                     Process modul = Zaslon.Polje<List<Process>>(f, "ZagnaniModuli")[0];
                     Izpisi("MODUL", Path.GetFileName(modul.StartInfo.FileName) + " " + modul.StartInfo.Arguments + "");
-                    modul.Kill();
+                    Ustavi(modul);
                     Pocakaj(1000);
                     Zaslon.Polje<ToolStripItem>(f, "tsmiAbout").PerformClick();
                 }),
@@ -157,6 +166,18 @@ namespace LoPolis.Tests
                 Zaslon.Okno<LoPolis.LoPolisMain.Uc.Oprogramu.frmOprogramu>(f => f.Close()),
                 Zapri()));
             Zaslon.ZaganjalnikMain("ucitelj", "Ucitelj@⅞123", "2", "x");
+        }
+
+        /// <summary>Konca modul, ki ga je zagnal zaganjalnik (ce se ni koncal sam).</summary>
+        static void Ustavi(Process modul)
+        {
+            try
+            {
+                modul.Kill();
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         static void Pocakaj(int ms)
@@ -184,7 +205,7 @@ namespace LoPolis.Tests
             Assert.Contains("MENI vidno True Normal", izpis);
             Assert.Contains("BREZ SKRIVANJA kljukica False False vidno True", izpis);
             Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Controls.DoYouWantToExitApplication, izpis);
-            Assert.EndsWith("KONEC", izpis.Trim());
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
         }
 
         static void Vrstica()
@@ -220,7 +241,7 @@ namespace LoPolis.Tests
             Assert.Contains("PRAVICE " + Controls.Copyright + " 2002-" + Zaslon.Sql("SELECT extract(year FROM now())") + " " + Controls.AllRightsReserved, izpis);
             Assert.Contains("LoPolis (LoPolis_1.exe):  " + FileVersionInfo.GetVersionInfo(typeof(cm).Assembly.Location).FileVersion, izpis);
             Assert.Contains("Lorvinix.Remoting.dll:  ", izpis);
-            Assert.EndsWith("KONEC", izpis.Trim());
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
         }
 
         static void Oprogramu()
@@ -255,7 +276,7 @@ namespace LoPolis.Tests
             Assert.Contains("CASOVNIK 60000 True", izpis);
             Assert.Contains("OKNO BalloonWindow: " + Controls.GetMesssage + " 3 " + Controls.NewMessage3 + ".\r\n" + Controls.If + " jih" + Controls.ToReadClickOnThisPost + ".", izpis);
             Assert.Matches("MODUL Sporocila.exe 1 [0-9]+ [0-9]+", izpis);
-            Assert.EndsWith("KONEC", izpis.Trim());
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
         }
 
         static void Sporocila()
@@ -274,7 +295,7 @@ namespace LoPolis.Tests
                     status.PerformClick();
                     Process modul = Zaslon.Polje<List<Process>>(f, "ZagnaniModuli")[0];
                     Izpisi("MODUL", Path.GetFileName(modul.StartInfo.FileName) + " " + modul.StartInfo.Arguments);
-                    modul.Kill();
+                    Ustavi(modul);
                     Pocakaj(1000);
                     f.Close();
                 }),
@@ -300,7 +321,7 @@ namespace LoPolis.Tests
             Assert.Contains("OKNO frmGeslo: " + Controls.LoPolisSettings, izpis);
             Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Errors.PasswordIsChanged + ".", izpis);
             Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Errors.InvalidEmail + ".", izpis);
-            Assert.EndsWith("KONEC", izpis.Trim());
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
             Assert.Equal("tina.novak@sola.test", Zaslon.Sql("SELECT Email FROM dbo.Person WHERE PersonID = 7"));
             Assert.Equal("yQNiBAR0G1qDaAHrTAY6I9pmKGaVUIT9eid0XwmDDgI=|false", Zaslon.Sql("SELECT Geslo || '|' || GesloSpremeniti FROM dbo.Uporab WHERE UporabID = 7"));
         }
@@ -333,11 +354,11 @@ namespace LoPolis.Tests
             Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Errors.ExistingPasswordIsIncorrect + ".", izpis);
             Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Errors.PasswordIsChanged + ".", izpis);
             Assert.Contains("SOLSKO LETO False", izpis);
-            Assert.EndsWith("KONEC", izpis.Trim());
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
 
             izpis = Zaslon.Pozeni("OknoTests.NovoGeslo");
             Assert.Contains("OKNO frmMain", izpis);
-            Assert.EndsWith("KONEC", izpis.Trim());
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
         }
 
         static void NastavitveGeslo()
@@ -364,6 +385,181 @@ namespace LoPolis.Tests
         {
             Zaslon.Odgovarjaj(Zapri());
             Zaslon.ZaganjalnikMain("geslo", "Novo4567", "9", "x");
+        }
+
+        static string Ye()
+        {
+            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"LoPolis\Nastavitve\OSN"))
+                return k == null ? null : Convert.ToString(k.GetValue("Ye"));
+        }
+
+        [Fact]
+        public void StartWithoutTheLaunchersPrerequisiteShowsItAndCloses()
+        {
+            string izpis = Zaslon.Pozeni("OknoTests.BrezPredpogoja");
+
+            Assert.Contains("OKNO frmPrerequisite", izpis);
+            Assert.DoesNotContain(Controls.DoYouWantToExitApplication, izpis);
+            Assert.Contains("ZAPRTO", izpis);
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
+            Assert.Equal("0", Zaslon.Sql("SELECT count(*) FROM dbo.UporabSeja WHERE UporabID = 2 AND Odjava IS NULL"));
+        }
+
+        static void BrezPredpogoja()
+        {
+            cm.InitializeRemote();
+            LoPolis.LoPolisMain.Enums.MsgAction? id;
+            string msg;
+            cm.Prijava("ucitelj", "Ucitelj 123", true, out id, out msg);
+            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"LoPolis\Enviroment", true))
+                k.DeleteValue("0");
+            Zaslon.Odgovarjaj(Zaslon.Okno<LoPolis.LoPolisMain.Uc.Prerequisite.frmPrerequisite>(f => f.Close()));
+            Application.Run(cm.frmMain = new frmMain());
+            Console.WriteLine("ZAPRTO");
+        }
+
+        [Fact]
+        public void BirthdayGreetingThenTheUsersModuleStartsByItself()
+        {
+            string izpis = Zaslon.Pozeni("OknoTests.RojstniDan");
+
+            Assert.Contains("CESTITKA Luka, " + Controls.AllTheBest + "!", izpis);
+            Assert.Matches("MODUL Sporocila.exe 4 [0-9]+ [0-9]+", izpis);
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
+        }
+
+        static void RojstniDan()
+        {
+            Zaslon.Odgovarjaj(
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.RojstniDan.frmRojstniDan>(f =>
+                {
+                    Izpisi("CESTITKA", Zaslon.Polje<Label>(f, "lBesedilo").Text);
+                    f.Close();
+                }),
+                (okno, besedilo) => okno is frmMain && Zaslon.Polje<List<Process>>(okno, "ZagnaniModuli").Count > 0 && Zaslon.Okno<frmMain>(f =>
+                {
+                    List<Process> moduli = Zaslon.Polje<List<Process>>(f, "ZagnaniModuli");
+                    Izpisi("MODUL", Path.GetFileName(moduli[0].StartInfo.FileName) + " " + moduli[0].StartInfo.Arguments);
+                    Ustavi(moduli[0]);
+                    Pocakaj(1000);
+                    f.Close();
+                })(okno, besedilo),
+                Zaslon.Sporocilo("OK"));
+            Zaslon.ZaganjalnikMain("slavljenec", "Rojstni123", "4", "x");
+        }
+
+        [Fact]
+        public void SettingsAreStoredAndReadBackAtTheNextStart()
+        {
+            string izpis = Zaslon.Pozeni("OknoTests.Nastavitve");
+            Assert.Contains("SOLSKO LETO True", izpis);
+            Assert.Contains("PLOSCICE True", izpis);
+            Assert.Contains("SPOROCILO " + Controls.PathToTheBootFile + " " + Controls.Bank + ": " + Controls.PathToTheFileIsSaved + ".", izpis);
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
+            Assert.Equal("true|false|false", Zaslon.Sql("SELECT MainWindowModulesAsTiles || '|' || MainWindowAllowMinimized || '|' || MainWindowHideWhenMinimized FROM dbo.UserSettings WHERE UserID = 8"));
+
+            izpis = Zaslon.Pozeni("OknoTests.NastavitvePrebrane");
+            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"LoPolis\Splosno", true))
+            {
+                k.DeleteValue("Pot_VascoPoloznice", false);
+                k.DeleteValue("Pot_VodenjeBlaga", false);
+            }
+            Assert.Contains("PREBRANO ploscice True zemljevid False minimiraj False skrij False banka /opt/banka/SOLAW.exe skladisce /opt/vob/VOB.exe", izpis);
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
+        }
+
+        static void Nastavitve()
+        {
+            Zaslon.Odgovarjaj(Koraki(
+                Zaslon.Okno<frmMain>(f => Zaslon.Polje<ToolStripItem>(f, "tsbNastavitve").PerformClick()),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f =>
+                {
+                    TreeView drevo = Zaslon.Polje<TreeView>(f, "tvMain");
+                    Izpisi("SOLSKO LETO", drevo.Nodes.Find("tvnSolskoLeto", false).Length > 0);
+                    Control okno = Zaslon.Polje<Control>(f, "ucOsnovnoOkno");
+                    Zaslon.Polje<RadioButton>(okno, "rbOsnovnoOknoNacinPrikaza_Ploscice").Checked = true;
+                    Zaslon.Polje<RadioButton>(okno, "rbOsnovnoOknoSkrivanje_NE").Checked = true;
+                    Zaslon.Polje<RadioButton>(okno, "rbOsnovnoOknoTaskBar_DA").Checked = true;
+                    Izpisi("PLOSCICE", cm.frmMain.ModulesAsTiles);
+                    drevo.SelectedNode = Zaslon.Polje<TreeNode>(f, "tvnBanka");
+                    Zaslon.Polje<TextBox>(Zaslon.Polje<Control>(f, "ucModulPot"), "tbPot").Text = "/opt/banka/SOLAW.exe";
+                    Zaslon.Polje<Button>(Zaslon.Polje<Control>(f, "ucModulPot"), "bShrani").PerformClick();
+                }),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f =>
+                {
+                    Zaslon.Polje<TreeView>(f, "tvMain").SelectedNode = Zaslon.Polje<TreeNode>(f, "tvnSkladisce");
+                    Zaslon.Polje<TextBox>(Zaslon.Polje<Control>(f, "ucModulPot"), "tbPot").Text = "/opt/vob/VOB.exe";
+                    Zaslon.Polje<Button>(Zaslon.Polje<Control>(f, "ucModulPot"), "bShrani").PerformClick();
+                }),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f => Zaslon.Polje<Button>(f, "bClose").PerformClick()),
+                Zapri()));
+            Zaslon.ZaganjalnikMain("nastavitve", "Nastavi123", "8", "x");
+        }
+
+        static void NastavitvePrebrane()
+        {
+            Zaslon.Odgovarjaj(Koraki(
+                Zaslon.Okno<frmMain>(f => Izpisi("PREBRANO", "ploscice " + Zaslon.Polje<Control>(f, "ucModuliPloscice").Visible + " zemljevid " + Zaslon.Polje<Control>(f, "ucMesto").Visible +
+                    " minimiraj " + f.allowWindowMinimized + " skrij " + f.hideWhenMinimized + " banka " + SettingsManager.BankaPot + " skladisce " + SettingsManager.SkladiscePot)),
+                Zapri()));
+            Zaslon.ZaganjalnikMain("nastavitve", "Nastavi123", "8", "x");
+        }
+
+        // L14 -----------------------------------------------------------------------------------------
+
+        [Fact]
+        public void SchoolYearSelectorAndPageKeepTheChoiceCreateAndRefreshAYearAndSaveTheSetting()
+        {
+            int leto = int.Parse(Zaslon.Sql("SELECT dbo.SchoolYearOf(current_date)"));
+            string izpis = Zaslon.Pozeni("OknoTests.SolskoLeto");
+
+            Assert.Contains("IZBIRNIK True " + (leto - 1) + "/" + (leto % 100) + ";" + leto + "/" + ((leto + 1) % 100) + "; " + leto, izpis);
+            Assert.Contains("NAVZDOL " + (leto - 1), izpis);
+            Assert.Contains("STRAN " + (leto - 1) + "/" + (leto % 100), izpis);
+            Assert.Contains("IZBRANO " + leto + " " + Controls.SchoolYear + ": " + leto + "/" + ((leto + 1) % 100), izpis);
+            Assert.Contains("SPOROCILO " + Errors.Warning + ": Šolsko leto " + (leto + 1) + "/" + ((leto + 2) % 100) + " je ustvarjeno.", izpis);
+            Assert.Contains("SPOROCILO " + Errors.Warning + ": Podatki šolskega leta " + (leto + 1) + "/" + ((leto + 2) % 100) + " so osveženi.", izpis);
+            Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
+            Assert.Equal("15|1", Zaslon.Sql("SELECT MaxSchoolYearInEffectFrom || '|' || (SELECT count(*) FROM dbo.UstanovaSolskoLeto WHERE UstanovaID = 2 AND SolskoLeto = " + (leto + 1) + " AND Osvezeno IS NOT NULL) FROM dbo.Ustanova WHERE UstanovaID = 2"));
+        }
+
+        static void SolskoLeto()
+        {
+            Zaslon.Odgovarjaj(Koraki(
+                Zaslon.Okno<frmMain>(f =>
+                {
+                    LoPolis.LoPolisMain.Uc.Mesto.ToolStripSchoolYear izbirnik = Zaslon.Polje<LoPolis.LoPolisMain.Uc.Mesto.ToolStripSchoolYear>(f, "tscSchoolYear");
+                    string leta = "";
+                    foreach (System.Data.DataRow r in izbirnik.DataSource.Rows)
+                        leta += r["Name"] + ";";
+                    Izpisi("IZBIRNIK", Zaslon.Polje<ToolStripItem>(izbirnik.Control, "tsbDown").Available + " " + leta + " " + izbirnik.SelectedValue);
+                    Zaslon.Polje<ToolStripItem>(izbirnik.Control, "tsbDown").PerformClick();
+                    Izpisi("NAVZDOL", Ye());
+                    Zaslon.Polje<ToolStripItem>(f, "tsbNastavitve").PerformClick();
+                }),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f =>
+                {
+                    Zaslon.Polje<TreeView>(f, "tvMain").SelectedNode = Zaslon.Polje<TreeNode>(f, "tvnSolskoLeto");
+                    Control stran = Zaslon.Polje<Control>(f, "ucSolskoLeto");
+                    ComboBox leto = Zaslon.Polje<ComboBox>(stran, "cbSolskoLeto");
+                    Izpisi("STRAN", leto.Text);
+                    leto.SelectedValue = (short)(cm.CurrentSchoolYear);
+                    Izpisi("IZBRANO", Ye() + " " + Zaslon.Polje<ToolStripItem>(cm.frmMain, "tslSolskoLeto").Text);
+                    Zaslon.Polje<NumericUpDown>(stran, "nudNumberOfDays").Value = 15;
+                    Zaslon.Polje<Button>(stran, "bSaveNewSchoolYearSetting").PerformClick();
+                    Zaslon.Polje<Button>(stran, "bNewSchoolYear").PerformClick();
+                }),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f =>
+                    Zaslon.Polje<Button>(Zaslon.Polje<Control>(f, "ucSolskoLeto"), "bNewSchoolYearRefresh").PerformClick()),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Sporocilo("OK"),
+                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f => f.Close()),
+                Zapri()));
+            Zaslon.ZaganjalnikMain("nastavitve", "Nastavi123", "8", "x");
         }
     }
 }
