@@ -12,8 +12,10 @@ using Xunit;
 namespace LoPolis.Tests
 {
     /// <summary>
-    /// L5, L11–L17, L20: prijava s potrdilom, meni pomoci, o programu, nastavitve, solsko leto,
+    /// L5, L11–L17: prijava s potrdilom, meni pomoci, o programu, nastavitve, solsko leto,
     /// sporocila, preverjanja ob zagonu in ikona v vrstici opravil, vsak scenarij v svojem procesu.
+    /// L20 (en sam zaganjalnik) pod Mono ni preizkusljiv: drug proces Mono se imenuje mono-sgen, zato
+    /// ga GetProcessesByName("LoPolis_1") ne najde; vsak scenarij gre skozi IsMainWindowOpened (false).
     /// </summary>
     public class OknoTests
     {
