@@ -255,13 +255,13 @@ namespace LoPolis.Tests
                 {
                     Izpisi("PRAVICE", Zaslon.Polje<Label>(f, "lPravice").Text);
                     Zaslon.Polje<Button>(f, "btnVerzijeModulov").PerformClick();
+                    f.Close();
                 }),
                 Zaslon.Okno<LoPolis.LoPolisMain.Uc.VerzijeModulov.frmVerzijeModulov>(f =>
                 {
                     Izpisi("VERZIJE", Zaslon.Polje<TextBox>(f, "tbVerzijeModulov").Text);
                     f.Close();
                 }),
-                Zaslon.Okno<LoPolis.LoPolisMain.Uc.Oprogramu.frmOprogramu>(f => f.Close()),
                 Zapri()));
             Zaslon.ZaganjalnikMain("ucitelj", "Ucitelj@⅞123", "2", "x");
         }
