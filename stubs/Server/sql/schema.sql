@@ -65,7 +65,7 @@ CREATE TABLE dbo.Delavec (
 );
 
 -- Modules ------------------------------------------------------------------------------------------
--- ModulTypeID: 0 the launcher itself (_OS), 1 program, 2 package (pop-up), 3 link, 4 tool, 6 instructions.
+-- ModulTypeID: 0 or 5 the launcher itself (_OS), 1 program, 2 package (pop-up), 3 link, 4 tool, 6 instructions.
 CREATE TABLE dbo._LoPolisMODUL (
     ModulID varchar(3) PRIMARY KEY,
     Ime text NOT NULL,
@@ -134,6 +134,7 @@ CREATE TABLE dbo.Uporab (
     DatumRojstva date,
     TipPrijaveID dbo.tinyint NOT NULL DEFAULT 0,            -- 0 password; 1, 2, 3 LpPrijavaTip (certificate)
     CertifikatSerijskaStevilka text,                        -- serial numbers, ';'-separated
+    CertifikatPrijava text,                                 -- SHA-256 (hex) of what the launcher sends for that certificate
     ActivateModuleOnLoPolisStart varchar(3) REFERENCES dbo._LoPolisMODUL,
     GesloSpremeniti boolean NOT NULL DEFAULT false,         -- must change the password at the next start
     GesloSpremenjeno timestamp
