@@ -3,6 +3,8 @@
 set -u
 cd "$(dirname "$0")/.."
 dotnet build LoPolis.sln -c Debug -nologo -v q || exit 1
+# vsak zagon testov z novo bazo (stand-in ob zagonu nalozi shemo in seme)
+bash stubs/stop-server.sh >/dev/null 2>&1
 bash stubs/start-server.sh || exit 1
 export MONO_IOMAP=all
 out=tests/LoPolis.Tests/bin/Debug/net48

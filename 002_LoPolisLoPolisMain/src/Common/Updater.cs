@@ -139,9 +139,7 @@ namespace LoPolis.LoPolisMain.Common
 
                 if (r2 != null && r2.Length > 0)
                 {
-                    // Path.Combine: Mono takes a started program's folder up to the last '/', so a
-                    // '\\' before the file name would leave the module without its libraries.
-                    filePath = (r2[0]["Pot"] != DBNull.Value) ? Path.Combine(System.Windows.Forms.Application.StartupPath, r2[0]["Pot"].ToString(), r2[0]["Naziv"].ToString()) : Path.Combine(System.Windows.Forms.Application.StartupPath, r2[0]["Naziv"].ToString());
+                    filePath = (r2[0]["Pot"] != DBNull.Value) ? System.Windows.Forms.Application.StartupPath + "\\" + r2[0]["Pot"].ToString() + "\\" + r2[0]["Naziv"].ToString() : System.Windows.Forms.Application.StartupPath + "\\" + r2[0]["Naziv"].ToString();
                     if (File.Exists(filePath))
                     {
                         exeFile = filePath;
