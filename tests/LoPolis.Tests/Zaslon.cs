@@ -76,7 +76,13 @@ namespace LoPolis.Tests
                         continue;
                     string besedilo = Besedilo(f);
                     if (videna.Add(f))
+                    {
                         Console.WriteLine((JeSporocilo(f) ? "SPOROCILO " + f.Text + ": " : "OKNO " + f.GetType().Name + ": ") + besedilo);
+                        // Ura zaganjalnika tece naprej tudi, ko glavnega okna ni vec; Mono proza
+                        // casovnike mimo WndProc, zato bi tik na ze zaprto uro ob izhodu obcasno vrgel.
+                        if (f is LoPolis.LoPolisMain.frmMain)
+                            f.FormClosed += delegate { ((Timer)typeof(LoPolis.LoPolisMain.frmMain).Assembly.GetType("LoPolis.LoPolisMain.Ura").GetField("Timer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Stop(); };
+                    }
                     if (korak < koraki.Length && koraki[korak](f, besedilo))
                     {
                         korak++;

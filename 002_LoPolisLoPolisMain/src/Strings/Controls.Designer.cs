@@ -950,15 +950,6 @@ namespace LoPolis.LoPolisMain.Strings {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
-        public static string YouHaveNoRight {
-            get {
-                return ResourceManager.GetString("YouHaveNoRight", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string.
-        /// </summary>
         public static string YouHaveTheFollowingModules {
             get {
                 return ResourceManager.GetString("YouHaveTheFollowingModules", resourceCulture);
