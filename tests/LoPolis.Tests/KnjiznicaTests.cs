@@ -69,7 +69,7 @@ namespace LoPolis.Tests
             Assert.Equal("True 2 True", Vrstica(izpis, "R3"));
             string[] odjava = Vrstica(izpis, "R2 ODJAVA").Split(' ');
             Assert.Equal("False", odjava[0]);
-            Assert.Equal("f", Zaslon.Sql("SELECT OdjavilSistem FROM dbo.UporabSeja WHERE Z1 = " + odjava[1] + " AND Odjava IS NOT NULL"));
+            Assert.Equal("f", Zaslon.Sql("SELECT OdjavilSistem FROM dbo.UporabSeja WHERE Z1 = :'p0' AND Odjava IS NOT NULL", odjava[1]));
         }
 
         [Fact]
@@ -85,8 +85,8 @@ namespace LoPolis.Tests
             Assert.Equal("True False True", Vrstica(izpis, "R4 GESLO"));
             Assert.Equal("False", Vrstica(izpis, "R4 PO ODJAVI"));
             string[] seji = Vrstica(izpis, "R4 SEJI").Split(' ');
-            Assert.Equal("f", Zaslon.Sql("SELECT OdjavilSistem FROM dbo.UporabSeja WHERE Z1 = " + seji[0] + " AND Odjava IS NOT NULL"));
-            Assert.Equal("t", Zaslon.Sql("SELECT OdjavilSistem FROM dbo.UporabSeja WHERE Z1 = " + seji[1] + " AND Odjava IS NOT NULL"));
+            Assert.Equal("f", Zaslon.Sql("SELECT OdjavilSistem FROM dbo.UporabSeja WHERE Z1 = :'p0' AND Odjava IS NOT NULL", seji[0]));
+            Assert.Equal("t", Zaslon.Sql("SELECT OdjavilSistem FROM dbo.UporabSeja WHERE Z1 = :'p0' AND Odjava IS NOT NULL", seji[1]));
         }
 
         [Fact]
@@ -105,60 +105,60 @@ namespace LoPolis.Tests
             StringBuilder nacini = new StringBuilder();
             m.DataTransfer += n => nacini.Append(" " + n);
             IUporab u = m.UporabPrijava(a);
-            Izpisi("R10 UporabPrijava:", nacini);
-            Izpisi("R1", m.IsCorect + " " + u.UporabID + " " + u.Ime + " " + u.Priimek + " " + (m.DB != null) + " " + (m.PostaSlovenije != null) + " " + (m.MikroCop != null));
-            Izpisi("R1 DRUGE STEVILKE", new Remote(new[] { a[0], a[1], (cm.up.Z2 ^ 1).ToString() }, false).IsCorect);
+            Zaslon.Izpisi("R10 UporabPrijava:", nacini);
+            Zaslon.Izpisi("R1", m.IsCorect + " " + u.UporabID + " " + u.Ime + " " + u.Priimek + " " + (m.DB != null) + " " + (m.PostaSlovenije != null) + " " + (m.MikroCop != null));
+            Zaslon.Izpisi("R1 DRUGE STEVILKE", new Remote(new[] { a[0], a[1], (cm.up.Z2 ^ 1).ToString() }, false).IsCorect);
 
             // R1 s pravim programom modula (stubs/Modul) kot otrokom
             string dnevnik = "SELECT count(*) FROM dbo.LogModul WHERE ModulID = 'LoPolis.Modul';";
             object prej = m.DB.Scalar(u.UporabID, u.Z1, u.Z2, dnevnik);
-            Izpisi("R1 MODUL", Modul(a));
-            Izpisi("R1 MODUL DNEVNIK", Convert.ToInt64(m.DB.Scalar(u.UporabID, u.Z1, u.Z2, dnevnik)) - Convert.ToInt64(prej));
-            Izpisi("R1 MODUL DRUGE STEVILKE", Modul(new[] { a[0], a[2], a[1] }).Split(' ')[0]);
+            Zaslon.Izpisi("R1 MODUL", Modul(a));
+            Zaslon.Izpisi("R1 MODUL DNEVNIK", Convert.ToInt64(m.DB.Scalar(u.UporabID, u.Z1, u.Z2, dnevnik)) - Convert.ToInt64(prej));
+            Zaslon.Izpisi("R1 MODUL DRUGE STEVILKE", Modul(new[] { a[0], a[2], a[1] }).Split(' ')[0]);
 
             // R2: program dokumentov (Dokument2.rem na :9009), stiri stevilke
             string[] a4 = { a[0], a[1], a[2], "0" };
             Remote d = new Remote(a4, false, true);
             IUporab ud = d.UporabPrijava(a4);
-            Izpisi("R2", d.IsCorect + " " + ud.UporabID + " " + (ud.Z1 == cm.up.Z1) + " " + d.DB.Scalar(ud.UporabID, ud.Z1, ud.Z2, "SELECT Naziv FROM dbo.Ustanova WHERE UstanovaID = 1;"));
+            Zaslon.Izpisi("R2", d.IsCorect + " " + ud.UporabID + " " + (ud.Z1 == cm.up.Z1) + " " + d.DB.Scalar(ud.UporabID, ud.Z1, ud.Z2, "SELECT Naziv FROM dbo.Ustanova WHERE UstanovaID = 1;"));
 
             // R3: razvojni nacin, stevilke iz registra
             Remote r3 = new Remote(null, true);
             IUporab u3 = r3.UporabPrijava((string[])null);
-            Izpisi("R3", r3.IsCorect + " " + u3.UporabID + " " + (u3.Z1 == cm.up.Z1));
+            Zaslon.Izpisi("R3", r3.IsCorect + " " + u3.UporabID + " " + (u3.Z1 == cm.up.Z1));
 
             // R4: prijava z uporabnikom in geslom (kot jo poslje zaganjalnik), preverjanja, geslo, odjava
             Remote g = new Remote(a, false);
-            Izpisi("R4 POVEZAVA", g.IsConnection());
+            Zaslon.Izpisi("R4 POVEZAVA", g.IsConnection());
             string geslo = Crypto.Encrypt("Ucitelj 123");
             IUporab p = g.UporabPrijava("ucitelj", geslo, (int)TipLp.WinLogos_);
-            Izpisi("R4 PRVI KORAK", p.MsgAction + " " + p.Msg);
+            Zaslon.Izpisi("R4 PRVI KORAK", p.MsgAction + " " + p.Msg);
 
             // R2: program dokumentov se odjavi (s tem konca sejo zaganjalnika)
             d.UporabOdjava(ud.UporabID, ud.Z1, ud.Z2);
-            Izpisi("R2 ODJAVA", new Remote(a, false).IsUserConnected(ud.UporabID, ud.Z1, ud.Z2) + " " + ud.Z1);
+            Zaslon.Izpisi("R2 ODJAVA", new Remote(a, false).IsUserConnected(ud.UporabID, ud.Z1, ud.Z2) + " " + ud.Z1);
             IUporab b = Prijava(g, geslo);
-            Izpisi("R4 PRIJAVA", b.MsgAction + " " + b.UporabID + " " + (b.Z1 != cm.up.Z1));
-            Izpisi("R4 POVEZAN", g.IsUserConnected(b.UporabID, b.Z1, b.Z2) + " " + g.IsUserConnected(cm.up.UporabID, cm.up.Z1, cm.up.Z2));
-            Izpisi("R4 GOST", g.IsGuest(b.UporabID, b.Z1, b.Z2, "k") + " " + (g.IsGuest(cm.up.UporabID, cm.up.Z1, cm.up.Z2, "k") ?? "null"));
+            Zaslon.Izpisi("R4 PRIJAVA", b.MsgAction + " " + b.UporabID + " " + (b.Z1 != cm.up.Z1));
+            Zaslon.Izpisi("R4 POVEZAN", g.IsUserConnected(b.UporabID, b.Z1, b.Z2) + " " + g.IsUserConnected(cm.up.UporabID, cm.up.Z1, cm.up.Z2));
+            Zaslon.Izpisi("R4 GOST", g.IsGuest(b.UporabID, b.Z1, b.Z2, "k") + " " + (g.IsGuest(cm.up.UporabID, cm.up.Z1, cm.up.Z2, "k") ?? "null"));
 
             // R1: stevilke v registru, seja zaganjalnika pa je koncana (nova prijava jo je koncala)
             Remote mrtva = new Remote(a, false);
             IUporab um = mrtva.UporabPrijava(a);
-            Izpisi("R1 SEJA NI ZIVA", mrtva.IsCorect + " " + um.Z1 + " " + (mrtva.DB != null) + " " + um.Msg);
+            Zaslon.Izpisi("R1 SEJA NI ZIVA", mrtva.IsCorect + " " + um.Z1 + " " + (mrtva.DB != null) + " " + um.Msg);
 
             string novo = Crypto.Encrypt("Novo geslo 4");
-            Izpisi("R4 GESLO", g.UporabGeslo(b.UporabID, b.Z1, b.Z2, novo, geslo) + " " + g.UporabGeslo(b.UporabID, b.Z1, b.Z2, novo, geslo)
+            Zaslon.Izpisi("R4 GESLO", g.UporabGeslo(b.UporabID, b.Z1, b.Z2, novo, geslo) + " " + g.UporabGeslo(b.UporabID, b.Z1, b.Z2, novo, geslo)
                 + " " + g.UporabGeslo(b.UporabID, b.Z1, b.Z2, geslo, novo));
             g.UporabOdjava(b.UporabID, b.Z1, b.Z2);
-            Izpisi("R4 PO ODJAVI", new Remote(a, false).IsUserConnected(b.UporabID, b.Z1, b.Z2));
+            Zaslon.Izpisi("R4 PO ODJAVI", new Remote(a, false).IsUserConnected(b.UporabID, b.Z1, b.Z2));
             IUporab c = Prijava(g, geslo);
             g.UporabOdjavaSistem(c.UporabID, c.Z1, c.Z2);
-            Izpisi("R4 SEJI", b.Z1 + " " + c.Z1);
+            Zaslon.Izpisi("R4 SEJI", b.Z1 + " " + c.Z1);
 
             // R1: zaganjalnik se odjavi in pocisti register
             cm.Odjava();
-            Izpisi("R1 PO ODJAVI ZAGANJALNIKA", new Remote(a, false).IsCorect);
+            Zaslon.Izpisi("R1 PO ODJAVI ZAGANJALNIKA", new Remote(a, false).IsCorect);
         }
 
         /// <summary>Prijava v dveh korakih, kot jo naredi zaganjalnik (cm.Prijava), a prek danega Remote.</summary>
@@ -220,7 +220,7 @@ namespace LoPolis.Tests
             Assert.Equal("True True PK 3 1,2,3", Vrstica(izpis, "R6 BAJTI"));
             Assert.Equal("True True False", Vrstica(izpis, "R6 BRISANJE"));
             string[] id = Vrstica(izpis, "R6 ID").Split(' ');
-            Assert.Equal("0", Zaslon.Sql("SELECT count(*) FROM dbo.UserFile WHERE UserFileID IN (" + id[0] + ", " + id[1] + ")"));
+            Assert.Equal("0", Zaslon.Sql("SELECT count(*) FROM dbo.UserFile WHERE UserFileID IN (:'p0', :'p1')", id[0], id[1]));
         }
 
         static void Baza()
@@ -230,17 +230,17 @@ namespace LoPolis.Tests
             int id = u.UporabID;
             long z1 = u.Z1, z2 = u.Z2;
 
-            Izpisi("R5 SCALAR", db.Scalar(id, z1, z2, "SELECT Naziv FROM dbo.Ustanova WHERE UstanovaID = @UstanovaID;", new Parameter("@UstanovaID", SqlDbType.Int, 1)));
+            Zaslon.Izpisi("R5 SCALAR", db.Scalar(id, z1, z2, "SELECT Naziv FROM dbo.Ustanova WHERE UstanovaID = @UstanovaID;", new Parameter("@UstanovaID", SqlDbType.Int, 1)));
             DataTable t = db.GetDataTable(id, z1, z2, "SELECT * FROM dbo.Sporocilo WHERE PosiljateljID = @ID AND 1 = 0;", new Parameter("@ID", id), "dbo.Sporocilo");
-            Izpisi("R5 TABELA", t.TableName + " " + t.Columns.Count + " " + t.Rows.Count);
+            Zaslon.Izpisi("R5 TABELA", t.TableName + " " + t.Columns.Count + " " + t.Rows.Count);
             Sporocilo(t, "R5 a", 3);
-            Izpisi("R5 DODANA", db.Execute(id, z1, z2, ref t) + " " + ((int)t.Rows[0]["SporociloID"] > 0) + " " + t.Rows[0].RowState);
+            Zaslon.Izpisi("R5 DODANA", db.Execute(id, z1, z2, ref t) + " " + ((int)t.Rows[0]["SporociloID"] > 0) + " " + t.Rows[0].RowState);
             DataSet set = new DataSet();
             set.Tables.Add(t);
             t.Rows[0]["Besedilo"] = "spremenjeno";
-            Izpisi("R5 SET", db.Execute(id, z1, z2, ref set) + " " + db.Scalar(id, z1, z2, "SELECT Besedilo FROM dbo.Sporocilo WHERE SporociloID = @ID;", new Parameter("@ID", t.Rows[0]["SporociloID"])));
+            Zaslon.Izpisi("R5 SET", db.Execute(id, z1, z2, ref set) + " " + db.Scalar(id, z1, z2, "SELECT Besedilo FROM dbo.Sporocilo WHERE SporociloID = @ID;", new Parameter("@ID", t.Rows[0]["SporociloID"])));
             DataTable s = db.GetDataTableSchema(id, z1, z2, "SELECT * FROM dbo.Sporocilo");
-            Izpisi("R5 SHEMA", s.TableName + " " + s.Columns.Count + " " + s.Rows.Count);
+            Zaslon.Izpisi("R5 SHEMA", s.TableName + " " + s.Columns.Count + " " + s.Rows.Count);
 
             // druga vrstica krsi tuji kljuc: s transakcijo se ne shrani nic
             foreach (string primer in new[] { "TABELA DA", "SET DA", "TABELA NE" })
@@ -266,20 +266,20 @@ namespace LoPolis.Tests
                 {
                     napaka = ex.GetType().Name;
                 }
-                Izpisi("R5 TRANSAKCIJA " + primer, napaka + " " + db.Scalar(id, z1, z2, "SELECT count(*) FROM dbo.Sporocilo WHERE Zadeva = @Z;", new Parameter("@Z", "R5 " + primer)));
+                Zaslon.Izpisi("R5 TRANSAKCIJA " + primer, napaka + " " + db.Scalar(id, z1, z2, "SELECT count(*) FROM dbo.Sporocilo WHERE Zadeva = @Z;", new Parameter("@Z", "R5 " + primer)));
             }
 
             // postopki: 10 mest @vhod/@izhod in oblika s parametri
             string[] izhod = db.ExecuteProcedure(id, z1, z2, "dbo.SporociloPoslji", "ucitelj;R5 zadeva;besedilo");
-            Izpisi("R5 DESET", (int.Parse(izhod[0]) > 0) + "|" + izhod[1]);
+            Zaslon.Izpisi("R5 DESET", (int.Parse(izhod[0]) > 0) + "|" + izhod[1]);
             string[] napacen = db.ExecuteProcedure(id, z1, z2, "dbo.SporociloPoslji", "nihce;R5 zadeva;besedilo");
-            Izpisi("R5 NAPAKA DESET", napacen[0] + "|" + napacen[1]);
+            Zaslon.Izpisi("R5 NAPAKA DESET", napacen[0] + "|" + napacen[1]);
             Parameter[] izhodni = { new Parameter("@Prebranih", SqlDbType.Int, null) };
             db.ExecuteProcedure(id, z1, z2, "dbo.SporociloPrebrano", new[] { new Parameter("@UporabID", id), new Parameter("@SporociloID", int.Parse(izhod[0])) }, ref izhodni);
             DataTable prejeta = db.GetProcedureDataTable(id, z1, z2, "dbo.SporocilaPrejeta", new Parameter("@UporabID", id));
-            Izpisi("R5 PARAMETRI", izhodni[0].Value + " " + prejeta.Rows[0]["Zadeva"]);
-            Izpisi("R5 PREJETA", prejeta.Rows[0]["Prebrano"] is DateTime);
-            Izpisi("R5 EXECUTE", db.Execute(id, z1, z2, "DELETE FROM dbo.Sporocilo WHERE Zadeva LIKE @Z;", new Parameter("@Z", "R5%")));
+            Zaslon.Izpisi("R5 PARAMETRI", izhodni[0].Value + " " + prejeta.Rows[0]["Zadeva"]);
+            Zaslon.Izpisi("R5 PREJETA", prejeta.Rows[0]["Prebrano"] is DateTime);
+            Zaslon.Izpisi("R5 EXECUTE", db.Execute(id, z1, z2, "DELETE FROM dbo.Sporocilo WHERE Zadeva LIKE @Z;", new Parameter("@Z", "R5%")));
 
             // R6: datoteka s poti in iz bajtov; streznik jo hrani stisnjeno
             string pot = Path.GetTempFileName();
@@ -287,12 +287,12 @@ namespace LoPolis.Tests
             int? f1, f2;
             string napaka1, napaka2, napaka3;
             bool s1 = db.UserFileSave(id, z1, z2, pot, out f1, out napaka1);
-            Izpisi("R6 POT", s1 + " " + Datoteka(db, u, f1.Value, true));
+            Zaslon.Izpisi("R6 POT", s1 + " " + Datoteka(db, u, f1.Value, true));
             bool s2 = db.UserFileSave(id, z1, z2, "r6.bin", ".bin", 3, new byte[] { 1, 2, 3 }, out f2, out napaka2);
-            Izpisi("R6 BAJTI", s2 + " " + Datoteka(db, u, f2.Value, false));
-            Izpisi("R6 BRISANJE", db.UserFileDelete(id, z1, z2, f1.Value, out napaka1) + " " + db.UserFileDelete(id, z1, z2, f2.Value, out napaka2)
+            Zaslon.Izpisi("R6 BAJTI", s2 + " " + Datoteka(db, u, f2.Value, false));
+            Zaslon.Izpisi("R6 BRISANJE", db.UserFileDelete(id, z1, z2, f1.Value, out napaka1) + " " + db.UserFileDelete(id, z1, z2, f2.Value, out napaka2)
                 + " " + db.UserFileDelete(id, z1, z2, f2.Value, out napaka3));
-            Izpisi("R6 ID", f1 + " " + f2);
+            Zaslon.Izpisi("R6 ID", f1 + " " + f2);
             File.Delete(pot);
 
             // R10: po en klic vsake vrste; poslusalec izpise nacin med klicem in po njem
@@ -304,7 +304,7 @@ namespace LoPolis.Tests
             modul.LogModulLoad(id, z1, z2, "R10");
             modul.ErrorProvider(id, z1, z2, 1, "R10", "R10", "R10");
             modul.UpdateMainProgram("1.0");
-            Izpisi("R10", nacini.ToString().Trim().TrimEnd('|').Trim());
+            Zaslon.Izpisi("R10", nacini.ToString().Trim().TrimEnd('|').Trim());
             cm.Odjava();
         }
 
@@ -339,7 +339,7 @@ namespace LoPolis.Tests
             Assert.Equal("Obvestilo ministrstva, Račun dobavitelja", Vrstica(izpis, "R7 INFO"));
             Assert.Equal("6f1c2a4e-0b7d-4c59-9a51-3d2f8e7b1a03 00000000-0000-0000-0000-000000000000", Vrstica(izpis, "R7 GUID"));
             Assert.Equal("1 6f1c2a4e-0b7d-4c59-9a51-3d2f8e7b1a02 2", Vrstica(izpis, "R7 METAPODATKI"));
-            Assert.Equal("PDF R7", Zaslon.Sql("SELECT convert_from(Vsebina, 'UTF8') FROM dbo.ArhivDokumentDatoteka WHERE Naziv = '" + Vrstica(izpis, "R7 SHRANJENA") + "' AND ArhivDokumentID = 601"));
+            Assert.Equal("PDF R7", Zaslon.Sql("SELECT convert_from(Vsebina, 'UTF8') FROM dbo.ArhivDokumentDatoteka WHERE Naziv = :'p0' AND ArhivDokumentID = 601", Vrstica(izpis, "R7 SHRANJENA")));
         }
 
         [Fact]
@@ -351,7 +351,7 @@ namespace LoPolis.Tests
             Assert.Equal("Vloga za vpis 99001, Zdravniško opravičilo 99002", Vrstica(izpis, "R8 INFO"));
             Assert.Equal("7003 0", Vrstica(izpis, "R8 ID"));
             Assert.Equal("1 7001 Arhivirano 2", Vrstica(izpis, "R8 METAPODATKI"));
-            Assert.Equal("PDF R8", Zaslon.Sql("SELECT convert_from(Vsebina, 'UTF8') FROM dbo.ArhivDokumentDatoteka WHERE Naziv = '" + Vrstica(izpis, "R8 SHRANJENA") + "' AND ArhivDokumentID = 602"));
+            Assert.Equal("PDF R8", Zaslon.Sql("SELECT convert_from(Vsebina, 'UTF8') FROM dbo.ArhivDokumentDatoteka WHERE Naziv = :'p0' AND ArhivDokumentID = 602", Vrstica(izpis, "R8 SHRANJENA")));
         }
 
         [Fact]
@@ -360,9 +360,9 @@ namespace LoPolis.Tests
             string izpis = dokumenti.Value;
             string oznaka = Vrstica(izpis, "R9 OZNAKA");
 
-            Assert.Equal("L|C", Zaslon.Sql("SELECT string_agg(Akcija, '|' ORDER BY LogModulID) FROM dbo.LogModul WHERE ModulID = '" + oznaka + "' AND UporabID = 2"));
-            Assert.Equal("1|9|" + oznaka.Length, Zaslon.Sql("SELECT UstanovaID || '|' || Modul || '|' || Postopek FROM dbo.LogModulPostopek WHERE UporabID = 2 AND Postopek = " + oznaka.Length + " ORDER BY 1 DESC LIMIT 1"));
-            Assert.Equal("vir|sporočilo " + oznaka + "|sled", Zaslon.Sql("SELECT Source || '|' || Message || '|' || StackTrace FROM dbo.ErrorLog WHERE Message = 'sporočilo " + oznaka + "'"));
+            Assert.Equal("L|C", Zaslon.Sql("SELECT string_agg(Akcija, '|' ORDER BY LogModulID) FROM dbo.LogModul WHERE ModulID = :'p0' AND UporabID = 2", oznaka));
+            Assert.Equal("1|9|" + oznaka.Length, Zaslon.Sql("SELECT UstanovaID || '|' || Modul || '|' || Postopek FROM dbo.LogModulPostopek WHERE UporabID = 2 AND Postopek = :'p0' ORDER BY 1 DESC LIMIT 1", oznaka.Length));
+            Assert.Equal("vir|sporočilo " + oznaka + "|sled", Zaslon.Sql("SELECT Source || '|' || Message || '|' || StackTrace FROM dbo.ErrorLog WHERE Message = :'p0'", "sporočilo " + oznaka));
             Assert.Equal("True False False", Vrstica(izpis, "R9 VERZIJA"));
         }
 
@@ -377,37 +377,37 @@ namespace LoPolis.Tests
 
             PostaSlovenije ps = m.PostaSlovenije;
             Guid[] g = ps.GetDokumentNerazporejen(id, z1, z2, "PS-0001");
-            Izpisi("R7 NERAZPOREJENI", string.Join(" ", g));
+            Zaslon.Izpisi("R7 NERAZPOREJENI", string.Join(" ", g));
             DataTable t = ps.GetDokumentInfo(id, z1, z2, "PS-0001", g);
-            Izpisi("R7 INFO", t.Rows[0]["Naziv"] + ", " + t.Rows[1]["Naziv"]);
-            Izpisi("R7 GUID", ps.GetDokumentPostaSlovenijeGUID(id, z1, z2, "PS-0001", 501) + " " + ps.GetDokumentPostaSlovenijeGUID(id, z1, z2, "PS-0001", 1));
+            Zaslon.Izpisi("R7 INFO", t.Rows[0]["Naziv"] + ", " + t.Rows[1]["Naziv"]);
+            Zaslon.Izpisi("R7 GUID", ps.GetDokumentPostaSlovenijeGUID(id, z1, z2, "PS-0001", 501) + " " + ps.GetDokumentPostaSlovenijeGUID(id, z1, z2, "PS-0001", 1));
             ps.SetDokumentMetapodatki(id, z1, z2, "PS-0001", g[0], "Arhivirano", 601);
             int nerazporejeni = ps.GetDokumentNerazporejen(id, z1, z2, "PS-0001").Length;
             Guid arhiviran = ps.GetDokumentPostaSlovenijeGUID(id, z1, z2, "PS-0001", 601);
             ps.SetDokumentMetapodatki(id, z1, z2, "PS-0001", g[0], "Prejeto", null);
-            Izpisi("R7 METAPODATKI", nerazporejeni + " " + arhiviran + " " + ps.GetDokumentNerazporejen(id, z1, z2, "PS-0001").Length);
+            Zaslon.Izpisi("R7 METAPODATKI", nerazporejeni + " " + arhiviran + " " + ps.GetDokumentNerazporejen(id, z1, z2, "PS-0001").Length);
             File.WriteAllText(pot, "PDF R7");
             string ime = "r7-" + Guid.NewGuid() + ".pdf";
             ps.SaveDokument(id, z1, z2, pot, ime, 601);
-            Izpisi("R7 SHRANJENA", ime);
+            Zaslon.Izpisi("R7 SHRANJENA", ime);
 
             MikroCop mc = m.MikroCop;
             int[] d = mc.GetDokumentNerazporejen(id, z1, z2, 1001);
-            Izpisi("R8 NERAZPOREJENI", string.Join(" ", d));
+            Zaslon.Izpisi("R8 NERAZPOREJENI", string.Join(" ", d));
             t = mc.GetDokumentInfo(id, z1, z2, 1001, d);
-            Izpisi("R8 INFO", t.Rows[0]["Naziv"] + " " + t.Rows[0]["CrtnaKoda"] + ", " + t.Rows[1]["Naziv"] + " " + t.Rows[1]["CrtnaKoda"]);
-            Izpisi("R8 ID", mc.GetDokumentMikrocopID(id, z1, z2, 1001, 502) + " " + mc.GetDokumentMikrocopID(id, z1, z2, 1001, 1));
+            Zaslon.Izpisi("R8 INFO", t.Rows[0]["Naziv"] + " " + t.Rows[0]["CrtnaKoda"] + ", " + t.Rows[1]["Naziv"] + " " + t.Rows[1]["CrtnaKoda"]);
+            Zaslon.Izpisi("R8 ID", mc.GetDokumentMikrocopID(id, z1, z2, 1001, 502) + " " + mc.GetDokumentMikrocopID(id, z1, z2, 1001, 1));
             mc.SetDokumentMetapodatki(id, z1, z2, 1001, d[0], 123, "opomba", "Arhivirano", DateTime.Today, 602);
             nerazporejeni = mc.GetDokumentNerazporejen(id, z1, z2, 1001).Length;
             string status = mc.GetDokumentInfo(id, z1, z2, 1001, new[] { d[0] }).Rows[0]["Status"].ToString();
             int arhiviranID = mc.GetDokumentMikrocopID(id, z1, z2, 1001, 602);
             DataRow prej = t.Rows[0];
             mc.SetDokumentMetapodatki(id, z1, z2, 1001, d[0], (int)prej["CrtnaKoda"], prej["Opomba"] as string, (string)prej["Status"], (DateTime)prej["SkeniranjeDatum"], null);
-            Izpisi("R8 METAPODATKI", nerazporejeni + " " + arhiviranID + " " + status + " " + mc.GetDokumentNerazporejen(id, z1, z2, 1001).Length);
+            Zaslon.Izpisi("R8 METAPODATKI", nerazporejeni + " " + arhiviranID + " " + status + " " + mc.GetDokumentNerazporejen(id, z1, z2, 1001).Length);
             File.WriteAllText(pot, "PDF R8");
             ime = "r8-" + Guid.NewGuid() + ".pdf";
             mc.SaveDokument(id, z1, z2, pot, ime, 602);
-            Izpisi("R8 SHRANJENA", ime);
+            Zaslon.Izpisi("R8 SHRANJENA", ime);
             File.Delete(pot);
 
             // R9: dnevniki in napaka z oznako tega zagona; verzija: objavljena je 2.0.0.0
@@ -416,8 +416,8 @@ namespace LoPolis.Tests
             m.LogModulClosed(id, z1, z2, oznaka);
             m.LogModulPostopek(id, z1, z2, 1, 9, oznaka.Length);
             m.ErrorProvider(id, z1, z2, 1, "vir", "sporočilo " + oznaka, "sled");
-            Izpisi("R9 OZNAKA", oznaka);
-            Izpisi("R9 VERZIJA", m.UpdateMainProgram("1.4.6") + " " + m.UpdateMainProgram("2.0.0.0") + " " + m.UpdateMainProgram("ni verzija"));
+            Zaslon.Izpisi("R9 OZNAKA", oznaka);
+            Zaslon.Izpisi("R9 VERZIJA", m.UpdateMainProgram("1.4.6") + " " + m.UpdateMainProgram("2.0.0.0") + " " + m.UpdateMainProgram("ni verzija"));
             cm.Odjava();
         }
 
@@ -441,11 +441,6 @@ namespace LoPolis.Tests
             if (!cm.Prijava(uporabnik, geslo, true, out id, out msg))
                 throw new InvalidOperationException(msg);
             return new[] { cm.up.UporabID.ToString(), cm.up.Z1.ToString(), cm.up.Z2.ToString() };
-        }
-
-        static void Izpisi(string oznaka, object vrednost)
-        {
-            Console.WriteLine(oznaka + " " + vrednost);
         }
     }
 }

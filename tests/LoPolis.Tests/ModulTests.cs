@@ -304,7 +304,7 @@ namespace LoPolis.Tests
             using (var md = System.Security.Cryptography.MD5.Create())
             using (var s = File.OpenRead(Path.Combine(Mapa, pot, datoteka)))
                 md5 = BitConverter.ToString(md.ComputeHash(s)).Replace("-", "").ToLowerInvariant();
-            return md5 == Zaslon.Sql("SELECT encode(MD5, 'hex') FROM dbo._LoPolisDatoteka WHERE Datoteka = '" + datoteka + "'");
+            return md5 == Zaslon.Sql("SELECT encode(MD5, 'hex') FROM dbo._LoPolisDatoteka WHERE Datoteka = :'p0'", datoteka);
         }
 
         static List<Process> Zagnani(frmMain f)

@@ -21,11 +21,6 @@ namespace LoPolis.Tests
     {
         static readonly string Mapa = Path.GetDirectoryName(typeof(OknoTests).Assembly.Location);
 
-        static void Izpisi(string ime, object vrednost)
-        {
-            Console.WriteLine(ime + " " + vrednost);
-        }
-
         static void Poklici(object o, string metoda)
         {
             o.GetType().GetMethod(metoda, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
@@ -107,7 +102,7 @@ namespace LoPolis.Tests
             Assert.Equal(!sprejet, izpis.Contains("Digitalno potrdilo ni potrdilo tega uporabnika."));
             Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
             Assert.Equal(sprejet ? "ba38a114facb14142df164a57e576bb84553603a0e24b29aaf440305312e6177" : "",
-                Zaslon.Sql("SELECT encode(sha256(convert_to(Certifikat, 'UTF8')), 'hex') FROM dbo.UporabSeja WHERE UporabID = " + (sprejet ? 5 : 6)));
+                Zaslon.Sql("SELECT encode(sha256(convert_to(Certifikat, 'UTF8')), 'hex') FROM dbo.UporabSeja WHERE UporabID = :'p0'", sprejet ? 5 : 6));
         }
 
         static void Zeton()
@@ -154,10 +149,10 @@ namespace LoPolis.Tests
                         Zaslon.Polje<ToolStripItem>(f, ime).PerformClick();
                     int okna = Application.OpenForms.Count;
                     Zaslon.Polje<ToolStripItem>(f, "tsmiTipkovnica").PerformClick();
-                    Izpisi("TIPKOVNICA", Application.OpenForms.Count == okna ? "brez sporocila" : "sporocilo");
+                    Zaslon.Izpisi("TIPKOVNICA", Application.OpenForms.Count == okna ? "brez sporocila" : "sporocilo");
                     Zaslon.Polje<ToolStripItem>(f, "tsmiPodpora_OddaljenaPomoc").PerformClick();
                     Process modul = Zaslon.Polje<List<Process>>(f, "ZagnaniModuli")[0];
-                    Izpisi("MODUL", Path.GetFileName(modul.StartInfo.FileName) + " " + modul.StartInfo.Arguments + "");
+                    Zaslon.Izpisi("MODUL", Path.GetFileName(modul.StartInfo.FileName) + " " + modul.StartInfo.Arguments + "");
                     Ustavi(modul);
                     Pocakaj(1000);
                     Zaslon.Polje<ToolStripItem>(f, "tsmiAbout").PerformClick();
@@ -218,14 +213,14 @@ namespace LoPolis.Tests
                 {
                     f.WindowState = FormWindowState.Minimized;
                     Poklici(f, "ni_DoubleClick");
-                    Izpisi("DVOKLIK", "vidno " + f.Visible + " " + f.WindowState);
+                    Zaslon.Izpisi("DVOKLIK", "vidno " + f.Visible + " " + f.WindowState);
                     f.WindowState = FormWindowState.Minimized;
                     Zaslon.Polje<ToolStripItem>(f, "cmiShowMainForm").PerformClick();
-                    Izpisi("MENI", "vidno " + f.Visible + " " + f.WindowState);
+                    Zaslon.Izpisi("MENI", "vidno " + f.Visible + " " + f.WindowState);
                     ToolStripMenuItem skrij = Zaslon.Polje<ToolStripMenuItem>(f, "cmiHideWhenMinimized");
                     skrij.PerformClick();
                     f.WindowState = FormWindowState.Minimized;
-                    Izpisi("BREZ SKRIVANJA", "kljukica " + skrij.Checked + " " + f.hideWhenMinimized + " vidno " + f.Visible);
+                    Zaslon.Izpisi("BREZ SKRIVANJA", "kljukica " + skrij.Checked + " " + f.hideWhenMinimized + " vidno " + f.Visible);
                     f.WindowState = FormWindowState.Normal;
                     Zaslon.Polje<ToolStripItem>(f, "cmiCloseForm").PerformClick();
                 }),
@@ -253,13 +248,13 @@ namespace LoPolis.Tests
                 Zaslon.Okno<frmMain>(f => Zaslon.Polje<ToolStripItem>(f, "tsbAbout").PerformClick()),
                 Zaslon.Okno<LoPolis.LoPolisMain.Uc.Oprogramu.frmOprogramu>(f =>
                 {
-                    Izpisi("PRAVICE", Zaslon.Polje<Label>(f, "lPravice").Text);
+                    Zaslon.Izpisi("PRAVICE", Zaslon.Polje<Label>(f, "lPravice").Text);
                     Zaslon.Polje<Button>(f, "btnVerzijeModulov").PerformClick();
                     f.Close();
                 }),
                 Zaslon.Okno<LoPolis.LoPolisMain.Uc.VerzijeModulov.frmVerzijeModulov>(f =>
                 {
-                    Izpisi("VERZIJE", Zaslon.Polje<TextBox>(f, "tbVerzijeModulov").Text);
+                    Zaslon.Izpisi("VERZIJE", Zaslon.Polje<TextBox>(f, "tbVerzijeModulov").Text);
                     f.Close();
                 }),
                 Zapri()));
@@ -288,15 +283,15 @@ namespace LoPolis.Tests
                 Zaslon.Okno<frmMain>(f =>
                 {
                     ToolStripItem status = Zaslon.Polje<ToolStripItem>(f, "tsslMail");
-                    Izpisi("STATUS", status.Visible + " " + status.Text);
+                    Zaslon.Izpisi("STATUS", status.Visible + " " + status.Text);
                     cm.db.Execute("INSERT INTO dbo.Sporocilo (PosiljateljID, PrejemnikID, UstanovaID, Zadeva, Besedilo, Poslano) VALUES (2, 1, 1, 'Nova', 'Nova', GETDATE());");
                     Timer casovnik = Zaslon.Polje<Timer>(f, "timerSporocila");
                     Poklici(f, "timerSporocila_Tick");
-                    Izpisi("CASOVNIK", casovnik.Interval + " " + casovnik.Enabled);
+                    Zaslon.Izpisi("CASOVNIK", casovnik.Interval + " " + casovnik.Enabled);
                     cm.db.Execute("UPDATE dbo.Sporocilo SET Prebrano = GETDATE() WHERE Zadeva = 'Nova';");
                     status.PerformClick();
                     Process modul = Zaslon.Polje<List<Process>>(f, "ZagnaniModuli")[0];
-                    Izpisi("MODUL", Path.GetFileName(modul.StartInfo.FileName) + " " + modul.StartInfo.Arguments);
+                    Zaslon.Izpisi("MODUL", Path.GetFileName(modul.StartInfo.FileName) + " " + modul.StartInfo.Arguments);
                     Ustavi(modul);
                     Pocakaj(1000);
                     f.Close();
@@ -370,7 +365,7 @@ namespace LoPolis.Tests
                 Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f =>
                 {
                     TreeView drevo = Zaslon.Polje<TreeView>(f, "tvMain");
-                    Izpisi("SOLSKO LETO", drevo.Nodes.Find("tvnSolskoLeto", false).Length > 0);
+                    Zaslon.Izpisi("SOLSKO LETO", drevo.Nodes.Find("tvnSolskoLeto", false).Length > 0);
                     drevo.SelectedNode = Zaslon.Polje<TreeNode>(f, "tvnUporabnik");
                     Geslo(Zaslon.Polje<Control>(Zaslon.Polje<Control>(f, "ucUporabnik"), "ucGeslo"), "Napacno1", "Novo4567");
                 }),
@@ -435,13 +430,13 @@ namespace LoPolis.Tests
             Zaslon.Odgovarjaj(
                 Zaslon.Okno<LoPolis.LoPolisMain.Uc.RojstniDan.frmRojstniDan>(f =>
                 {
-                    Izpisi("CESTITKA", Zaslon.Polje<Label>(f, "lBesedilo").Text);
+                    Zaslon.Izpisi("CESTITKA", Zaslon.Polje<Label>(f, "lBesedilo").Text);
                     f.Close();
                 }),
                 (okno, besedilo) => okno is frmMain && Zaslon.Polje<List<Process>>(okno, "ZagnaniModuli").Count > 0 && Zaslon.Okno<frmMain>(f =>
                 {
                     List<Process> moduli = Zaslon.Polje<List<Process>>(f, "ZagnaniModuli");
-                    Izpisi("MODUL", Path.GetFileName(moduli[0].StartInfo.FileName) + " " + moduli[0].StartInfo.Arguments);
+                    Zaslon.Izpisi("MODUL", Path.GetFileName(moduli[0].StartInfo.FileName) + " " + moduli[0].StartInfo.Arguments);
                     Ustavi(moduli[0]);
                     Pocakaj(1000);
                     f.Close();
@@ -477,12 +472,12 @@ namespace LoPolis.Tests
                 Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f =>
                 {
                     TreeView drevo = Zaslon.Polje<TreeView>(f, "tvMain");
-                    Izpisi("SOLSKO LETO", drevo.Nodes.Find("tvnSolskoLeto", false).Length > 0);
+                    Zaslon.Izpisi("SOLSKO LETO", drevo.Nodes.Find("tvnSolskoLeto", false).Length > 0);
                     Control okno = Zaslon.Polje<Control>(f, "ucOsnovnoOkno");
                     Zaslon.Polje<RadioButton>(okno, "rbOsnovnoOknoNacinPrikaza_Ploscice").Checked = true;
                     Zaslon.Polje<RadioButton>(okno, "rbOsnovnoOknoSkrivanje_NE").Checked = true;
                     Zaslon.Polje<RadioButton>(okno, "rbOsnovnoOknoTaskBar_DA").Checked = true;
-                    Izpisi("PLOSCICE", cm.frmMain.ModulesAsTiles);
+                    Zaslon.Izpisi("PLOSCICE", cm.frmMain.ModulesAsTiles);
                     drevo.SelectedNode = Zaslon.Polje<TreeNode>(f, "tvnBanka");
                     Zaslon.Polje<TextBox>(Zaslon.Polje<Control>(f, "ucModulPot"), "tbPot").Text = "/opt/banka/SOLAW.exe";
                     Zaslon.Polje<Button>(Zaslon.Polje<Control>(f, "ucModulPot"), "bShrani").PerformClick();
@@ -503,7 +498,7 @@ namespace LoPolis.Tests
         static void NastavitvePrebrane()
         {
             Zaslon.Odgovarjaj(Koraki(
-                Zaslon.Okno<frmMain>(f => Izpisi("PREBRANO", "ploscice " + Zaslon.Polje<Control>(f, "ucModuliPloscice").Visible + " zemljevid " + Zaslon.Polje<Control>(f, "ucMesto").Visible +
+                Zaslon.Okno<frmMain>(f => Zaslon.Izpisi("PREBRANO", "ploscice " + Zaslon.Polje<Control>(f, "ucModuliPloscice").Visible + " zemljevid " + Zaslon.Polje<Control>(f, "ucMesto").Visible +
                     " minimiraj " + f.allowWindowMinimized + " skrij " + f.hideWhenMinimized + " banka " + SettingsManager.BankaPot + " skladisce " + SettingsManager.SkladiscePot)),
                 Zapri()));
             Zaslon.ZaganjalnikMain("nastavitve", "Nastavi123", "8", "x");
@@ -524,7 +519,7 @@ namespace LoPolis.Tests
             Assert.Contains("SPOROCILO " + Errors.Warning + ": Šolsko leto " + (leto + 1) + "/" + ((leto + 2) % 100) + " je ustvarjeno.", izpis);
             Assert.Contains("SPOROCILO " + Errors.Warning + ": Podatki šolskega leta " + (leto + 1) + "/" + ((leto + 2) % 100) + " so osveženi.", izpis);
             Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
-            Assert.Equal("15|1", Zaslon.Sql("SELECT MaxSchoolYearInEffectFrom || '|' || (SELECT count(*) FROM dbo.UstanovaSolskoLeto WHERE UstanovaID = 2 AND SolskoLeto = " + (leto + 1) + " AND Osvezeno IS NOT NULL) FROM dbo.Ustanova WHERE UstanovaID = 2"));
+            Assert.Equal("15|1", Zaslon.Sql("SELECT MaxSchoolYearInEffectFrom || '|' || (SELECT count(*) FROM dbo.UstanovaSolskoLeto WHERE UstanovaID = 2 AND SolskoLeto = :'p0' AND Osvezeno IS NOT NULL) FROM dbo.Ustanova WHERE UstanovaID = 2", leto + 1));
         }
 
         static void SolskoLeto()
@@ -536,9 +531,9 @@ namespace LoPolis.Tests
                     string leta = "";
                     foreach (System.Data.DataRow r in izbirnik.DataSource.Rows)
                         leta += r["Name"] + ";";
-                    Izpisi("IZBIRNIK", Zaslon.Polje<ToolStripItem>(izbirnik.Control, "tsbDown").Available + " " + leta + " " + izbirnik.SelectedValue);
+                    Zaslon.Izpisi("IZBIRNIK", Zaslon.Polje<ToolStripItem>(izbirnik.Control, "tsbDown").Available + " " + leta + " " + izbirnik.SelectedValue);
                     Zaslon.Polje<ToolStripItem>(izbirnik.Control, "tsbDown").PerformClick();
-                    Izpisi("NAVZDOL", Ye());
+                    Zaslon.Izpisi("NAVZDOL", Ye());
                     Zaslon.Polje<ToolStripItem>(f, "tsbNastavitve").PerformClick();
                 }),
                 Zaslon.Okno<LoPolis.LoPolisMain.Uc.Nastavitve.frmNastavitve>(f =>
@@ -546,9 +541,9 @@ namespace LoPolis.Tests
                     Zaslon.Polje<TreeView>(f, "tvMain").SelectedNode = Zaslon.Polje<TreeNode>(f, "tvnSolskoLeto");
                     Control stran = Zaslon.Polje<Control>(f, "ucSolskoLeto");
                     ComboBox leto = Zaslon.Polje<ComboBox>(stran, "cbSolskoLeto");
-                    Izpisi("STRAN", leto.Text);
+                    Zaslon.Izpisi("STRAN", leto.Text);
                     leto.SelectedValue = (short)(cm.CurrentSchoolYear);
-                    Izpisi("IZBRANO", Ye() + " " + Zaslon.Polje<ToolStripItem>(cm.frmMain, "tslSolskoLeto").Text);
+                    Zaslon.Izpisi("IZBRANO", Ye() + " " + Zaslon.Polje<ToolStripItem>(cm.frmMain, "tslSolskoLeto").Text);
                     Zaslon.Polje<NumericUpDown>(stran, "nudNumberOfDays").Value = 15;
                     Zaslon.Polje<Button>(stran, "bSaveNewSchoolYearSetting").PerformClick();
                     Zaslon.Polje<Button>(stran, "bNewSchoolYear").PerformClick();

@@ -122,11 +122,11 @@ namespace LoPolis.Tests
             string oznaka = Errors.Error + ".\r\n" + Errors.ErrorReferenceNumber + ": ";
             int zacetek = izpis.IndexOf(oznaka) + oznaka.Length;
             string stevilka = izpis.Substring(zacetek, izpis.IndexOf('\n', zacetek) - zacetek).Trim();
-            Assert.Contains("Message: Preskusna napaka", Zaslon.Sql("SELECT Opis FROM dbo.NAD_Napaka WHERE NapakaID = " + int.Parse(stevilka)));
+            Assert.Contains("Message: Preskusna napaka", Zaslon.Sql("SELECT Opis FROM dbo.NAD_Napaka WHERE NapakaID = :'p0'", int.Parse(stevilka)));
             Assert.EndsWith("KONEC", izpis.Trim());
 
             Zaslon.Pozeni("PrijavaTests.NapakaPopravek");
-            Assert.Contains("Message: Popravek;%" + stevilka, Zaslon.Sql("SELECT Opis FROM dbo.NAD_Napaka WHERE NapakaID = " + stevilka));
+            Assert.Contains("Message: Popravek;%" + stevilka, Zaslon.Sql("SELECT Opis FROM dbo.NAD_Napaka WHERE NapakaID = :'p0'", stevilka));
         }
 
         static void Napaka()

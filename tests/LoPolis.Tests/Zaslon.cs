@@ -128,6 +128,12 @@ namespace LoPolis.Tests
             });
         }
 
+        /// <summary>Izpise vrstico "oznaka vrednost", ki jo test poisce v izpisu scenarija.</summary>
+        public static void Izpisi(string oznaka, object vrednost)
+        {
+            Console.WriteLine(oznaka + " " + vrednost);
+        }
+
         public static bool JeSporocilo(Form f)
         {
             return f.GetType().Name == "MessageBoxForm";
@@ -155,14 +161,24 @@ namespace LoPolis.Tests
             return (T)o.GetType().GetField(ime, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
         }
 
-        /// <summary>Vrednost poizvedbe v bazi nadomestnega streznika (psql).</summary>
-        public static string Sql(string sql)
+        /// <summary>Vrednost poizvedbe v bazi nadomestnega streznika (psql); vrednosti gredo kot
+        /// parametri :'p0', :'p1' ... (psql jih prebere iz okolja).</summary>
+        public static string Sql(string sql, params object[] vrednosti)
         {
-            ProcessStartInfo psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -p 5433 -U postgres -d lopolis -tAc \"" + sql + "\"");
+            ProcessStartInfo psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -p 5433 -U postgres -d lopolis -tA -v ON_ERROR_STOP=1");
             psi.UseShellExecute = false;
+            psi.RedirectStandardInput = true;
             psi.RedirectStandardOutput = true;
+            string ukazi = "";
+            for (int i = 0; i < vrednosti.Length; i++)
+            {
+                psi.EnvironmentVariables["LOPOLIS_P" + i] = vrednosti[i].ToString();
+                ukazi += "\\getenv p" + i + " LOPOLIS_P" + i + "\n";
+            }
             using (Process p = Process.Start(psi))
             {
+                p.StandardInput.Write(ukazi + sql + "\n");
+                p.StandardInput.Close();
                 string izpis = p.StandardOutput.ReadToEnd().Trim();
                 p.WaitForExit();
                 return izpis;
