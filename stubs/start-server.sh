@@ -4,8 +4,9 @@
 # 9008/9009, update files on port 80). Builds nothing: run `dotnet build stubs/Server` first.
 # Idempotent: with the stand-in already answering it only says so. Run as root.
 # Settings (environment): LOPOLIS_PGDIR (cluster, default /tmp/lopolis-pg), LOPOLIS_PGPORT (5433),
-# LOPOLIS_FILES (served folders, ':'-separated, default stubs/Server/files and the build output of
-# stubs/Modul, the module stand-in), LOPOLIS_LOG,
+# LOPOLIS_FILES (served folders, ':'-separated, default stubs/Server/files, the build output of
+# stubs/Modul, the module stand-in, and of stubs/OsnUpdate, the updater stand-in that lies beside
+# LoPolis_1.exe), LOPOLIS_LOG,
 # LOPOLIS_HOST (the name clients reach the stand-in by; default updates.example).
 set -eu
 here="$(cd "$(dirname "$0")" && pwd)"
@@ -13,7 +14,7 @@ pgbin=/usr/lib/postgresql/15/bin
 pgdir="${LOPOLIS_PGDIR:-/tmp/lopolis-pg}"
 pgport="${LOPOLIS_PGPORT:-5433}"
 log="${LOPOLIS_LOG:-/tmp/lopolis-server.log}"
-files="${LOPOLIS_FILES:-$here/Server/files:$here/Modul/bin/Debug/net48}"
+files="${LOPOLIS_FILES:-$here/Server/files:$here/Modul/bin/Debug/net48:$here/OsnUpdate/bin/Debug/net48}"
 host="${LOPOLIS_HOST:-updates.example}"
 exe="$here/Server/bin/Debug/net48/LoPolis.Stub.Server.exe"
 pidfile="$pgdir/stand-in.pid"

@@ -7,6 +7,9 @@ dotnet build LoPolis.sln -c Debug -nologo -v q || exit 1
 bash stubs/stop-server.sh >/dev/null 2>&1
 bash stubs/start-server.sh || exit 1
 export MONO_IOMAP=all
+# upravitelj oken na zaslonu testov, da se okno res pomanjsa (ce ze tece drug, se openbox sam konca)
+openbox >/dev/null 2>&1 &
+sleep 1
 out=tests/LoPolis.Tests/bin/Debug/net48
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 cp -u "$(dirname "$runner")"/xunit.* "$out"/

@@ -26,7 +26,7 @@ namespace LoPolis.LoPolisMain
         /// <summary>
         /// Signs in with the typed user name and password. Empty fields are reported together in
         /// one warning and the server is not called. When the server reports a session that is
-        /// still open elsewhere (PrepisiZeton), the user may sign in anyway, which repeats the
+        /// still open elsewhere (PrepisiZeton), its message is the question: Yes repeats the
         /// sign-in once with the token overwritten.
         /// </summary>
         internal bool Prijavi()
@@ -76,7 +76,7 @@ namespace LoPolis.LoPolisMain
 
                 if (id == MsgAction.PrepisiZeton && !prepisiZeton)
                 {
-                    if (MessageBox.Show(msg + "\r\n\r\n" + Strings.Text.LogOnAnyway + "?", Strings.Errors.Warning, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(msg, Strings.Errors.Warning, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         prepisiZeton = true;
                         continue;

@@ -431,7 +431,7 @@ namespace LoPolis.LoPolisMain
 		{
 			// Minimizing hides the window to the tray when that option is on. Restore goes through
 			// PrikaziOkno.
-			if (this.hideWhenMinimized && this.WindowState == FormWindowState.Minimized)
+			if (this.hideWhenMinimized && this.WindowState == FormWindowState.Minimized && !prikazujem)
 			{
 				Hide();
 				ni.ShowBalloonTip(5000);
@@ -865,8 +865,11 @@ namespace LoPolis.LoPolisMain
 		private void PrikaziOkno()
 		{
 			// Show comes first because minimizing may have hidden the form. Setting WindowState
-			// alone would not bring it back.
+			// alone would not bring it back. Mono raises Resize inside Show while WindowState is still
+			// Minimized, so frmMain_Resize must not hide the form again then.
+			prikazujem = true;
 			base.Show();
+			prikazujem = false;
 			this.WindowState = FormWindowState.Normal;
 			this.BringToFront();
 			this.Activate();
@@ -894,6 +897,7 @@ namespace LoPolis.LoPolisMain
 		public bool hideWhenMinimized;
 		public bool allowWindowMinimized;
 		private bool modulesAsTiles;
+		private bool prikazujem;
 		private Int16 selectedSchoolYear;
 		#endregion
 	}

@@ -21,7 +21,7 @@ namespace LoPolis.Tests
         static readonly string Mapa = Path.GetDirectoryName(typeof(Zaslon).Assembly.Location);
 
         [Fact]
-        public void ChangedLauncherFileGoesToTmpForTheUpdaterAndIsMovedInOnTheNextStart()
+        public void ChangedLauncherFileGoesToTmpAndTheUpdaterStartsTheLauncherAgain()
         {
             // Zaganjalnikova datoteka (_OS), ki se tu razlikuje: za ta test je to nadomestek modula (Urnik.exe)
             string tmp = Path.Combine(Mapa, "tmp");
@@ -29,24 +29,21 @@ namespace LoPolis.Tests
             Zaslon.Sql("INSERT INTO dbo._LoPolisModulDatoteka (ModulID, DatotekaID, Tip) VALUES ('_OS', 12, 0)");
             try
             {
-                // LoPolis.OsnUpdate.exe ni v mapi: zagon posodobitve ne uspe, zaganjalnik se konca (Kill)
+                System.Threading.Tasks.Task<string> znova = System.Threading.Tasks.Task.Run(() => PrijavaVZnovaZagnanem());
                 string izpis = Zaslon.Pozeni("ModulTests.Posodobitev");
+
+                // prenos v tmp, nato zaganjalnik zazene LoPolis.OsnUpdate.exe (nadomestek) in se konca (Kill)
                 Assert.DoesNotContain("OKNO frmMain", izpis);
                 Assert.DoesNotContain("KONEC", izpis);
-                Assert.True(Trenutna("Urnik.exe", "tmp"));
-                Assert.Equal("stara", File.ReadAllText(Path.Combine(Mapa, "Urnik.exe")));
-
-                // naslednji zagon: ScanTemp prenese tmp v mapo programa, vse je trenutno, nic se ne prenese
-                izpis = Zaslon.Pozeni("ModulTests.Posodobitev");
-                Assert.Contains("OKNO frmMain", izpis);
-                Assert.DoesNotContain("OKNO frmSplashScreen", izpis);
-                Assert.EndsWith("KONEC", izpis.Trim());
+                // nadomestek ga znova zazene: ScanTemp prenese tmp v mapo programa, prijava, glavno okno
+                Assert.Equal("PRIJAVNO OKNO, GLAVNO OKNO", znova.Result);
                 Assert.True(Trenutna("Urnik.exe", ""));
                 Assert.Empty(Directory.GetFiles(tmp));
             }
             finally
             {
-                Zaslon.Sql("DELETE FROM dbo._LoPolisModulDatoteka WHERE ModulID = '_OS' AND DatotekaID = 12");
+                Zaslon.Sql("DELETE FROM dbo._LoPolisModulDatoteka WHERE ModulID = '_OS' AND DatotekaID = 12; " +
+                           "UPDATE dbo.UporabSeja SET Odjava = localtimestamp WHERE UporabID = 2 AND Odjava IS NULL");
                 if (Directory.Exists(tmp))
                     Directory.Delete(tmp, true);
             }
@@ -54,8 +51,39 @@ namespace LoPolis.Tests
 
         static void Posodobitev()
         {
-            Zaslon.Odgovarjaj(Zaslon.Sporocilo("Cancel"), Zaslon.Okno<frmMain>(f => f.Close()), Zaslon.Sporocilo("OK"));
+            Zaslon.Odgovarjaj();
             Zaslon.ZaganjalnikMain("ucitelj", "Ucitelj@⅞123", "2", "x");
+        }
+
+        /// <summary>
+        /// Zaganjalnik, ki ga zazene nadomestek posodobitve (brez argumentov: prijavno okno), je zunaj
+        /// scenarija: uporabnik se prijavi s tipkovnico (xdotool), nato glavno okno; na koncu ga ustavi.
+        /// </summary>
+        static string PrijavaVZnovaZagnanem()
+        {
+            List<string> videno = new List<string>();
+            string iskanje = "-c \"pgrep -f 'LoPolis_1[.]exe' >/dev/null && xdotool search --onlyvisible --name '^LoPolis$'\"";
+            try
+            {
+                string prijava = "", glavno = "";
+                for (int i = 0; i < 240 && prijava == ""; i++, System.Threading.Thread.Sleep(250))
+                    prijava = OknoTests.Ukaz("sh", iskanje);
+                if (prijava == "")
+                    return "";
+                videno.Add("PRIJAVNO OKNO");
+                OknoTests.Ukaz("xdotool", "windowactivate --sync " + prijava + " type ucitelj");
+                OknoTests.Ukaz("xdotool", "key Tab type \"Ucitelj 123\"");
+                OknoTests.Ukaz("xdotool", "key Return");
+                for (int i = 0; i < 120 && (glavno == "" || glavno == prijava); i++, System.Threading.Thread.Sleep(250))
+                    glavno = OknoTests.Ukaz("sh", iskanje);
+                if (glavno != "" && glavno != prijava)
+                    videno.Add("GLAVNO OKNO");
+            }
+            finally
+            {
+                OknoTests.Ukaz("pkill", "-f LoPolis_1[.]exe");
+            }
+            return string.Join(", ", videno);
         }
 
         [Fact]
@@ -67,8 +95,9 @@ namespace LoPolis.Tests
             string izpis = Zaslon.Pozeni("ModulTests.Sporocila");
 
             Assert.Contains("PRIJAVLJEN 2 Janez Horvat | Osnovna šola Primer", izpis);
-            Assert.Contains("TECE 1", izpis);
-            Assert.Contains("KONCAN 0", izpis);
+            // upravitelj oken (openbox) na zaslonu testov: okno se med tekom modula res pomanjsa
+            Assert.Contains("TECE 1 Minimized vidno False", izpis);
+            Assert.Contains("KONCAN 0 Normal vidno True orodjarna True True True", izpis);
             Assert.EndsWith("KONEC", izpis.Trim());
             Assert.True(Trenutna("Sporocila.exe", ""));
             Assert.Equal(int.Parse(zaprtih) + 1, int.Parse(Zaslon.Sql("SELECT count(*) FROM dbo.LogModul WHERE ModulID = 'Sporocila' AND Akcija = 'C'")));
@@ -82,8 +111,9 @@ namespace LoPolis.Tests
                 Zaslon.Okno<frmMain>(f =>
                 {
                     Zaslon.Polje<ToolStripItem>(f, "tsbSporocila").PerformClick();
-                    Console.WriteLine("TECE " + Zagnani(f).Count + " " + f.WindowState);
-                    KoKoncajo(f, () => Console.WriteLine("KONCAN " + Zagnani(f).Count + " " + f.WindowState + " " + f.Visible));
+                    OknoTests.Pocakaj(1000);
+                    Console.WriteLine("TECE " + Zagnani(f).Count + " " + f.WindowState + " vidno " + f.Visible);
+                    KoKoncajo(f, () => Console.WriteLine("KONCAN " + Zagnani(f).Count + " " + OknoTests.Stanje(f)));
                 }),
                 Zaslon.Sporocilo("OK"));
             Zaslon.ZaganjalnikMain("ucitelj", "Ucitelj@⅞123", "2", "x");
@@ -155,7 +185,7 @@ namespace LoPolis.Tests
             string izpis = Zaslon.Pozeni("ModulTests.Predpogoj");
 
             Assert.Contains("OKNO frmPrerequisite", izpis);
-            Assert.Contains("MANJKA Microsoft .NET Framework 4.8", izpis);
+            Assert.Contains("MANJKA Microsoft .NET Framework 4.8 | Namestite .NET Framework 4.8.", izpis);
             Assert.Contains("ZAGNANIH 0", izpis);
             Assert.EndsWith("KONEC", izpis.Trim());
         }
@@ -175,8 +205,8 @@ namespace LoPolis.Tests
                 }),
                 Zaslon.Okno<LoPolis.LoPolisMain.Uc.Prerequisite.frmPrerequisite>(p =>
                 {
-                    foreach (System.Data.DataRow r in ((System.Data.DataTable)Zaslon.Polje<DataGridView>(p, "dgv").DataSource).Rows)
-                        Console.WriteLine("MANJKA " + r["Naziv"]);
+                    foreach (DataGridViewRow r in Zaslon.Polje<DataGridView>(p, "dgv").Rows)
+                        Console.WriteLine("MANJKA " + r.Cells["dgvcNaziv"].FormattedValue + " | " + r.Cells["dgvcOpis"].FormattedValue);
                     p.Close();
                 }),
                 Zaslon.Sporocilo("OK"));
@@ -312,14 +342,15 @@ namespace LoPolis.Tests
             return Zaslon.Polje<List<Process>>(f, "ZagnaniModuli");
         }
 
-        /// <summary>Ko se zagnani moduli koncajo (najvec 20 s), izvede akcijo in zapre glavno okno.</summary>
+        /// <summary>Ko se zagnani moduli koncajo in je glavno okno spet vidno (najvec 20 s), izvede
+        /// akcijo in zapre glavno okno.</summary>
         static void KoKoncajo(frmMain f, Action akcija)
         {
             int krogov = 0;
             Timer t = new Timer { Interval = 250 };
             t.Tick += delegate
             {
-                if (Zagnani(f).Count > 0 && ++krogov < 80)
+                if ((Zagnani(f).Count > 0 || !f.Visible) && ++krogov < 80)
                     return;
                 t.Stop();
                 if (akcija != null)

@@ -79,15 +79,16 @@ namespace LoPolis.Tests
             }
         }
 
-        static void Ukaz(string program, string argumenti)
+        internal static string Ukaz(string program, string argumenti)
         {
             ProcessStartInfo psi = new ProcessStartInfo(program, argumenti);
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
             using (Process p = Process.Start(psi))
             {
-                p.StandardOutput.ReadToEnd();
+                string izpis = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
+                return izpis.Trim();
             }
         }
 
@@ -177,7 +178,7 @@ namespace LoPolis.Tests
             }
         }
 
-        static void Pocakaj(int ms)
+        internal static void Pocakaj(int ms)
         {
             Stopwatch s = Stopwatch.StartNew();
             while (s.ElapsedMilliseconds < ms)
@@ -190,19 +191,27 @@ namespace LoPolis.Tests
         // L17 -----------------------------------------------------------------------------------------
 
         /// <summary>
-        /// Mono pomanjsa okno prek upravitelja oken (XIconifyWindow); Xvfb ga nima, zato WindowState
-        /// ostane Normal in frmMain_Resize (skrij v vrstico + balon) se ne zgodi.
+        /// Z upraviteljem oken (openbox) na zaslonu testov se okno res pomanjsa: frmMain_Resize ga skrije v
+        /// vrstico opravil, dvoklik in meni ga vrneta z orodjarno in vrstico stanja.
         /// </summary>
         [Fact]
         public void MinimisingHidesToTheTrayAndTheTrayRestoresTogglesAndCloses()
         {
             string izpis = Zaslon.Pozeni("OknoTests.Vrstica");
 
-            Assert.Contains("DVOKLIK vidno True Normal", izpis);
-            Assert.Contains("MENI vidno True Normal", izpis);
-            Assert.Contains("BREZ SKRIVANJA kljukica False False vidno True", izpis);
+            Assert.Contains("POMANJSANO Minimized vidno False", izpis);
+            Assert.Contains("DVOKLIK Normal vidno True orodjarna True True True", izpis);
+            Assert.Contains("MENI Normal vidno True orodjarna True True True", izpis);
+            Assert.Contains("BREZ SKRIVANJA kljukica False False Minimized vidno True", izpis);
             Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Controls.DoYouWantToExitApplication, izpis);
             Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
+        }
+
+        /// <summary>Stanje glavnega okna: pomanjsano, vidno, orodjarna, gumb v njej, vrstica stanja.</summary>
+        internal static string Stanje(frmMain f)
+        {
+            return f.WindowState + " vidno " + f.Visible + " orodjarna " + Zaslon.Polje<ToolStrip>(f, "tsMain").Visible + " "
+                + Zaslon.Polje<ToolStripItem>(f, "tsbSporocila").Available + " " + Zaslon.Polje<StatusStrip>(f, "ss").Visible;
         }
 
         static void Vrstica()
@@ -212,15 +221,21 @@ namespace LoPolis.Tests
                 Zaslon.Okno<frmMain>(f =>
                 {
                     f.WindowState = FormWindowState.Minimized;
+                    Pocakaj(1000);
+                    Zaslon.Izpisi("POMANJSANO", f.WindowState + " vidno " + f.Visible);
                     Poklici(f, "ni_DoubleClick");
-                    Zaslon.Izpisi("DVOKLIK", "vidno " + f.Visible + " " + f.WindowState);
+                    Pocakaj(1000);
+                    Zaslon.Izpisi("DVOKLIK", Stanje(f));
                     f.WindowState = FormWindowState.Minimized;
+                    Pocakaj(1000);
                     Zaslon.Polje<ToolStripItem>(f, "cmiShowMainForm").PerformClick();
-                    Zaslon.Izpisi("MENI", "vidno " + f.Visible + " " + f.WindowState);
+                    Pocakaj(1000);
+                    Zaslon.Izpisi("MENI", Stanje(f));
                     ToolStripMenuItem skrij = Zaslon.Polje<ToolStripMenuItem>(f, "cmiHideWhenMinimized");
                     skrij.PerformClick();
                     f.WindowState = FormWindowState.Minimized;
-                    Zaslon.Izpisi("BREZ SKRIVANJA", "kljukica " + skrij.Checked + " " + f.hideWhenMinimized + " vidno " + f.Visible);
+                    Pocakaj(1000);
+                    Zaslon.Izpisi("BREZ SKRIVANJA", "kljukica " + skrij.Checked + " " + f.hideWhenMinimized + " " + f.WindowState + " vidno " + f.Visible);
                     f.WindowState = FormWindowState.Normal;
                     Zaslon.Polje<ToolStripItem>(f, "cmiCloseForm").PerformClick();
                 }),

@@ -68,8 +68,9 @@ namespace LoPolis.Tests
         {
             string izpis = Zaslon.Pozeni("PrijavaTests.PrepisiZeton");
 
-            Assert.Contains("SPOROCILO " + Errors.Warning + ": Uporabnik admin je že prijavljen", izpis);
-            Assert.Contains(Text.LogOnAnyway + "?", izpis);
+            // eno vprasanje: sporocilo streznika, brez dodanega besedila
+            string vprasanje = Array.Find(izpis.Split('\n'), v => v.StartsWith("SPOROCILO " + Errors.Warning + ": Uporabnik admin je že prijavljen"));
+            Assert.EndsWith("Ali želite prekiniti to prijavo in se prijaviti znova?", vprasanje.TrimEnd());
             Assert.Contains("OKNO frmMain: LoPolis", izpis);
             Assert.EndsWith("KONEC", izpis.Trim());
         }

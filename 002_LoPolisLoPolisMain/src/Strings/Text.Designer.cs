@@ -77,15 +77,6 @@ namespace LoPolis.LoPolisMain.Strings {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
-        public static string LogOnAnyway {
-            get {
-                return ResourceManager.GetString("LogOnAnyway", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string.
-        /// </summary>
         public static string Update {
             get {
                 return ResourceManager.GetString("Update", resourceCulture);

@@ -418,7 +418,7 @@ $$;
 
 -- The components of the launcher (_OS) and of the modules the user may use.
 CREATE FUNCTION dbo.GetLoPolisPrerequisite(UserID integer)
-RETURNS TABLE (LoPolisPrerequisiteID smallint, ModulID varchar, Naziv text, Opis text,
+RETURNS TABLE (LoPolisPrerequisiteID smallint, ModulID varchar, LoPolisPrerequisiteName text, LoPolisPrerequisiteDescription text,
                RegistryKeyName text, RegistryValueName text, RegistryKeyName2 text, RegistryValueName2 text,
                OperatingSystemBitnessID integer, LoPolisPrerequisiteImage bytea)
 LANGUAGE sql STABLE AS $$

@@ -38,6 +38,18 @@ namespace LoPolis.LoPolisMain.Uc.SplashScreen
 
         }
 
+        protected override void WndProc(ref Message m)
+        {
+            // WM_CLOSE: Mono ignores Close while a modal dialog is the active form (with a window
+            // manager, e.g. a new school year from the settings), so the splash would stay open.
+            if (m.Msg == 0x0010)
+            {
+                Dispose();
+                return;
+            }
+            base.WndProc(ref m);
+        }
+
         protected override void OnLostFocus(EventArgs e)
         {
             base.OnLostFocus(e);
