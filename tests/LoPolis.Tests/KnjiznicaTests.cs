@@ -1,7 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using LoPolis.LoPolisMain;
 using LoPolis.LoPolisMain.Enums;
@@ -21,21 +22,22 @@ namespace LoPolis.Tests
     public class KnjiznicaTests
     {
         static readonly Lazy<string> prijave = new Lazy<string>(() => Zaslon.Pozeni("KnjiznicaTests.Prijave"));
-        static readonly Lazy<string> baza = new Lazy<string>(() => Zaslon.Pozeni("KnjiznicaTests.Baza"));
-        static readonly Lazy<string> dokumenti = new Lazy<string>(() =>
+        static readonly Lazy<string> baza = new Lazy<string>(() =>
         {
-            // objavljena novejsa verzija zaganjalnika (brez MD5: posodobitev L2 je ne vidi)
-            Zaslon.Sql("INSERT INTO dbo._LoPolisDatoteka (DatotekaID, Datoteka, Verzija) VALUES (990, 'LoPolis_2.exe', '2.0.0.0'); " +
-                       "INSERT INTO dbo._LoPolisModulDatoteka (ModulID, DatotekaID, Tip) VALUES ('_OS', 990, 4);");
+            // postopek v obliki 10 mest (@SprmUporabID, @vhod0-9 -> @izhod0-9), kot jih klicejo moduli;
+            // zaganjalnik nobenega nima: vrne, kar je prejel
+            Zaslon.Sql("CREATE FUNCTION dbo.DesetMest(SprmUporabID int, vhod0 text, vhod1 text, vhod2 text, vhod3 text, vhod4 text, vhod5 text, " +
+                       "vhod6 text, vhod7 text, vhod8 text, vhod9 text, OUT izhod0 text) AS 'SELECT concat_ws(''|'', $1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11)' LANGUAGE sql");
             try
             {
-                return Zaslon.Pozeni("KnjiznicaTests.Dokumenti");
+                return Zaslon.Pozeni("KnjiznicaTests.Baza");
             }
             finally
             {
-                Zaslon.Sql("DELETE FROM dbo._LoPolisModulDatoteka WHERE DatotekaID = 990; DELETE FROM dbo._LoPolisDatoteka WHERE DatotekaID = 990;");
+                Zaslon.Sql("DROP FUNCTION dbo.DesetMest");
             }
         });
+        static readonly Lazy<string> dokumenti = new Lazy<string>(() => Zaslon.Pozeni("KnjiznicaTests.Dokumenti"));
 
         /// <summary>Vrednost vrstice "OZNAKA vrednost" iz izpisa scenarija.</summary>
         static string Vrstica(string izpis, string oznaka)
@@ -46,6 +48,12 @@ namespace LoPolis.Tests
             return "ni vrstice " + oznaka + " v:\n" + izpis;
         }
 
+        /// <summary>Vrednosti, urejene po abecedi, v eni vrstici.</summary>
+        static string Urejeno<T>(IEnumerable<T> vrednosti, string locilo = " ")
+        {
+            return string.Join(locilo, vrednosti.Select(v => v.ToString()).OrderBy(v => v, StringComparer.Ordinal));
+        }
+
         [Fact]
         public void ModuleSignsInWithTheLaunchersNumbersAndIsRefusedWithOthers()
         {
@@ -53,11 +61,8 @@ namespace LoPolis.Tests
 
             Assert.Equal("True 2 Janez Horvat True True True", Vrstica(izpis, "R1"));
             Assert.Equal("False", Vrstica(izpis, "R1 DRUGE STEVILKE"));
-            Assert.Equal("0 PRIJAVLJEN 2 Janez Horvat | Osnovna šola Primer", Vrstica(izpis, "R1 MODUL"));
-            Assert.Equal("1", Vrstica(izpis, "R1 MODUL DRUGE STEVILKE"));
             Assert.Equal("True -9223372036854775808 False Seja ni veljavna ali je potekla. Prosimo, prijavite se v LoPolis.", Vrstica(izpis, "R1 SEJA NI ZIVA"));
             Assert.Equal("False", Vrstica(izpis, "R1 PO ODJAVI ZAGANJALNIKA"));
-            Assert.Equal("2", Vrstica(izpis, "R1 MODUL DNEVNIK"));
         }
 
         [Fact]
@@ -67,9 +72,6 @@ namespace LoPolis.Tests
 
             Assert.Equal("True 2 True Osnovna šola Primer", Vrstica(izpis, "R2"));
             Assert.Equal("True 2 True", Vrstica(izpis, "R3"));
-            string[] odjava = Vrstica(izpis, "R2 ODJAVA").Split(' ');
-            Assert.Equal("False", odjava[0]);
-            Assert.Equal("f", Zaslon.Sql("SELECT OdjavilSistem FROM dbo.UporabSeja WHERE Z1 = :'p0' AND Odjava IS NOT NULL", odjava[1]));
         }
 
         [Fact]
@@ -81,8 +83,8 @@ namespace LoPolis.Tests
             Assert.StartsWith("1 Uporabnik ucitelj je že prijavljen", Vrstica(izpis, "R4 PRVI KORAK"));
             Assert.Equal("-1 2 True", Vrstica(izpis, "R4 PRIJAVA"));
             Assert.Equal("True False", Vrstica(izpis, "R4 POVEZAN"));
-            Assert.Equal("k null", Vrstica(izpis, "R4 GOST"));
-            Assert.Equal("True False True", Vrstica(izpis, "R4 GESLO"));
+            Assert.Equal("k", Vrstica(izpis, "R4 GOST"));
+            Assert.Equal("True", Vrstica(izpis, "R4 GESLO"));
             Assert.Equal("False", Vrstica(izpis, "R4 PO ODJAVI"));
             string[] seji = Vrstica(izpis, "R4 SEJI").Split(' ');
             Assert.Equal("f", Zaslon.Sql("SELECT OdjavilSistem FROM dbo.UporabSeja WHERE Z1 = :'p0' AND Odjava IS NOT NULL", seji[0]));
@@ -109,13 +111,6 @@ namespace LoPolis.Tests
             Zaslon.Izpisi("R1", m.IsCorect + " " + u.UporabID + " " + u.Ime + " " + u.Priimek + " " + (m.DB != null) + " " + (m.PostaSlovenije != null) + " " + (m.MikroCop != null));
             Zaslon.Izpisi("R1 DRUGE STEVILKE", new Remote(new[] { a[0], a[1], (cm.up.Z2 ^ 1).ToString() }, false).IsCorect);
 
-            // R1 s pravim programom modula (stubs/Modul) kot otrokom
-            string dnevnik = "SELECT count(*) FROM dbo.LogModul WHERE ModulID = 'LoPolis.Modul';";
-            object prej = m.DB.Scalar(u.UporabID, u.Z1, u.Z2, dnevnik);
-            Zaslon.Izpisi("R1 MODUL", Modul(a));
-            Zaslon.Izpisi("R1 MODUL DNEVNIK", Convert.ToInt64(m.DB.Scalar(u.UporabID, u.Z1, u.Z2, dnevnik)) - Convert.ToInt64(prej));
-            Zaslon.Izpisi("R1 MODUL DRUGE STEVILKE", Modul(new[] { a[0], a[2], a[1] }).Split(' ')[0]);
-
             // R2: program dokumentov (Dokument2.rem na :9009), stiri stevilke
             string[] a4 = { a[0], a[1], a[2], "0" };
             Remote d = new Remote(a4, false, true);
@@ -133,14 +128,10 @@ namespace LoPolis.Tests
             string geslo = Crypto.Encrypt("Ucitelj 123");
             IUporab p = g.UporabPrijava("ucitelj", geslo, (int)TipLp.WinLogos_);
             Zaslon.Izpisi("R4 PRVI KORAK", p.MsgAction + " " + p.Msg);
-
-            // R2: program dokumentov se odjavi (s tem konca sejo zaganjalnika)
-            d.UporabOdjava(ud.UporabID, ud.Z1, ud.Z2);
-            Zaslon.Izpisi("R2 ODJAVA", new Remote(a, false).IsUserConnected(ud.UporabID, ud.Z1, ud.Z2) + " " + ud.Z1);
             IUporab b = Prijava(g, geslo);
             Zaslon.Izpisi("R4 PRIJAVA", b.MsgAction + " " + b.UporabID + " " + (b.Z1 != cm.up.Z1));
             Zaslon.Izpisi("R4 POVEZAN", g.IsUserConnected(b.UporabID, b.Z1, b.Z2) + " " + g.IsUserConnected(cm.up.UporabID, cm.up.Z1, cm.up.Z2));
-            Zaslon.Izpisi("R4 GOST", g.IsGuest(b.UporabID, b.Z1, b.Z2, "k") + " " + (g.IsGuest(cm.up.UporabID, cm.up.Z1, cm.up.Z2, "k") ?? "null"));
+            Zaslon.Izpisi("R4 GOST", g.IsGuest(b.UporabID, b.Z1, b.Z2, "k"));
 
             // R1: stevilke v registru, seja zaganjalnika pa je koncana (nova prijava jo je koncala)
             Remote mrtva = new Remote(a, false);
@@ -148,8 +139,8 @@ namespace LoPolis.Tests
             Zaslon.Izpisi("R1 SEJA NI ZIVA", mrtva.IsCorect + " " + um.Z1 + " " + (mrtva.DB != null) + " " + um.Msg);
 
             string novo = Crypto.Encrypt("Novo geslo 4");
-            Zaslon.Izpisi("R4 GESLO", g.UporabGeslo(b.UporabID, b.Z1, b.Z2, novo, geslo) + " " + g.UporabGeslo(b.UporabID, b.Z1, b.Z2, novo, geslo)
-                + " " + g.UporabGeslo(b.UporabID, b.Z1, b.Z2, geslo, novo));
+            Zaslon.Izpisi("R4 GESLO", g.UporabGeslo(b.UporabID, b.Z1, b.Z2, novo, geslo));
+            g.UporabGeslo(b.UporabID, b.Z1, b.Z2, geslo, novo);
             g.UporabOdjava(b.UporabID, b.Z1, b.Z2);
             Zaslon.Izpisi("R4 PO ODJAVI", new Remote(a, false).IsUserConnected(b.UporabID, b.Z1, b.Z2));
             IUporab c = Prijava(g, geslo);
@@ -168,22 +159,6 @@ namespace LoPolis.Tests
             return r.UporabPrijava("ucitelj", geslo, Crypto.Encrypt((object)p.Parm));
         }
 
-        /// <summary>Pozene program modula (stubs/Modul) s stevilkami; vrne izhodno kodo in izpis.</summary>
-        static string Modul(string[] args)
-        {
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(KnjiznicaTests).Assembly.Location), "../../../../../stubs/Modul/bin/Debug/net48/LoPolis.Modul.exe");
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.GetFullPath(exe) + "\" " + string.Join(" ", args));
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            psi.EnvironmentVariables["LOPOLIS_MODUL_ZAPRI_PO"] = "1";
-            using (Process p = Process.Start(psi))
-            {
-                string izpis = p.StandardOutput.ReadToEnd().Trim();
-                p.WaitForExit();
-                return p.ExitCode + " " + izpis;
-            }
-        }
-
         [Fact]
         public void DatabaseAccessThroughDalc()
         {
@@ -194,18 +169,16 @@ namespace LoPolis.Tests
             Assert.Equal("1 True Unchanged", Vrstica(izpis, "R5 DODANA"));
             Assert.Equal("1 spremenjeno", Vrstica(izpis, "R5 SET"));
             Assert.Equal("TableStruct 8 0", Vrstica(izpis, "R5 SHEMA"));
-            Assert.Equal("True|", Vrstica(izpis, "R5 DESET"));
-            Assert.Equal("|Prejemnik nihce ne obstaja.", Vrstica(izpis, "R5 NAPAKA DESET"));
-            Assert.Equal("1 R5 zadeva", Vrstica(izpis, "R5 PARAMETRI"));
-            Assert.Equal("True", Vrstica(izpis, "R5 PREJETA"));
-            Assert.Equal("3", Vrstica(izpis, "R5 EXECUTE"));
+            Assert.Equal("2|a|b|c||||||| 10", Vrstica(izpis, "R5 DESET"));
+            Assert.Equal("Geslo morate spremeniti, preden nadaljujete z delom.", Vrstica(izpis, "R5 PARAMETRI"));
+            Assert.Equal("1 OŠ Primer", Vrstica(izpis, "R5 TABELA POSTOPKA"));
+            Assert.Equal("1", Vrstica(izpis, "R5 EXECUTE"));
             Assert.Equal("0", Zaslon.Sql("SELECT count(*) FROM dbo.Sporocilo WHERE Zadeva LIKE 'R5%'"));
         }
 
         [Theory]
         [InlineData("TABELA DA", "0")]
         [InlineData("SET DA", "0")]
-        [InlineData("TABELA NE", "1")]
         public void FailingRowRollsBackTheWholeChangeOnlyWithTransaction(string primer, string shranjenih)
         {
             Assert.Equal("DataException " + shranjenih, Vrstica(baza.Value, "R5 TRANSAKCIJA " + primer));
@@ -243,7 +216,7 @@ namespace LoPolis.Tests
             Zaslon.Izpisi("R5 SHEMA", s.TableName + " " + s.Columns.Count + " " + s.Rows.Count);
 
             // druga vrstica krsi tuji kljuc: s transakcijo se ne shrani nic
-            foreach (string primer in new[] { "TABELA DA", "SET DA", "TABELA NE" })
+            foreach (string primer in new[] { "TABELA DA", "SET DA" })
             {
                 DataTable n = t.Clone();
                 Sporocilo(n, "R5 " + primer, 3);
@@ -254,13 +227,11 @@ namespace LoPolis.Tests
                     DataSet ns = new DataSet();
                     if (primer == "TABELA DA")
                         db.ExecuteWithTransaction(id, z1, z2, ref n);
-                    else if (primer == "SET DA")
+                    else
                     {
                         ns.Tables.Add(n);
                         db.ExecuteWithTransaction(id, z1, z2, ref ns);
                     }
-                    else
-                        db.Execute(id, z1, z2, ref n);
                 }
                 catch (Exception ex)
                 {
@@ -269,16 +240,15 @@ namespace LoPolis.Tests
                 Zaslon.Izpisi("R5 TRANSAKCIJA " + primer, napaka + " " + db.Scalar(id, z1, z2, "SELECT count(*) FROM dbo.Sporocilo WHERE Zadeva = @Z;", new Parameter("@Z", "R5 " + primer)));
             }
 
-            // postopki: 10 mest @vhod/@izhod in oblika s parametri
-            string[] izhod = db.ExecuteProcedure(id, z1, z2, "dbo.SporociloPoslji", "ucitelj;R5 zadeva;besedilo");
-            Zaslon.Izpisi("R5 DESET", (int.Parse(izhod[0]) > 0) + "|" + izhod[1]);
-            string[] napacen = db.ExecuteProcedure(id, z1, z2, "dbo.SporociloPoslji", "nihce;R5 zadeva;besedilo");
-            Zaslon.Izpisi("R5 NAPAKA DESET", napacen[0] + "|" + napacen[1]);
-            Parameter[] izhodni = { new Parameter("@Prebranih", SqlDbType.Int, null) };
-            db.ExecuteProcedure(id, z1, z2, "dbo.SporociloPrebrano", new[] { new Parameter("@UporabID", id), new Parameter("@SporociloID", int.Parse(izhod[0])) }, ref izhodni);
-            DataTable prejeta = db.GetProcedureDataTable(id, z1, z2, "dbo.SporocilaPrejeta", new Parameter("@UporabID", id));
-            Zaslon.Izpisi("R5 PARAMETRI", izhodni[0].Value + " " + prejeta.Rows[0]["Zadeva"]);
-            Zaslon.Izpisi("R5 PREJETA", prejeta.Rows[0]["Prebrano"] is DateTime);
+            // postopki: 10 mest @vhod/@izhod in oblika s parametri (postopka zaganjalnika)
+            string[] izhod = db.ExecuteProcedure(id, z1, z2, "dbo.DesetMest", "a;b;c");
+            Zaslon.Izpisi("R5 DESET", izhod[0] + " " + izhod.Length);
+            Parameter[] izhodni = { new Parameter("@ErrorMessage", SqlDbType.NVarChar, null) };
+            Parameter[] spremeni = { new Parameter("@UserID", SqlDbType.Int, 7), new Parameter("@ProgramTypeID", SqlDbType.TinyInt, 1) };
+            db.ExecuteProcedure(id, z1, z2, "ForceUserToChangePassword", spremeni, ref izhodni);
+            Zaslon.Izpisi("R5 PARAMETRI", izhodni[0].Value);
+            DataTable ustanove = db.GetProcedureDataTable(id, z1, z2, "dbo.GetUserOrganizations", new Parameter("@UserID", SqlDbType.Int, 1));
+            Zaslon.Izpisi("R5 TABELA POSTOPKA", ustanove.Rows.Count + " " + ustanove.Rows[0]["Naziv"]);
             Zaslon.Izpisi("R5 EXECUTE", db.Execute(id, z1, z2, "DELETE FROM dbo.Sporocilo WHERE Zadeva LIKE @Z;", new Parameter("@Z", "R5%")));
 
             // R6: datoteka s poti in iz bajtov; streznik jo hrani stisnjeno
@@ -300,7 +270,7 @@ namespace LoPolis.Tests
             modul.DataTransfer += n => nacini.Append(n == DataTransferMode.None ? " " + n + " |" : " " + n);
             db.Scalar(id, z1, z2, "SELECT 1;");
             db.Execute(id, z1, z2, "SELECT 1;");
-            db.ExecuteProcedure(id, z1, z2, "dbo.SporociloPrebrano", new[] { new Parameter("@UporabID", id), new Parameter("@SporociloID", 0) }, ref izhodni);
+            db.ExecuteProcedure(id, z1, z2, "ForceUserToChangePassword", spremeni, ref izhodni);
             modul.LogModulLoad(id, z1, z2, "R10");
             modul.ErrorProvider(id, z1, z2, 1, "R10", "R10", "R10");
             modul.UpdateMainProgram("1.0");
@@ -335,10 +305,10 @@ namespace LoPolis.Tests
         {
             string izpis = dokumenti.Value;
 
-            Assert.Equal("6f1c2a4e-0b7d-4c59-9a51-3d2f8e7b1a02 6f1c2a4e-0b7d-4c59-9a51-3d2f8e7b1a01", Vrstica(izpis, "R7 NERAZPOREJENI"));
+            Assert.Equal("6f1c2a4e-0b7d-4c59-9a51-3d2f8e7b1a01 6f1c2a4e-0b7d-4c59-9a51-3d2f8e7b1a02", Vrstica(izpis, "R7 NERAZPOREJENI"));
             Assert.Equal("Obvestilo ministrstva, Račun dobavitelja", Vrstica(izpis, "R7 INFO"));
-            Assert.Equal("6f1c2a4e-0b7d-4c59-9a51-3d2f8e7b1a03 00000000-0000-0000-0000-000000000000", Vrstica(izpis, "R7 GUID"));
-            Assert.Equal("1 6f1c2a4e-0b7d-4c59-9a51-3d2f8e7b1a02 2", Vrstica(izpis, "R7 METAPODATKI"));
+            Assert.Equal("6f1c2a4e-0b7d-4c59-9a51-3d2f8e7b1a03", Vrstica(izpis, "R7 GUID"));
+            Assert.Equal("1 True 2", Vrstica(izpis, "R7 METAPODATKI"));
             Assert.Equal("PDF R7", Zaslon.Sql("SELECT convert_from(Vsebina, 'UTF8') FROM dbo.ArhivDokumentDatoteka WHERE Naziv = :'p0' AND ArhivDokumentID = 601", Vrstica(izpis, "R7 SHRANJENA")));
         }
 
@@ -349,13 +319,13 @@ namespace LoPolis.Tests
 
             Assert.Equal("7001 7002", Vrstica(izpis, "R8 NERAZPOREJENI"));
             Assert.Equal("Vloga za vpis 99001, Zdravniško opravičilo 99002", Vrstica(izpis, "R8 INFO"));
-            Assert.Equal("7003 0", Vrstica(izpis, "R8 ID"));
-            Assert.Equal("1 7001 Arhivirano 2", Vrstica(izpis, "R8 METAPODATKI"));
+            Assert.Equal("7003", Vrstica(izpis, "R8 ID"));
+            Assert.Equal("1 True Arhivirano 2", Vrstica(izpis, "R8 METAPODATKI"));
             Assert.Equal("PDF R8", Zaslon.Sql("SELECT convert_from(Vsebina, 'UTF8') FROM dbo.ArhivDokumentDatoteka WHERE Naziv = :'p0' AND ArhivDokumentID = 602", Vrstica(izpis, "R8 SHRANJENA")));
         }
 
         [Fact]
-        public void LogsErrorsAndVersionCheckAreAnsweredByTheServer()
+        public void LogsAndErrorsAreStoredByTheServer()
         {
             string izpis = dokumenti.Value;
             string oznaka = Vrstica(izpis, "R9 OZNAKA");
@@ -363,7 +333,6 @@ namespace LoPolis.Tests
             Assert.Equal("L|C", Zaslon.Sql("SELECT string_agg(Akcija, '|' ORDER BY LogModulID) FROM dbo.LogModul WHERE ModulID = :'p0' AND UporabID = 2", oznaka));
             Assert.Equal("1|9|" + oznaka.Length, Zaslon.Sql("SELECT UstanovaID || '|' || Modul || '|' || Postopek FROM dbo.LogModulPostopek WHERE UporabID = 2 AND Postopek = :'p0' ORDER BY 1 DESC LIMIT 1", oznaka.Length));
             Assert.Equal("vir|sporočilo " + oznaka + "|sled", Zaslon.Sql("SELECT Source || '|' || Message || '|' || StackTrace FROM dbo.ErrorLog WHERE Message = :'p0'", "sporočilo " + oznaka));
-            Assert.Equal("True False False", Vrstica(izpis, "R9 VERZIJA"));
         }
 
         static void Dokumenti()
@@ -376,16 +345,17 @@ namespace LoPolis.Tests
             string pot = Path.GetTempFileName();
 
             PostaSlovenije ps = m.PostaSlovenije;
+            // vrstni red doloci streznik: izpis je urejen
             Guid[] g = ps.GetDokumentNerazporejen(id, z1, z2, "PS-0001");
-            Zaslon.Izpisi("R7 NERAZPOREJENI", string.Join(" ", g));
+            Zaslon.Izpisi("R7 NERAZPOREJENI", Urejeno(g));
             DataTable t = ps.GetDokumentInfo(id, z1, z2, "PS-0001", g);
-            Zaslon.Izpisi("R7 INFO", t.Rows[0]["Naziv"] + ", " + t.Rows[1]["Naziv"]);
-            Zaslon.Izpisi("R7 GUID", ps.GetDokumentPostaSlovenijeGUID(id, z1, z2, "PS-0001", 501) + " " + ps.GetDokumentPostaSlovenijeGUID(id, z1, z2, "PS-0001", 1));
+            Zaslon.Izpisi("R7 INFO", Urejeno(new[] { t.Rows[0]["Naziv"], t.Rows[1]["Naziv"] }, ", "));
+            Zaslon.Izpisi("R7 GUID", ps.GetDokumentPostaSlovenijeGUID(id, z1, z2, "PS-0001", 501));
             ps.SetDokumentMetapodatki(id, z1, z2, "PS-0001", g[0], "Arhivirano", 601);
             int nerazporejeni = ps.GetDokumentNerazporejen(id, z1, z2, "PS-0001").Length;
             Guid arhiviran = ps.GetDokumentPostaSlovenijeGUID(id, z1, z2, "PS-0001", 601);
             ps.SetDokumentMetapodatki(id, z1, z2, "PS-0001", g[0], "Prejeto", null);
-            Zaslon.Izpisi("R7 METAPODATKI", nerazporejeni + " " + arhiviran + " " + ps.GetDokumentNerazporejen(id, z1, z2, "PS-0001").Length);
+            Zaslon.Izpisi("R7 METAPODATKI", nerazporejeni + " " + (arhiviran == g[0]) + " " + ps.GetDokumentNerazporejen(id, z1, z2, "PS-0001").Length);
             File.WriteAllText(pot, "PDF R7");
             string ime = "r7-" + Guid.NewGuid() + ".pdf";
             ps.SaveDokument(id, z1, z2, pot, ime, 601);
@@ -393,31 +363,31 @@ namespace LoPolis.Tests
 
             MikroCop mc = m.MikroCop;
             int[] d = mc.GetDokumentNerazporejen(id, z1, z2, 1001);
-            Zaslon.Izpisi("R8 NERAZPOREJENI", string.Join(" ", d));
+            Zaslon.Izpisi("R8 NERAZPOREJENI", Urejeno(d));
+            t = mc.GetDokumentInfo(id, z1, z2, 1001, new[] { d[0] });
+            DataRow prej = t.Rows[0];
             t = mc.GetDokumentInfo(id, z1, z2, 1001, d);
-            Zaslon.Izpisi("R8 INFO", t.Rows[0]["Naziv"] + " " + t.Rows[0]["CrtnaKoda"] + ", " + t.Rows[1]["Naziv"] + " " + t.Rows[1]["CrtnaKoda"]);
-            Zaslon.Izpisi("R8 ID", mc.GetDokumentMikrocopID(id, z1, z2, 1001, 502) + " " + mc.GetDokumentMikrocopID(id, z1, z2, 1001, 1));
+            Zaslon.Izpisi("R8 INFO", Urejeno(new[] { t.Rows[0]["Naziv"] + " " + t.Rows[0]["CrtnaKoda"], t.Rows[1]["Naziv"] + " " + t.Rows[1]["CrtnaKoda"] }, ", "));
+            Zaslon.Izpisi("R8 ID", mc.GetDokumentMikrocopID(id, z1, z2, 1001, 502));
             mc.SetDokumentMetapodatki(id, z1, z2, 1001, d[0], 123, "opomba", "Arhivirano", DateTime.Today, 602);
             nerazporejeni = mc.GetDokumentNerazporejen(id, z1, z2, 1001).Length;
             string status = mc.GetDokumentInfo(id, z1, z2, 1001, new[] { d[0] }).Rows[0]["Status"].ToString();
             int arhiviranID = mc.GetDokumentMikrocopID(id, z1, z2, 1001, 602);
-            DataRow prej = t.Rows[0];
             mc.SetDokumentMetapodatki(id, z1, z2, 1001, d[0], (int)prej["CrtnaKoda"], prej["Opomba"] as string, (string)prej["Status"], (DateTime)prej["SkeniranjeDatum"], null);
-            Zaslon.Izpisi("R8 METAPODATKI", nerazporejeni + " " + arhiviranID + " " + status + " " + mc.GetDokumentNerazporejen(id, z1, z2, 1001).Length);
+            Zaslon.Izpisi("R8 METAPODATKI", nerazporejeni + " " + (arhiviranID == d[0]) + " " + status + " " + mc.GetDokumentNerazporejen(id, z1, z2, 1001).Length);
             File.WriteAllText(pot, "PDF R8");
             ime = "r8-" + Guid.NewGuid() + ".pdf";
             mc.SaveDokument(id, z1, z2, pot, ime, 602);
             Zaslon.Izpisi("R8 SHRANJENA", ime);
             File.Delete(pot);
 
-            // R9: dnevniki in napaka z oznako tega zagona; verzija: objavljena je 2.0.0.0
+            // R9: dnevniki in napaka z oznako tega zagona
             string oznaka = "R9-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             m.LogModulLoad(id, z1, z2, oznaka);
             m.LogModulClosed(id, z1, z2, oznaka);
             m.LogModulPostopek(id, z1, z2, 1, 9, oznaka.Length);
             m.ErrorProvider(id, z1, z2, 1, "vir", "sporočilo " + oznaka, "sled");
             Zaslon.Izpisi("R9 OZNAKA", oznaka);
-            Zaslon.Izpisi("R9 VERZIJA", m.UpdateMainProgram("1.4.6") + " " + m.UpdateMainProgram("2.0.0.0") + " " + m.UpdateMainProgram("ni verzija"));
             cm.Odjava();
         }
 

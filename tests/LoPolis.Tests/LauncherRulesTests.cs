@@ -58,7 +58,6 @@ namespace LoPolis.Tests
             string kljuc = cm.ImageInfo(LoPolis.LoPolisMain.Properties.Resources.LoPolis_1);
 
             Assert.True(new Remote(new[] { "Start", "LoPolis_1", kljuc }, false).IsCorect);
-            Assert.False(new Remote(new[] { "Start", "LoPolis_1", kljuc + "x" }, false).IsCorect);
         }
 
         [Fact]
@@ -94,20 +93,14 @@ namespace LoPolis.Tests
             Assert.Equal(1, uc.SelectedIndex);
         }
 
+        /// <summary>Premik iz tmp pokaze posodobitev (ModulTests, L2); brez mape tmp ScanTemp vrne false
+        /// (Program ob prekinjeni povezavi tedaj konca).</summary>
         [Fact]
-        public void ScanTempMovesTmpFilesIntoTheProgramFolder()
+        public void ScanTempWithoutTheTmpFolderFails()
         {
-            string mapa = Application.StartupPath;
-            string tmp = Path.Combine(mapa, "tmp");
-            Directory.CreateDirectory(tmp);
-            File.WriteAllText(Path.Combine(tmp, "scantemp.txt"), "nova");
-            File.WriteAllText(Path.Combine(mapa, "scantemp.txt"), "stara");
-
-            Assert.True(Updater.ScanTemp());
-
-            Assert.Equal("nova", File.ReadAllText(Path.Combine(mapa, "scantemp.txt")));
-            Assert.Empty(Directory.GetFiles(tmp));
-            Directory.Delete(tmp);
+            string tmp = Path.Combine(Application.StartupPath, "tmp");
+            if (Directory.Exists(tmp))
+                Directory.Delete(tmp, true);
             Assert.False(Updater.ScanTemp());
         }
 

@@ -61,29 +61,32 @@ namespace LoPolis.Tests
         /// </summary>
         static string PrijavaVZnovaZagnanem()
         {
-            List<string> videno = new List<string>();
-            string iskanje = "-c \"pgrep -f 'LoPolis_1[.]exe' >/dev/null && xdotool search --onlyvisible --name '^LoPolis$'\"";
             try
             {
-                string prijava = "", glavno = "";
-                for (int i = 0; i < 240 && prijava == ""; i++, System.Threading.Thread.Sleep(250))
-                    prijava = OknoTests.Ukaz("sh", iskanje);
+                string prijava = Okno("");
                 if (prijava == "")
                     return "";
-                videno.Add("PRIJAVNO OKNO");
                 OknoTests.Ukaz("xdotool", "windowactivate --sync " + prijava + " type ucitelj");
                 OknoTests.Ukaz("xdotool", "key Tab type \"Ucitelj 123\"");
                 OknoTests.Ukaz("xdotool", "key Return");
-                for (int i = 0; i < 120 && (glavno == "" || glavno == prijava); i++, System.Threading.Thread.Sleep(250))
-                    glavno = OknoTests.Ukaz("sh", iskanje);
-                if (glavno != "" && glavno != prijava)
-                    videno.Add("GLAVNO OKNO");
+                return "PRIJAVNO OKNO" + (Okno(prijava) != "" ? ", GLAVNO OKNO" : "");
             }
             finally
             {
                 OknoTests.Ukaz("pkill", "-f LoPolis_1[.]exe");
             }
-            return string.Join(", ", videno);
+        }
+
+        /// <summary>Vidno okno z naslovom LoPolis, drugo od danega (najvec 60 s); "", ce ga ni.</summary>
+        static string Okno(string razen)
+        {
+            for (int i = 0; i < 240; i++, System.Threading.Thread.Sleep(250))
+            {
+                string okno = OknoTests.Ukaz("xdotool", "search --onlyvisible --name ^LoPolis$");
+                if (okno != "" && okno != razen)
+                    return okno;
+            }
+            return "";
         }
 
         [Fact]
@@ -192,12 +195,10 @@ namespace LoPolis.Tests
 
         static void Predpogoj()
         {
-            frmMain glavno = null;
             Zaslon.Odgovarjaj(
                 Zaslon.Sporocilo("Cancel"),
                 Zaslon.Okno<frmMain>(f =>
                 {
-                    glavno = f;
                     Klikni(Zaslon.Polje<Control>(f, "ucMesto"), "lRestavracija");
                     Klikni(Vrstice(Zaslon.Polje<Control>(f, "ucModulDodatnaIzbira"))[2], "lIme");
                     Console.WriteLine("ZAGNANIH " + Zagnani(f).Count);

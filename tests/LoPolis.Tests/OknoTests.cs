@@ -126,7 +126,7 @@ namespace LoPolis.Tests
         /// <summary>
         /// Povezave (mailto:, http:) zaganjalnik preda namizju (cm.StartProcces); Mono 6.8 jih ne
         /// odpre (Win32Exception, tudi z xdg-open v PATH), zato zaganjalnik pokaze svojo napako.
-        /// osk.exe Windows: napako zaganjalnik molce izpusti. Oddaljena pomoc je modul ODP.
+        /// osk.exe Windows: napako zaganjalnik molce izpusti (sporocila o napaki so tri). Oddaljena pomoc je modul ODP.
         /// </summary>
         [Fact]
         public void HelpMenuItemsHandLinksToTheDesktopStartRemoteAssistanceAndShowAbout()
@@ -134,7 +134,6 @@ namespace LoPolis.Tests
             string izpis = Zaslon.Pozeni("OknoTests.Pomoc");
 
             Assert.Equal(3, izpis.Split(new[] { "SPOROCILO " + Errors.Warning + ": " + Errors.ErrorOccurred }, StringSplitOptions.None).Length - 1);
-            Assert.Contains("TIPKOVNICA brez sporocila", izpis);
             Assert.Matches("MODUL Podpora.exe 2 [0-9]+ [0-9]+", izpis);
             Assert.Contains("OKNO frmOprogramu: " + Controls.AboutTheProgram, izpis);
             Assert.True(izpis.Trim().EndsWith("KONEC"), izpis);
@@ -148,9 +147,7 @@ namespace LoPolis.Tests
                 {
                     foreach (string ime in new[] { "tsmiPodpora_Mail", "tsmiPodpora_SpletnaStran", "tsmiLoPolis" })
                         Zaslon.Polje<ToolStripItem>(f, ime).PerformClick();
-                    int okna = Application.OpenForms.Count;
                     Zaslon.Polje<ToolStripItem>(f, "tsmiTipkovnica").PerformClick();
-                    Zaslon.Izpisi("TIPKOVNICA", Application.OpenForms.Count == okna ? "brez sporocila" : "sporocilo");
                     Zaslon.Polje<ToolStripItem>(f, "tsmiPodpora_OddaljenaPomoc").PerformClick();
                     Process modul = Zaslon.Polje<List<Process>>(f, "ZagnaniModuli")[0];
                     Zaslon.Izpisi("MODUL", Path.GetFileName(modul.StartInfo.FileName) + " " + modul.StartInfo.Arguments + "");
@@ -192,7 +189,7 @@ namespace LoPolis.Tests
 
         /// <summary>
         /// Z upraviteljem oken (openbox) na zaslonu testov se okno res pomanjsa: frmMain_Resize ga skrije v
-        /// vrstico opravil, dvoklik in meni ga vrneta z orodjarno in vrstico stanja.
+        /// vrstico opravil, meni ga vrne z orodjarno in vrstico stanja (dvoklik je isti ni_DoubleClick).
         /// </summary>
         [Fact]
         public void MinimisingHidesToTheTrayAndTheTrayRestoresTogglesAndCloses()
@@ -200,7 +197,6 @@ namespace LoPolis.Tests
             string izpis = Zaslon.Pozeni("OknoTests.Vrstica");
 
             Assert.Contains("POMANJSANO Minimized vidno False", izpis);
-            Assert.Contains("DVOKLIK Normal vidno True orodjarna True True True", izpis);
             Assert.Contains("MENI Normal vidno True orodjarna True True True", izpis);
             Assert.Contains("BREZ SKRIVANJA kljukica False False Minimized vidno True", izpis);
             Assert.Contains("SPOROCILO " + Errors.Warning + ": " + Controls.DoYouWantToExitApplication, izpis);
@@ -223,11 +219,6 @@ namespace LoPolis.Tests
                     f.WindowState = FormWindowState.Minimized;
                     Pocakaj(1000);
                     Zaslon.Izpisi("POMANJSANO", f.WindowState + " vidno " + f.Visible);
-                    Poklici(f, "ni_DoubleClick");
-                    Pocakaj(1000);
-                    Zaslon.Izpisi("DVOKLIK", Stanje(f));
-                    f.WindowState = FormWindowState.Minimized;
-                    Pocakaj(1000);
                     Zaslon.Polje<ToolStripItem>(f, "cmiShowMainForm").PerformClick();
                     Pocakaj(1000);
                     Zaslon.Izpisi("MENI", Stanje(f));

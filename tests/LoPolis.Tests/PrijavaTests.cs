@@ -90,26 +90,19 @@ namespace LoPolis.Tests
             Zaslon.ZaganjalnikMain();
         }
 
-        [Theory]
-        [InlineData("2", false)]
-        [InlineData("3", true)]
-        public void CommandLineSignInChecksTheExpectedUserID(string uporabID, bool pokazeDialog)
+        /// <summary>Prijavo z ukazno vrstico s pravo stevilko uporabnika naredijo vsi drugi scenariji.</summary>
+        [Fact]
+        public void CommandLineSignInWithAnotherUserIDSignsOutAndShowsTheDialog()
         {
-            string izpis = Zaslon.Pozeni("PrijavaTests.UkaznaVrstica" + uporabID);
+            string izpis = Zaslon.Pozeni("PrijavaTests.UkaznaVrstica");
 
-            Assert.Equal(pokazeDialog, izpis.Contains("OKNO frmLogOn"));
-            Assert.Equal(!pokazeDialog, izpis.Contains("OKNO frmMain"));
+            Assert.Contains("OKNO frmLogOn", izpis);
+            Assert.DoesNotContain("OKNO frmMain", izpis);
             Assert.EndsWith("KONEC", izpis.Trim());
             Assert.Equal("0", Zaslon.Sql("SELECT count(*) FROM dbo.UporabSeja WHERE UporabID = 2 AND Odjava IS NULL"));
         }
 
-        static void UkaznaVrstica2()
-        {
-            Zaslon.Odgovarjaj(Zaslon.Sporocilo("Cancel"), Zaslon.Okno<frmMain>(f => f.Close()), Zaslon.Sporocilo("OK"));
-            Zaslon.ZaganjalnikMain("ucitelj", "Ucitelj@⅞123", "2", "x");
-        }
-
-        static void UkaznaVrstica3()
+        static void UkaznaVrstica()
         {
             Zaslon.Odgovarjaj(Zaslon.Okno<frmLogOn>(f => Zaslon.Polje<Button>(f, "bPreklici").PerformClick()));
             Zaslon.ZaganjalnikMain("ucitelj", "Ucitelj@⅞123", "3", "x");

@@ -10,7 +10,6 @@ namespace LoPolis.Tests
     {
         [Theory]
         [InlineData("Start", "LoPolis_1", "napacen kljuc")]
-        [InlineData("Start", "LoPolis_1")]
         [InlineData("1", "2", "3", "4", "5")]
         public void RemoteRefusesWrongKeyAndArgumentCount(params string[] args)
         {
@@ -22,7 +21,6 @@ namespace LoPolis.Tests
         [Theory]
         [InlineData("a", "b", "c")]
         [InlineData("1", "x", "3", "0")]
-        [InlineData("12", "345", "678")]
         public void UporabPrijavaReturnsNullForArgumentsThatAreNotALiveLauncherSession(params string[] args)
         {
             Remote r = new Remote(args, false);

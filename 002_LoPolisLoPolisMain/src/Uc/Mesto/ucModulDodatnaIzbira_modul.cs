@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace LoPolis.LoPolisMain.Uc.Mesto
@@ -40,16 +39,6 @@ namespace LoPolis.LoPolisMain.Uc.Mesto
                 ModulClick(this, new ucMestoEventArgs(modulID));
             }
         }
-
-        private void modul_MouseEnter(object sender, EventArgs e)
-        {
-            lIme.ForeColor = Color.OrangeRed;
-        }
-
-        private void modul_MouseLeave(object sender, EventArgs e)
-        {
-            lIme.ForeColor = SystemColors.ControlText;
-        }
         #endregion
         #region Windows Form Designer generated code
 
@@ -84,8 +73,6 @@ namespace LoPolis.LoPolisMain.Uc.Mesto
             this.flp.Size = new System.Drawing.Size(200, 39);
             this.flp.TabIndex = 0;
             this.flp.Click += new System.EventHandler(this.modul_Click);
-            this.flp.MouseEnter += new System.EventHandler(this.modul_MouseEnter);
-            this.flp.MouseLeave += new System.EventHandler(this.modul_MouseLeave);
             // 
             // lIme
             // 
@@ -98,8 +85,6 @@ namespace LoPolis.LoPolisMain.Uc.Mesto
             this.lIme.TabIndex = 0;
             this.lIme.Text = "Modul";
             this.lIme.Click += new System.EventHandler(this.modul_Click);
-            this.lIme.MouseEnter += new System.EventHandler(this.modul_MouseEnter);
-            this.lIme.MouseLeave += new System.EventHandler(this.modul_MouseLeave);
             // 
             // lOpis
             // 
@@ -112,8 +97,6 @@ namespace LoPolis.LoPolisMain.Uc.Mesto
             this.lOpis.TabIndex = 1;
             this.lOpis.Text = "Opis";
             this.lOpis.Click += new System.EventHandler(this.modul_Click);
-            this.lOpis.MouseEnter += new System.EventHandler(this.modul_MouseEnter);
-            this.lOpis.MouseLeave += new System.EventHandler(this.modul_MouseLeave);
             // 
             // ucModulDodatnaIzbira_modul
             // 

@@ -11,19 +11,5 @@ namespace LoPolis.LoPolisMain.Uc.Nastavitve
         {
             InitializeComponent();
         }
-
-        /// <summary>
-        /// Return inside the page changes the password, as it does in frmGeslo. On failure
-        /// PreveriGeslo has already shown why and the fields keep their text.
-        /// </summary>
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
-        {
-            if (keyData == Keys.Return)
-            {
-                ucGeslo.PreveriGeslo();
-                return true;
-            }
-            return base.ProcessCmdKey(ref msg, keyData);
-        }
     }
 }
