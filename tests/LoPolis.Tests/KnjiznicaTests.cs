@@ -170,7 +170,7 @@ namespace LoPolis.Tests
             Assert.Equal("1 spremenjeno", Vrstica(izpis, "R5 SET"));
             Assert.Equal("TableStruct 8 0", Vrstica(izpis, "R5 SHEMA"));
             Assert.Equal("2|a|b|c||||||| 10", Vrstica(izpis, "R5 DESET"));
-            Assert.Equal("Geslo morate spremeniti, preden nadaljujete z delom.", Vrstica(izpis, "R5 PARAMETRI"));
+            Assert.Equal("Nimate pravice osvežiti podatkov šolskega leta za to ustanovo.", Vrstica(izpis, "R5 PARAMETRI"));
             Assert.Equal("1 OŠ Primer", Vrstica(izpis, "R5 TABELA POSTOPKA"));
             Assert.Equal("1", Vrstica(izpis, "R5 EXECUTE"));
             Assert.Equal("0", Zaslon.Sql("SELECT count(*) FROM dbo.Sporocilo WHERE Zadeva LIKE 'R5%'"));
@@ -243,9 +243,9 @@ namespace LoPolis.Tests
             // postopki: 10 mest @vhod/@izhod in oblika s parametri (postopka zaganjalnika)
             string[] izhod = db.ExecuteProcedure(id, z1, z2, "dbo.DesetMest", "a;b;c");
             Zaslon.Izpisi("R5 DESET", izhod[0] + " " + izhod.Length);
-            Parameter[] izhodni = { new Parameter("@ErrorMessage", SqlDbType.NVarChar, null) };
-            Parameter[] spremeni = { new Parameter("@UserID", SqlDbType.Int, 7), new Parameter("@ProgramTypeID", SqlDbType.TinyInt, 1) };
-            db.ExecuteProcedure(id, z1, z2, "ForceUserToChangePassword", spremeni, ref izhodni);
+            Parameter[] izhodni = { new Parameter("@Message", SqlDbType.NVarChar, "") };
+            Parameter[] osvezi = { new Parameter("@OrganizationID", SqlDbType.Int, 1), new Parameter("@UserIDCreated", SqlDbType.Int, id) };
+            db.ExecuteProcedure(id, z1, z2, "NewSchoolYearPhase2Refresh", osvezi, ref izhodni);
             Zaslon.Izpisi("R5 PARAMETRI", izhodni[0].Value);
             DataTable ustanove = db.GetProcedureDataTable(id, z1, z2, "dbo.GetUserOrganizations", new Parameter("@UserID", SqlDbType.Int, 1));
             Zaslon.Izpisi("R5 TABELA POSTOPKA", ustanove.Rows.Count + " " + ustanove.Rows[0]["Naziv"]);
@@ -270,7 +270,7 @@ namespace LoPolis.Tests
             modul.DataTransfer += n => nacini.Append(n == DataTransferMode.None ? " " + n + " |" : " " + n);
             db.Scalar(id, z1, z2, "SELECT 1;");
             db.Execute(id, z1, z2, "SELECT 1;");
-            db.ExecuteProcedure(id, z1, z2, "ForceUserToChangePassword", spremeni, ref izhodni);
+            db.ExecuteProcedure(id, z1, z2, "NewSchoolYearPhase2Refresh", osvezi, ref izhodni);
             modul.LogModulLoad(id, z1, z2, "R10");
             modul.ErrorProvider(id, z1, z2, 1, "R10", "R10", "R10");
             modul.UpdateMainProgram("1.0");

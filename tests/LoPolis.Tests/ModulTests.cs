@@ -26,7 +26,8 @@ namespace LoPolis.Tests
             // Zaganjalnikova datoteka (_OS), ki se tu razlikuje: za ta test je to nadomestek modula (Urnik.exe)
             string tmp = Path.Combine(Mapa, "tmp");
             File.WriteAllText(Path.Combine(Mapa, "Urnik.exe"), "stara");
-            Zaslon.Sql("INSERT INTO dbo._LoPolisModulDatoteka (ModulID, DatotekaID, Tip) VALUES ('_OS', 12, 0)");
+            string odjava = "UPDATE dbo.UporabSeja SET Odjava = localtimestamp WHERE UporabID = 2 AND Odjava IS NULL";
+            Zaslon.Sql(odjava + "; INSERT INTO dbo._LoPolisModulDatoteka (ModulID, DatotekaID, Tip) VALUES ('_OS', 12, 0)");
             try
             {
                 System.Threading.Tasks.Task<string> znova = System.Threading.Tasks.Task.Run(() => PrijavaVZnovaZagnanem());
@@ -42,8 +43,7 @@ namespace LoPolis.Tests
             }
             finally
             {
-                Zaslon.Sql("DELETE FROM dbo._LoPolisModulDatoteka WHERE ModulID = '_OS' AND DatotekaID = 12; " +
-                           "UPDATE dbo.UporabSeja SET Odjava = localtimestamp WHERE UporabID = 2 AND Odjava IS NULL");
+                Zaslon.Sql(odjava + "; DELETE FROM dbo._LoPolisModulDatoteka WHERE ModulID = '_OS' AND DatotekaID = 12");
                 if (Directory.Exists(tmp))
                     Directory.Delete(tmp, true);
             }
