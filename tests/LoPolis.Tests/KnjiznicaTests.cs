@@ -364,9 +364,8 @@ namespace LoPolis.Tests
             MikroCop mc = m.MikroCop;
             int[] d = mc.GetDokumentNerazporejen(id, z1, z2, 1001);
             Zaslon.Izpisi("R8 NERAZPOREJENI", Urejeno(d));
-            t = mc.GetDokumentInfo(id, z1, z2, 1001, new[] { d[0] });
-            DataRow prej = t.Rows[0];
             t = mc.GetDokumentInfo(id, z1, z2, 1001, d);
+            DataRow prej = t.Select("MikrocopDokumentID = " + d[0])[0];
             Zaslon.Izpisi("R8 INFO", Urejeno(new[] { t.Rows[0]["Naziv"] + " " + t.Rows[0]["CrtnaKoda"], t.Rows[1]["Naziv"] + " " + t.Rows[1]["CrtnaKoda"] }, ", "));
             Zaslon.Izpisi("R8 ID", mc.GetDokumentMikrocopID(id, z1, z2, 1001, 502));
             mc.SetDokumentMetapodatki(id, z1, z2, 1001, d[0], 123, "opomba", "Arhivirano", DateTime.Today, 602);
