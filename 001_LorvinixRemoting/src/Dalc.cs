@@ -314,8 +314,8 @@ namespace Lorvinix.Remoting
             _r.RaiseDataTransfer(DataTransferMode.None);
 
 			// The server holds the file zipped, so the bytes are unpacked locally after the
-			// transfer.
-			success = Compress.UnZip(compressed, out fileData);
+			// transfer; a failure on the server stays false.
+			success = success && Compress.UnZip(compressed, out fileData);
 			return success;
 		}
 
@@ -347,7 +347,7 @@ namespace Lorvinix.Remoting
 
 		private bool UserFileSaveToBase(int uporabID, long z1, long z2, string fileName, string fileExtention, long fileSize, byte[] fileData, out int? userFileID, out string errorMessage)
 		{
-            _r.RaiseDataTransfer(DataTransferMode.Read);
+            _r.RaiseDataTransfer(DataTransferMode.Write);
 			// Mono defect: an "out int?" loses its value across remoting (the client gets 0), so the contract has "out int"
 			int id;
 			bool rslt = _mediator.UserFileSave(uporabID, z1, z2, fileName, fileExtention, fileSize, fileData, out id, out errorMessage);
@@ -358,7 +358,7 @@ namespace Lorvinix.Remoting
 
         public bool UserFileDelete(int uporabID, long z1, long z2, int userFileID, out string errorMessage)
 		{
-            _r.RaiseDataTransfer(DataTransferMode.Read);
+            _r.RaiseDataTransfer(DataTransferMode.Write);
             bool rslt = _mediator.UserFileDelete(uporabID, z1, z2, userFileID, out errorMessage);
             _r.RaiseDataTransfer(DataTransferMode.None);
             return rslt;

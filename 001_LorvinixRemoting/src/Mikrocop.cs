@@ -46,7 +46,7 @@ namespace Lorvinix.Remoting
 
         public void SetDokumentMetapodatki(int UporabID, long z1, long z2, int MikrocopUstanovaID, int MikrocopDokumentID, int? CrtnaKoda, string Opomba, string Status, DateTime? SkeniranjeDatum, int? ArhivDokumentID)
         {
-            _r.RaiseDataTransfer(DataTransferMode.Read);
+            _r.RaiseDataTransfer(DataTransferMode.Write);
             _mediator.mc_SetDokumentMetapodatki(UporabID, z1, z2, MikrocopUstanovaID, MikrocopDokumentID, CrtnaKoda, Opomba, Status, SkeniranjeDatum, ArhivDokumentID);
             _r.RaiseDataTransfer(DataTransferMode.None);
         }
@@ -57,7 +57,7 @@ namespace Lorvinix.Remoting
             // only the remote call.
             byte[] fileData = StreamFile(FileName);
 
-            _r.RaiseDataTransfer(DataTransferMode.Read);
+            _r.RaiseDataTransfer(DataTransferMode.Write);
             _mediator.mc_SaveDokument(UporabID, z1, z2, fileData, SafeFileName, ArhivDokumentID);
             _r.RaiseDataTransfer(DataTransferMode.None);
         }

@@ -48,7 +48,7 @@ namespace Lorvinix.Remoting
 
         public void SetDokumentMetapodatki(int UporabID, long z1, long z2, string PostaSlovenijeUstanovaID, Guid PostaSlovenijeDokumentID, string Status, int? ArhivDokumentID)
         {
-            _r.RaiseDataTransfer(DataTransferMode.Read);
+            _r.RaiseDataTransfer(DataTransferMode.Write);
             _mediator.ps_SetDokumentMetapodatki(UporabID, z1, z2, PostaSlovenijeUstanovaID, PostaSlovenijeDokumentID, Status, ArhivDokumentID);
             _r.RaiseDataTransfer(DataTransferMode.None);
             
@@ -60,7 +60,7 @@ namespace Lorvinix.Remoting
             // only the remote call.
             byte[] fileData = StreamFile(FileName);
 
-            _r.RaiseDataTransfer(DataTransferMode.Read);
+            _r.RaiseDataTransfer(DataTransferMode.Write);
             _mediator.ps_SaveDokument(UporabID, z1, z2, fileData, SafeFileName, ArhivDokumentID);
             _r.RaiseDataTransfer(DataTransferMode.None);
         }

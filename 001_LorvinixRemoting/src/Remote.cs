@@ -417,7 +417,7 @@ namespace Lorvinix.Remoting
         {
             RaiseDataTransfer(DataTransferMode.Read);
 
-            if (im == null)
+            if (im == null && channelProvider != null)
             {
                 RegisterChannel();
                 im = channelProvider.GetActivatorObject();
@@ -494,7 +494,8 @@ namespace Lorvinix.Remoting
         public void Dispose()
         {
             UnregisterChannel();
-            channelProvider.Dispose();
+            if (channelProvider != null)
+                channelProvider.Dispose();
             channelProvider = null;
             secProvider = null;
             PostaSlovenije = null;

@@ -72,6 +72,7 @@ namespace LoPolis.Tests
 
             Assert.Equal("True 2 True Osnovna šola Primer", Vrstica(izpis, "R2"));
             Assert.Equal("True 2 True", Vrstica(izpis, "R3"));
+            Assert.Equal("True 2 2", Vrstica(izpis, "R2 RAZVOJ"));
         }
 
         [Fact]
@@ -116,6 +117,11 @@ namespace LoPolis.Tests
             Remote d = new Remote(a4, false, true);
             IUporab ud = d.UporabPrijava(a4);
             Zaslon.Izpisi("R2", d.IsCorect + " " + ud.UporabID + " " + (ud.Z1 == cm.up.Z1) + " " + d.DB.Scalar(ud.UporabID, ud.Z1, ud.Z2, "SELECT Naziv FROM dbo.Ustanova WHERE UstanovaID = 1;"));
+
+            // R2 v razvojnem nacinu: brez argumentov stevilke iz registra, z argumenti ti
+            Remote dr = new Remote(null, true, true);
+            IUporab udr = dr.UporabPrijava((string[])null);
+            Zaslon.Izpisi("R2 RAZVOJ", dr.IsCorect + " " + udr.UporabID + " " + new Remote(a4, true, true).UporabPrijava(a4).UporabID);
 
             // R3: razvojni nacin, stevilke iz registra
             Remote r3 = new Remote(null, true);
@@ -192,6 +198,7 @@ namespace LoPolis.Tests
             Assert.Equal("True True PK 10 vsebina R6", Vrstica(izpis, "R6 POT"));
             Assert.Equal("True True PK 3 1,2,3", Vrstica(izpis, "R6 BAJTI"));
             Assert.Equal("True True False", Vrstica(izpis, "R6 BRISANJE"));
+            Assert.Equal("False True", Vrstica(izpis, "R6 IZBRISANA"));
             string[] id = Vrstica(izpis, "R6 ID").Split(' ');
             Assert.Equal("0", Zaslon.Sql("SELECT count(*) FROM dbo.UserFile WHERE UserFileID IN (:'p0', :'p1')", id[0], id[1]));
         }
@@ -262,6 +269,8 @@ namespace LoPolis.Tests
             Zaslon.Izpisi("R6 BAJTI", s2 + " " + Datoteka(db, u, f2.Value, false));
             Zaslon.Izpisi("R6 BRISANJE", db.UserFileDelete(id, z1, z2, f1.Value, out napaka1) + " " + db.UserFileDelete(id, z1, z2, f2.Value, out napaka2)
                 + " " + db.UserFileDelete(id, z1, z2, f2.Value, out napaka3));
+            byte[] izbrisana;
+            Zaslon.Izpisi("R6 IZBRISANA", db.UserFileLoad(id, z1, z2, f2.Value, out izbrisana, out napaka3) + " " + (napaka3 != ""));
             Zaslon.Izpisi("R6 ID", f1 + " " + f2);
             File.Delete(pot);
 
@@ -402,7 +411,7 @@ namespace LoPolis.Tests
         }
 
         /// <summary>Zaganjalnik se prijavi s svojo kodo (cm.Prijava zapise register); vrne UporabID, Z1, Z2.</summary>
-        static string[] Zaganjalnik(string uporabnik, string geslo)
+        internal static string[] Zaganjalnik(string uporabnik, string geslo)
         {
             cm.InitializeRemote();
             MsgAction? id;

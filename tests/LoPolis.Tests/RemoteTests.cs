@@ -16,6 +16,7 @@ namespace LoPolis.Tests
             Remote r = new Remote(args, false);
 
             Assert.False(r.IsCorect);
+            r.Dispose();
         }
 
         [Theory]

@@ -52,7 +52,7 @@ namespace Lorvinix.Remoting.Utils
             }
 
             //preverjanje ravoja zaganjalniki
-            if (razvoj && dokument && arg.Length == 4 && arg[0] == "0")
+            if (razvoj && dokument && arg != null && arg.Length == 4 && arg[0] == "0")
             {
                 GetArgs = rs.SetArgs();
 
@@ -103,7 +103,7 @@ namespace Lorvinix.Remoting.Utils
                 outArgs = new string[] { GetArgs[0], GetArgs[1], GetArgs[2], "0" };
             else if (IsDebug && !IsDocSys)
                 outArgs = GetArgs;
-            else if (IsDebug && IsDocSys)
+            else if (IsDebug && IsDocSys && GetArgs != null)
             {
                 outArgs[0] = GetArgs[0];
                 outArgs[1] = GetArgs[1];
