@@ -205,6 +205,7 @@ namespace LoPolis.LoPolisMain
                                 new Logos.Mediator.Parameter("@Opis", SqlDbType.NText, exMessage.ToString()),
                                 new Logos.Mediator.Parameter("@KreUporabID", SqlDbType.Int, cm.up.UporabID),
                                 new Logos.Mediator.Parameter("@NapakaID", SqlDbType.Int, Napd));
+                            indxNapd = Napd;
                         }
                         else
                         {

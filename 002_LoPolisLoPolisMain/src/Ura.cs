@@ -105,7 +105,8 @@ namespace LoPolis.LoPolisMain
             // Zero radians points up and angles grow clockwise, because screen Y grows downward.
             // The tail runs a third of the length behind the centre: length 9 at 0 goes from
             // (10.5, 13.5) to (10.5, 1.5).
-            g.DrawLine(new Pen(Color, width), Center.X - (float)(length / 3 * Math.Sin(radians)), Center.Y + (float)(length / 3 * Math.Cos(radians)), Center.X + (float)(length * Math.Sin(radians)), Center.Y - (float)(length * Math.Cos(radians)));
+            using (Pen pen = new Pen(Color, width))
+                g.DrawLine(pen, Center.X - (float)(length / 3 * Math.Sin(radians)), Center.Y + (float)(length / 3 * Math.Cos(radians)), Center.X + (float)(length * Math.Sin(radians)), Center.Y - (float)(length * Math.Cos(radians)));
         }
     }
 }

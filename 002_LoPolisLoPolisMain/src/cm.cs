@@ -285,8 +285,9 @@ namespace LoPolis.LoPolisMain
 
                     System.Data.DataRow newRow = null;
                     // The range is inclusive from FirstSchoolYear to GetLastSchoolYear. For 2020
-                    // to 2022 it gives 2020 "2020/21", 2021 "2021/22" and 2022 "2022/23".
-                    for (Int16 i = GetLastSchoolYear(), j = FirstSchoolYear; j < i + 1; j++)
+                    // to 2022 it gives 2020 "2020/21", 2021 "2021/22" and 2022 "2022/23". With no
+                    // first year (the sentinel) it starts at CurrentSchoolYear.
+                    for (Int16 i = GetLastSchoolYear(), j = FirstSchoolYear < 0 ? CurrentSchoolYear : FirstSchoolYear; j < i + 1; j++)
                     {
                         newRow = schoolYears.NewRow();
                         newRow[0] = j;
@@ -492,17 +493,17 @@ namespace LoPolis.LoPolisMain
             for (int i = 0; i < submodules.Count; i++)
             {
                 // NewProgram users are checked against the list from GetUserModuls. Others are
-                // checked against the rights carried in up.
+                // checked against the rights carried in up. An ID counts only whole, between ';'.
                 if (NewProgram)
                 {
-                    if (UserModuls.IndexOf(submodules[i]) > -1)
+                    if ((";" + UserModuls + ";").IndexOf(";" + submodules[i] + ";") > -1)
                     {
                         return true;
                     }
                 }
                 else
                 {
-                    if (up.ModulPravica.IndexOf(submodules[i]) > -1)
+                    if ((";" + up.ModulPravica + ";").IndexOf(";" + submodules[i] + ";") > -1)
                     {
                         return true;
                     }
@@ -530,7 +531,7 @@ namespace LoPolis.LoPolisMain
 
             for (int i = 0; i < submodules.Count; i++)
             {
-                if (Catalogue.AdministratorPravice.IndexOf(submodules[i]) > -1)
+                if ((";" + Catalogue.AdministratorPravice + ";").IndexOf(";" + submodules[i] + ";") > -1)
                 {
                     return true;
                 }

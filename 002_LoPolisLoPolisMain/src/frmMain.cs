@@ -593,7 +593,7 @@ namespace LoPolis.LoPolisMain
 			}
 			else if (e.ModulID == ModuliID.RES)
 			{
-				ucModulDodatnaIzbira.Fill(Strings.Controls.Restaurant, ucMesto.lRestavracija.Image, new string[] { ModuliID.ABO, ModuliID.DLP, ModuliID.KUH, ModuliID.VOB });
+				ucModulDodatnaIzbira.Fill(Strings.Controls.Restaurant, Properties.Resources.Mesto_restavracija, new string[] { ModuliID.ABO, ModuliID.DLP, ModuliID.KUH, ModuliID.VOB });
 				postavi_ucModulDodatnaIzbira(ucMesto.lRestavracija.Location);
 			}
 			else if (e.ModulID == ModuliID.TMP)
@@ -609,12 +609,12 @@ namespace LoPolis.LoPolisMain
 				{
 					modulID = new string[] { ModuliID.TPR, ModuliID.URN };
 				}
-				ucModulDodatnaIzbira.Fill(Strings.Controls.Temple, ucMesto.lTempelj.Image, modulID);
+				ucModulDodatnaIzbira.Fill(Strings.Controls.Temple, Properties.Resources.Mesto_tempelj, modulID);
 				postavi_ucModulDodatnaIzbira(ucMesto.lTempelj.Location);
 			}
 			else if (e.ModulID == ModuliID.SOD)
 			{
-				ucModulDodatnaIzbira.Fill(Strings.Controls.School, ucMesto.lSola.Image, new string[] { ModuliID.DNV, ModuliID.SOL });
+				ucModulDodatnaIzbira.Fill(Strings.Controls.School, Properties.Resources.Mesto_sola, new string[] { ModuliID.DNV, ModuliID.SOL });
 				postavi_ucModulDodatnaIzbira(ucMesto.lSola.Location);
 			}
 			else if (e.ModulID == ModuliID.OSK)
@@ -765,8 +765,10 @@ namespace LoPolis.LoPolisMain
 						}
 
 						// Without EnableRaisingEvents, Exited never fires and the process would
-						// stay in ZagnaniModuli.
+						// stay in ZagnaniModuli. Exited comes through this form on the UI thread,
+						// after the Add below, even when the module ends at once.
 						p.EnableRaisingEvents = true;
+						p.SynchronizingObject = this;
 						p.Exited += new EventHandler(ZagnanModulIzhod);
 						p.Start();
 						ZagnaniModuli.Add(p);
@@ -855,8 +857,8 @@ namespace LoPolis.LoPolisMain
 			{
 				ZagnaniModuli.Remove((Process)sender);
 				((Process)sender).Close();
-				// Exited comes on a worker thread, so showing the window is marshalled to the UI
-				// thread. Errors, such as a disposed form, are ignored.
+				// Exited comes on the UI thread (SynchronizingObject). Errors, such as a disposed
+				// form, are ignored.
 				this.Invoke(new ModulZapriEventArgs(this.PrikaziOkno));
 			}
 			catch { }

@@ -6,16 +6,93 @@ using System.Windows.Forms;
 using LoPolis.LoPolisMain;
 using LoPolis.LoPolisMain.Common;
 using LoPolis.LoPolisMain.Uc.Mesto;
+using LoPolis.LoPolisMain.Utils;
+using Logos.Mediator.Enums;
 using Lorvinix.Remoting;
 using Xunit;
 
 namespace LoPolis.Tests
 {
     /// <summary>
-    /// Pravila zaganjalnika, na katerih stojijo njegova opravila in ki ne potrebujejo streznika.
+    /// Pravila zaganjalnika, na katerih stojijo njegova opravila; scenarij Pravila se prijavi na
+    /// streznik, drugi testi ga ne potrebujejo.
     /// </summary>
     public class LauncherRulesTests
     {
+        static readonly Lazy<string> pravila = new Lazy<string>(() => Zaslon.Pozeni("LauncherRulesTests.Pravila"));
+
+        [Fact]
+        public void RightsMatchWholeModuleIDsAndTheSchoolsRightsComeBeforeItsName()
+        {
+            Assert.Contains("USTANOVA True", pravila.Value);
+            Assert.Contains("DELNA False False False True", pravila.Value);
+        }
+
+        [Fact]
+        public void WithoutAFirstSchoolYearTheYearsStartAtTheCurrentOne()
+        {
+            int leto = int.Parse(Zaslon.Sql("SELECT dbo.GetMaxSchoolYearForUser(3)"));
+            Assert.Contains("SOLSKA LETA " + leto + "/" + ((leto + 1) % 100) + ";", pravila.Value);
+        }
+
+        [Fact]
+        public void FailedCommandReachesTheCallerAndADecimalKeepsItsPoint()
+        {
+            Assert.Contains("UKAZ napaka", pravila.Value);
+            Assert.Contains("DECIMALKA 1234.5", pravila.Value);
+        }
+
+        /// <summary>Uporabnik napacen (nov program, sola 1): pravice, solska leta in ukazi prek cm.db.</summary>
+        static void Pravila()
+        {
+            KnjiznicaTests.Zaganjalnik("napacen", "Napacen123");
+            // pravice sole, preden kdo prebere njeno ime
+            Zaslon.Izpisi("USTANOVA", cm.ModulPravicaAliImaUstanovaModul(ModuliID.SPO));
+            // modul DN (kot DNV), ki ga nimata ne uporabnik ne sola: DNV ga ne odpre
+            DataRow dn = cm.Catalogue.Moduli.NewRow();
+            dn.ItemArray = cm.Catalogue.Moduli.Rows.Find(ModuliID.DNV).ItemArray;
+            dn["ModulID"] = "DN";
+            cm.Catalogue.Moduli.Rows.Add(dn);
+            bool nov = cm.ModulPravica("DN");
+            cm.NewProgram = false;
+            Zaslon.Izpisi("DELNA", nov + " " + cm.ModulPravica("DN") + " " + cm.ModulPravicaAliImaUstanovaModul("DN") + " " + cm.ModulPravica(ModuliID.DNV));
+            cm.NewProgram = true;
+
+            try
+            {
+                cm.db.Execute("SELECT * FROM dbo.NiTabele;");
+                Zaslon.Izpisi("UKAZ", "brez napake");
+            }
+            catch (Exception)
+            {
+                Zaslon.Izpisi("UKAZ", "napaka");
+            }
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            Zaslon.Izpisi("DECIMALKA", cm.db.GetSqlStr(1234.5m));
+
+            // uporabnik brez solskih let (funkcija prvega leta vrne NULL)
+            cm.up.UporabID = 999;
+            string leta = "";
+            foreach (DataRow r in cm.SchoolYears.Rows)
+                leta += r["Name"] + ";";
+            Zaslon.Izpisi("SOLSKA LETA", leta);
+            cm.up.UporabID = 3;
+            cm.Odjava();
+        }
+
+        [Fact]
+        public void DecryptReplacesALongerOutputFile()
+        {
+            string vhod = Path.GetTempFileName(), izhod = Path.GetTempFileName();
+            File.WriteAllBytes(vhod, Crypto.Encrypt(new byte[] { 1, 2, 3 }, "geslo"));
+            File.WriteAllBytes(izhod, new byte[100]);
+
+            Crypto.Decrypt(vhod, izhod, "geslo");
+
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(izhod));
+            File.Delete(vhod);
+            File.Delete(izhod);
+        }
         [Theory]
         [InlineData("abcde1", "")]
         [InlineData("šččžž1", "")]
@@ -90,6 +167,8 @@ namespace LoPolis.Tests
             Assert.Equal(4, spremembe);
 
             uc.SelectedValue = (short)2023;
+            Assert.Equal(1, uc.SelectedIndex);
+            uc.SelectedValue = null;
             Assert.Equal(1, uc.SelectedIndex);
         }
 

@@ -129,6 +129,7 @@ namespace LoPolis.Tests
 
             Assert.Contains("PAKET SOD: Dnevnik, Šolska evidenca", izpis);
             Assert.Contains("X False", izpis);
+            Assert.Contains("PAKET RES: Abonenti, Dobavnice, Kuhinja, Vodenje blaga", izpis);
             Assert.Contains("PAKET TMP: Tedenske priprave, Urnik", izpis);
             Assert.Contains("PRIJAVLJEN 2 Janez Horvat", izpis);
             Assert.EndsWith("KONEC", izpis.Trim());
@@ -147,6 +148,11 @@ namespace LoPolis.Tests
                     Console.WriteLine("PAKET SOD: " + string.Join(", ", Vrstice(izbira).ConvertAll(v => Zaslon.Polje<Label>(v, "lIme").Text)));
                     Klikni(izbira, "lX");
                     Console.WriteLine("X " + izbira.Visible);
+                    // ploscica paketa (zgradba na zemljevidu nima slike)
+                    foreach (Control p in Zaslon.Polje<Control>(f, "ucModuliPloscice").Controls)
+                        if ((string)p.Tag == "RES")
+                            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { EventArgs.Empty });
+                    Console.WriteLine("PAKET RES: " + string.Join(", ", Vrstice(izbira).ConvertAll(v => Zaslon.Polje<Label>(v, "lIme").Text)));
                     Klikni(mesto, "lTempelj");
                     List<Control> vrstice = Vrstice(izbira);
                     Console.WriteLine("PAKET TMP: " + string.Join(", ", vrstice.ConvertAll(v => Zaslon.Polje<Label>(v, "lIme").Text)));

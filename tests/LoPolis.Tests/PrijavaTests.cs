@@ -119,7 +119,7 @@ namespace LoPolis.Tests
             Assert.Contains("Message: Preskusna napaka", Zaslon.Sql("SELECT Opis FROM dbo.NAD_Napaka WHERE NapakaID = :'p0'", int.Parse(stevilka)));
             Assert.EndsWith("KONEC", izpis.Trim());
 
-            Zaslon.Pozeni("PrijavaTests.NapakaPopravek");
+            Assert.Contains(oznaka + stevilka + "\n", Zaslon.Pozeni("PrijavaTests.NapakaPopravek"));
             Assert.Contains("Message: Popravek;%" + stevilka, Zaslon.Sql("SELECT Opis FROM dbo.NAD_Napaka WHERE NapakaID = :'p0'", stevilka));
         }
 

@@ -96,10 +96,8 @@ namespace LoPolis.LoPolisMain.Common
                     administratorPravice = "";
                     if (cm.NewProgram)
                     {
-                        // Filled only by the UstanovaNaziv getter, so UstanovaNaziv must be read
-                        // before this property. If it is read first, the result is the empty
-                        // string, and that empty string stays cached.
-                        if (userOrganizationString != null && userOrganizationString.Length > 0)
+                        // Filled only by the UstanovaNaziv getter, so UstanovaNaziv is read first.
+                        if (UstanovaNaziv != null && userOrganizationString != null && userOrganizationString.Length > 0)
                         {
                             DataTable dt = cm.db.GetDataTable("SELECT * FROM dbo.GetOrganizationModuls(@userOrganizationString);", new Parameter("@userOrganizationString", SqlDbType.NVarChar, userOrganizationString));
                             string rights = "";

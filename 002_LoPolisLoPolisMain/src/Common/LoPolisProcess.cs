@@ -66,9 +66,9 @@ namespace LoPolis.LoPolisMain.Common
 
             string exeFile = rowModul["Naziv"].ToString();
 
-            // Naziv must contain a dot, or Remove gets -1 and throws. For example, "Modul.Adm.exe"
-            // becomes "Modul.Adm", which matches ProcessName, since ProcessName has no extension.
-            return AliTaProgramTece(exeFile.Remove(exeFile.LastIndexOf('.')));
+            // For example, "Modul.Adm.exe" becomes "Modul.Adm", which matches ProcessName, since
+            // ProcessName has no extension; a Naziv without a dot stays as it is.
+            return AliTaProgramTece(System.IO.Path.GetFileNameWithoutExtension(exeFile));
         }
 
 
@@ -295,10 +295,15 @@ namespace LoPolis.LoPolisMain.Common
                     if (IsLoPolisProcess(moduleName, false) != null)
                     {
                         // CloseMainWindow returns false when there is no main window, so the
-                        // process is killed instead. Any exception ends the loop, and the
-                        // remaining processes stay open.
-                        if (!process.CloseMainWindow())
-                            process.Kill();
+                        // process is killed instead. A process that cannot be closed is passed
+                        // over, and the loop goes on with the others.
+                        try
+                        {
+                            if (!process.CloseMainWindow())
+                                process.Kill();
+                        }
+                        catch
+                        {}
                     }
                 }
             }

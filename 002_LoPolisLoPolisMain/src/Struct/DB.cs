@@ -32,8 +32,7 @@ namespace LoPolis.LoPolisMain.Struct
         }
 
         /// <summary>
-        /// Every overload passes its arguments straight to r.DB. Service errors reach the caller
-        /// everywhere except Execute(String).
+        /// Every overload passes its arguments straight to r.DB. Service errors reach the caller.
         /// </summary>
         public Object Scalar(String CommandText, params Logos.Mediator.Parameter[] parameters)
         {
@@ -62,16 +61,7 @@ namespace LoPolis.LoPolisMain.Struct
 
         public int Execute(String CommandText)
         {
-            // Only this overload catches errors. A failed command returns 0, which cannot be told
-            // apart from a command that affected no rows.
-            try
-            {
-                return r.DB.Execute(UporabID, z1, z2, CommandText);
-            }
-            catch
-            {
-                return 0;
-            }
+            return r.DB.Execute(UporabID, z1, z2, CommandText);
         }
         #region **Procedures**
         public int ExecuteProcedure(String ProcedureName, Logos.Mediator.Parameter[] inputParameters, ref Logos.Mediator.Parameter[] outputParameters)
@@ -171,9 +161,9 @@ namespace LoPolis.LoPolisMain.Struct
                         valStr = ((DateTime)val).ToString();
                         break;
                     case "System.Decimal":
-                        // Drops every '.' and turns ',' into the decimal point, so 1234,5 becomes
-                        // 1234.5. It relies on the current culture writing a comma decimal.
-                        valStr = val.ToString().Replace(".", "").Replace(",", ".");
+                        // Written with the invariant culture, so 1234,5 becomes 1234.5 whatever the
+                        // current culture.
+                        valStr = ((Decimal)val).ToString(System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     case "System.Boolean":
                         // true becomes 1 and false becomes 0.

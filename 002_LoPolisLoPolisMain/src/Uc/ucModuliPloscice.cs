@@ -39,6 +39,8 @@ namespace LoPolis.LoPolisMain.Uc {
 
         private void fill() {
             DataTable dt = cm.Catalogue.TilesModules.Copy();
+            // No tiles: no grid to divide into.
+            if (dt.Rows.Count == 0) return;
 
             Size grid = preferredGridSize(dt.Rows.Count);
 

@@ -57,28 +57,30 @@ namespace LoPolis.LoPolisMain.Utils
 
         public static void Decrypt(string fileIn, string fileOut, string Password)
         {
-            FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-            FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
-
-            PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password,
-            new byte[] {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00,
-                            0x00, 0x00, 0x00, 0x00});
-            Rijndael alg = Rijndael.Create();
-            alg.Key = pdb.GetBytes(32);
-            alg.IV = pdb.GetBytes(16);
-            CryptoStream cs = new CryptoStream(fsOut, alg.CreateDecryptor(), CryptoStreamMode.Write);
-
-            int bufferSize = 1024 * 4;
-            byte[] buffer = new byte[bufferSize];
-            int readBytes = 0;
-            do
+            // Create replaces an existing output file; both files are closed also when decrypting fails.
+            using (FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read))
+            using (FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write))
             {
-                readBytes = fsIn.Read(buffer, 0, bufferSize);
-                cs.Write(buffer, 0, readBytes);
-            } while (readBytes != 0);
+                PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password,
+                new byte[] {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00,
+                                0x00, 0x00, 0x00, 0x00});
+                Rijndael alg = Rijndael.Create();
+                alg.Key = pdb.GetBytes(32);
+                alg.IV = pdb.GetBytes(16);
+                CryptoStream cs = new CryptoStream(fsOut, alg.CreateDecryptor(), CryptoStreamMode.Write);
 
-            cs.Close();
-            fsIn.Close();
+                int bufferSize = 1024 * 4;
+                byte[] buffer = new byte[bufferSize];
+                int readBytes = 0;
+                do
+                {
+                    readBytes = fsIn.Read(buffer, 0, bufferSize);
+                    cs.Write(buffer, 0, readBytes);
+                } while (readBytes != 0);
+
+                cs.Close();
+                fsIn.Close();
+            }
         }
 	}
 }

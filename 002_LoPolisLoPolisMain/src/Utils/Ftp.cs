@@ -23,9 +23,9 @@ namespace LoPolis.LoPolisMain.Utils
                 //Get the responce stream and write it to the file
                 using (Stream responseStream = response.GetResponseStream())
                 {
-                    // Append adds to whatever already sits at fileDL. FileFolder is joined by
+                    // Create replaces whatever already sits at fileDL. FileFolder is joined by
                     // plain concatenation: "<dir>\tmp" + "x.zip" downloads to <dir>\tmpx.zip.
-                    using (FileStream fileStream = new FileStream(fileDL, FileMode.Append))
+                    using (FileStream fileStream = new FileStream(fileDL, FileMode.Create))
                     {
                         // Buffer for read bytes. Set to 1KB
                         byte[] byteBuffer = new byte[1024];

@@ -133,15 +133,17 @@ namespace LoPolis.LoPolisMain.Utils
             try
             {
                 string xBasePath = "" + basepath + "\\" + _path;
-                RegistryKey rK = Registry.CurrentUser.CreateSubKey(xBasePath);
-                if (rK == null)
+                using (RegistryKey rK = Registry.CurrentUser.CreateSubKey(xBasePath))
                 {
+                    if (rK == null)
+                    {
+                        return true;
+                    }
+                    // Only the value is removed and the key is created if absent; a missing value
+                    // throws, giving false.
+                    rK.DeleteValue(_key);
                     return true;
                 }
-                // Only the value is removed and the key is created if absent; a missing value
-                // throws, giving false.
-                rK.DeleteValue(_key);
-                return true;
             }
             catch
             {

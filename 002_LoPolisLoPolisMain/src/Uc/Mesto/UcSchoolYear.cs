@@ -27,6 +27,9 @@ namespace LoPolis.LoPolisMain.Uc.Mesto
             get { return dataSource; }
             set
             {
+                // A new table is selected afresh from index 0.
+                if (dataSource != value)
+                    selectedIndex = -1;
                 dataSource = value;
                 if (selectedIndex == -1)
                     SelectedIndex = 0;
@@ -111,6 +114,9 @@ namespace LoPolis.LoPolisMain.Uc.Mesto
             if (DisplayMember == null)
                 return -1;
             if (ValueMember == null)
+                return -1;
+            // A null value matches no row.
+            if (selectedValue == null)
                 return -1;
             // The value goes into the filter as bare text. For example, ValueMember "Id" and value
             // 5 give "Id = 5".

@@ -60,7 +60,7 @@ namespace LoPolis.LoPolisMain.Uc.Mesto
                 // Walking from the end keeps indexes valid while removing; only module rows go,
                 // the icon and note labels stay.
                 Control ctrl = flp.Controls[i - 1];
-                if (ctrl.GetType() == typeof(ucModulDodatnaIzbira_modul)) flp.Controls.Remove(ctrl);
+                if (ctrl.GetType() == typeof(ucModulDodatnaIzbira_modul)) { flp.Controls.Remove(ctrl); ctrl.Dispose(); }
             }
             lIkona.Image = ikona;
             lIkona.Size = ikona.Size;

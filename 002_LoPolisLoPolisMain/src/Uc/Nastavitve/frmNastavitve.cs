@@ -32,7 +32,8 @@ namespace LoPolis.LoPolisMain.Uc.Nastavitve
             // Glede na pravice uporabnika lahko skrejemo posamezne module
             if (!cm.ModulPravica("SLT"))
             {
-                foreach (TreeNode tn in tvMain.Nodes)
+                // A copy of the nodes, so removing one does not change the collection being walked.
+                foreach (TreeNode tn in new System.Collections.ArrayList(tvMain.Nodes))
                     if (tn.Name == "tvnSolskoLeto")
                         tvMain.Nodes.Remove(tn);
             }

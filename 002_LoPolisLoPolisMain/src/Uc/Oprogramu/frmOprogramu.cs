@@ -297,6 +297,8 @@ namespace LoPolis.LoPolisMain.Uc.Oprogramu {
             Bitmap image = new Bitmap(this.Width, this.Height);
             Graphics backGraphic = Graphics.FromImage(image);
             backGraphic.FillRectangle(backBrush, new Rectangle(0, 0, this.Width, this.Height));
+            backGraphic.Dispose();
+            backBrush.Dispose();
             this.BackgroundImage = image;
             this.BackgroundImageLayout = ImageLayout.Stretch;
         }
@@ -326,6 +328,7 @@ namespace LoPolis.LoPolisMain.Uc.Oprogramu {
             Uc.VerzijeModulov.frmVerzijeModulov f = new Uc.VerzijeModulov.frmVerzijeModulov();
             // Modal, so the wait cursor stays on this form until the dialog closes.
             f.ShowDialog();
+            f.Dispose();
             this.Cursor = Cursors.Default;
         }
 

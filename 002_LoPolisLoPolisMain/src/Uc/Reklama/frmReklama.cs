@@ -131,12 +131,13 @@ namespace LoPolis.LoPolisMain.Uc.Reklama
                 // The update runs before the existence check, so the check sees the file as it is
                 // after the update.
                 Updater.UpdateFile(drReklama);
-                // If the file is absent, nothing opens and the method still returns true, so no
-                // warning is shown.
+                // If the file is absent, nothing opens and false brings the warning.
                 if (File.Exists(file))
                 {
                     Process.Start(file);
                 }
+                else
+                    return false;
             }
             catch (Exception ex)
             {
