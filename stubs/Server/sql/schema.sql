@@ -429,7 +429,7 @@ LANGUAGE sql STABLE AS $$
     JOIN dbo._LoPolisMODUL m ON m.ModulID = mp.ModulID
     JOIN dbo.Uporab u ON u.UporabID = $1
     WHERE mp.ModulID = '_OS' OR m.CheckIfUserHasPermission IS FALSE OR u.Administrator
-       OR position(mp.ModulID IN u.ModulPravica) > 0
+       OR mp.ModulID = ANY (string_to_array(u.ModulPravica, ';'))
     ORDER BY mp.ModulID, p.LoPolisPrerequisiteID
 $$;
 
