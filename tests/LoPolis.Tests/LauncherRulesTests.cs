@@ -93,6 +93,7 @@ namespace LoPolis.Tests
             File.Delete(vhod);
             File.Delete(izhod);
         }
+
         [Theory]
         [InlineData("abcde1", "")]
         [InlineData("šččžž1", "")]

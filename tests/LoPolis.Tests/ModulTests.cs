@@ -151,7 +151,7 @@ namespace LoPolis.Tests
                     // ploscica paketa (zgradba na zemljevidu nima slike)
                     foreach (Control p in Zaslon.Polje<Control>(f, "ucModuliPloscice").Controls)
                         if ((string)p.Tag == "RES")
-                            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { EventArgs.Empty });
+                            Klikni(p);
                     Console.WriteLine("PAKET RES: " + string.Join(", ", Vrstice(izbira).ConvertAll(v => Zaslon.Polje<Label>(v, "lIme").Text)));
                     Klikni(mesto, "lTempelj");
                     List<Control> vrstice = Vrstice(izbira);
@@ -380,8 +380,13 @@ namespace LoPolis.Tests
         /// <summary>Kot uporabnik: miska gre na kontrolo (zgradba na zemljevidu dobi sliko), nato klik.</summary>
         static void Klikni(Control c, string ime)
         {
+            Klikni(Zaslon.Polje<Control>(c, ime));
+        }
+
+        static void Klikni(Control c)
+        {
             foreach (string dogodek in new[] { "OnMouseEnter", "OnClick" })
-                typeof(Control).GetMethod(dogodek, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Zaslon.Polje<Control>(c, ime), new object[] { EventArgs.Empty });
+                typeof(Control).GetMethod(dogodek, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
         static bool Zapri(Form f)
