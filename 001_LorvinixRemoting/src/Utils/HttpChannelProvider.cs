@@ -5,7 +5,7 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Http;
 using System.Runtime.Serialization.Formatters;
-using Mediator = Logos.Mediator;
+using Logos.Mediator;
 
 namespace Lorvinix.Remoting.Utils
 {
@@ -76,7 +76,7 @@ namespace Lorvinix.Remoting.Utils
                     // Mono ne zna zavarovati HttpChannel-a; brez registracije bi klici sli skozi privzeti SOAP kanal
                     ChannelServices.RegisterChannel(channel, false);
                 }
-                RemotingConfiguration.RegisterWellKnownClientType(typeof(Mediator.IMediator), url);
+                RemotingConfiguration.RegisterWellKnownClientType(typeof(IMediator), url);
             }
             catch (Exception)
             {
@@ -99,9 +99,9 @@ namespace Lorvinix.Remoting.Utils
             }
         }
 
-        public Mediator.IMediator GetActivatorObject()
+        public IMediator GetActivatorObject()
         {
-            return (Mediator.IMediator)Activator.GetObject(typeof(Mediator.IMediator), url);
+            return (IMediator)Activator.GetObject(typeof(IMediator), url);
         }
 
         public void Dispose()
