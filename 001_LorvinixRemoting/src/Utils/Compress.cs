@@ -25,7 +25,7 @@ namespace Lorvinix.Remoting.Utils
                     using (ZipOutputStream s = new ZipOutputStream(ms))
                     {
                         ZipEntry entry = new ZipEntry(fileName);
-                        s.PutNextEntry(new ZipEntry(fileName));
+                        s.PutNextEntry(entry);
                         int sourceBytes;
                         byte[] buffer = new byte[2048];
                         do
@@ -64,7 +64,7 @@ namespace Lorvinix.Remoting.Utils
                     using (ZipOutputStream s = new ZipOutputStream(ms))
                     {
                         ZipEntry entry = new ZipEntry(fileName);
-                        s.PutNextEntry(new ZipEntry(fileName));
+                        s.PutNextEntry(entry);
                         int sourceBytes;
                         byte[] buffer = new byte[2048];
                         do
@@ -100,7 +100,6 @@ namespace Lorvinix.Remoting.Utils
                     ZipEntry theEntry;
                     while ((theEntry = s.GetNextEntry()) != null)
                     {
-                        string directoryName = Path.GetDirectoryName(theEntry.Name);
                         string fileName = Path.GetFileName(theEntry.Name);
 
                         if (fileName != String.Empty)
