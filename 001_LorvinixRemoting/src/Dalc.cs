@@ -333,16 +333,14 @@ namespace Lorvinix.Remoting
 			// The stored size is the uncompressed length on disk, not the length of zipData.
 			long fileSize = new FileInfo(filePath).Length;
 			byte[] zipData = Compress.Zip(filePath);
-			bool success = UserFileSaveToBase(uporabID, z1, z2, fileName, fileExtention, fileSize, zipData,  out userFileID, out errorMessage);
-			return success;
+			return UserFileSaveToBase(uporabID, z1, z2, fileName, fileExtention, fileSize, zipData,  out userFileID, out errorMessage);
 		}
 
 		public bool UserFileSave(int uporabID, long z1, long z2, string fileName, string fileExtention, long fileSize, byte[] fileData, out int? userFileID, out string errorMessage)
 		{
 			// fileSize is sent exactly as the caller gives it and is not computed from fileData.
 			byte[] zipData = Compress.Zip(fileData);
-			bool success = UserFileSaveToBase(uporabID, z1, z2, fileName, fileExtention, fileSize, zipData, out userFileID, out errorMessage);
-			return success;
+			return UserFileSaveToBase(uporabID, z1, z2, fileName, fileExtention, fileSize, zipData, out userFileID, out errorMessage);
 		}
 
 		private bool UserFileSaveToBase(int uporabID, long z1, long z2, string fileName, string fileExtention, long fileSize, byte[] fileData, out int? userFileID, out string errorMessage)
