@@ -19,7 +19,7 @@ namespace LoPolis.LoPolisMain
         /// </summary>
         internal static Logos.Mediator.Enums.DbCountry DbCountry = Logos.Mediator.Enums.DbCountry.Slovenia;
         internal static Logos.Mediator.Enums.DbName DbName = Logos.Mediator.Enums.DbName.Slovenia;
-        internal static Logos.Mediator.Enums.CultureId CurrentCultureId = Logos.Mediator.Enums.CultureId.Slovenian;
+        internal static Logos.Mediator.Enums.CultureId CurrentCultureId = Logos.Mediator.Enums.CultureId.Slovenian_;
 
         [STAThread]
 		

@@ -74,7 +74,7 @@ namespace LoPolis.LoPolisMain
 
 			ni.BalloonTipText = Strings.Controls.MessageWhenMinimized;
 
-			if (Program.DbCountry != Logos.Mediator.Enums.DbCountry.Slovenija)
+			if (Program.DbCountry != Logos.Mediator.Enums.DbCountry.Slovenia)
 			{
 				tsddbPomoc.DropDownItems.Remove(tsmiPodpora_SpletnaStran);
 			}

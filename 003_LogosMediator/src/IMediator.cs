@@ -4,7 +4,7 @@ using System.Data;
 namespace Logos.Mediator
 {
     /// <summary>
-    /// Pogodba med programi in streznikom (.NET Remoting). Clani so zapisani po klicih v Lorvinix.Remoting.
+    /// Pogodba med programi in streznikom (.NET Remoting).
     /// </summary>
     public interface IMediator
     {

@@ -8,22 +8,14 @@ namespace Logos.Mediator.Enums
         lopolis = 3
     }
 
-    /// <summary>
-    /// Ista drzava pod dvema imenoma.
-    /// </summary>
     public enum DbCountry
     {
-        Slovenia = 0,
-        Slovenija = Slovenia
+        Slovenia = 0
     }
 
-    /// <summary>
-    /// Ista kultura pod dvema imenoma.
-    /// </summary>
     public enum CultureId : byte
     {
-        Slovenian = 0,
-        Slovenian_ = Slovenian,
+        Slovenian_ = 0,
         Serbian_ = 1
     }
 
