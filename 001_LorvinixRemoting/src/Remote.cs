@@ -234,7 +234,7 @@ namespace Lorvinix.Remoting
             RaiseDataTransfer(DataTransferMode.None);
         }
         /// <summary>
-        /// Sprememba gesla, ne_uporabljamo_v_LoPolis_1_4_6
+        /// Sprememba gesla, ne uporabljamo v LoPolis 1.4.6
         /// </summary>
         /// <param name="UporabID"></param>
         /// <param name="z1"></param>
@@ -361,7 +361,7 @@ namespace Lorvinix.Remoting
         }
 
         /// <summary>
-        /// Ne_uporabljamo 
+        /// Ne uporabljamo 
         /// </summary>
         /// <returns></returns>
         public object UpdateMainProgram()
@@ -410,7 +410,7 @@ namespace Lorvinix.Remoting
         }
 
         /// <summary>
-        /// Preveri ali je aktivna_komunikacija_z_LoPolis_Remoting
+        /// Preveri ali je aktivna komunikacija z LoPolis Remoting
         /// </summary>
         /// <returns></returns>
         public bool IsConnection()
