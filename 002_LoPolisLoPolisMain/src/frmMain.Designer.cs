@@ -10,7 +10,6 @@ using Logos.Mediator.Enums;
 
 namespace LoPolis.LoPolisMain
 {
-	// Methods: InitializeComponent
 	partial class frmMain : System.Windows.Forms.Form
 	{
 		

@@ -34,12 +34,12 @@ namespace LoPolis.LoPolisMain
 
 			// The size is read while AutoSize is still on, then frozen. The status strip height is
 			// added so the strip does not cover the map.
-			int write_width = this.Width;
-			int write_height = this.Height;
+			int sirina = this.Width;
+			int visina = this.Height;
 
 			this.AutoSize = false;
-			this.Width = write_width;
-			this.Height = write_height + ss.Height;
+			this.Width = sirina;
+			this.Height = visina + ss.Height;
 
 			hideWhenMinimized = true;
 			allowWindowMinimized = true;
@@ -705,9 +705,9 @@ namespace LoPolis.LoPolisMain
 				if (ModulID == ModuliID.BAN) ProgramBankaPreveriPot();
 				if (ModulID == ModuliID.VOB) ProgramVodenjeBlagaPreveriPot();
 
-				// UpdateFiles overwrites style. 0 passes no arguments, 3 passes the user ID and
+				// UpdateFiles sets style: 0 passes no arguments, 3 passes the user ID and
 				// Z1/Z2, and 4 adds " 0". Any other value returns false without starting.
-				int style = 3;
+				int style;
 				string run = Updater.UpdateFiles(ModulID, out style);
 				Application.DoEvents();
 				
