@@ -144,7 +144,7 @@ namespace LoPolis.LoPolisMain.Common
 
                 foreach (Process process in processlist)
                 {
-                    mn = process.ProcessName.ToString().ToUpper();
+                    mn = process.ProcessName.ToUpper();
                     // Names are uppercased so they match the uppercase exclusions in
                     // IsLoPolisModulExe.
                     moduleName = IsLoPolisProcess(mn, true);
@@ -290,7 +290,7 @@ namespace LoPolis.LoPolisMain.Common
 
                 foreach (Process process in processlist)
                 {
-                    moduleName = process.ProcessName.ToString().ToUpper();
+                    moduleName = process.ProcessName.ToUpper();
                     // IsLoPolisModulExe excludes LOPOLIS_1, so this launcher never closes itself.
                     if (IsLoPolisProcess(moduleName, false) != null)
                     {

@@ -207,7 +207,7 @@ namespace LoPolis.LoPolisMain.Common
                 {
                     string targetPath = TargetFolder + "\\" + System.IO.Path.GetFileName(files[i]);
                     DeleteFile(targetPath);
-                    System.IO.File.Move(files[i], TargetFolder + "\\" + System.IO.Path.GetFileName(files[i]));
+                    System.IO.File.Move(files[i], targetPath);
                 }
                 catch
                 {
