@@ -102,7 +102,7 @@ namespace LoPolis.LoPolisMain
                     is64bit = CheckOSBitness.Is64BitOperatingSystem();
                 }
 
-                return new System.Nullable<bool>(is64bit.Value);
+                return is64bit;
             }
         }
 
@@ -408,7 +408,7 @@ namespace LoPolis.LoPolisMain
             // The second call must use the same encrypted password as the first. The extra
             // argument is the Base64 certificate for certificate logons, otherwise up1.Parm,
             // encrypted in both cases.
-            IUporab up2 = r.UporabPrijava(Uporabnik, geslok, AliJeCertifikatnaPrijava(up1.TipPrijaveID) ? Crypto.Encrypt(userCertString) : Crypto.Encrypt((Object)up1.Parm));
+            IUporab up2 = r.UporabPrijava(Uporabnik, geslok, AliJeCertifikatnaPrijava(up1.TipPrijaveID) ? Crypto.Encrypt(userCertString) : Crypto.Encrypt(up1.Parm));
             if ((up2.MsgAction > -1))
             {
                 ErrorID = (MsgAction)up2.MsgAction;
@@ -449,10 +449,10 @@ namespace LoPolis.LoPolisMain
         /// <returns></returns>
         public static String ModulName(String ModulID)
         {
-            DataRow dataTableModuli = Catalogue.Moduli.Rows.Find(ModulID);
-            if (dataTableModuli != null)
+            DataRow drModul = Catalogue.Moduli.Rows.Find(ModulID);
+            if (drModul != null)
             {
-                return dataTableModuli["Ime"].ToString();
+                return drModul["Ime"].ToString();
             }
             return "";
         }
@@ -818,11 +818,11 @@ namespace LoPolis.LoPolisMain
         public static Boolean IsAdministrator(Int32 organizationId)
         {
             // ISNULL turns a null flag into false. A null result from Scalar also reads as false.
-            Object isAdministratorId = db.Scalar(@"SELECT ISNULL(IsAdministrator, CAST(0 AS bit))
+            Object isAdministrator = db.Scalar(@"SELECT ISNULL(IsAdministrator, CAST(0 AS bit))
 FROM            dbo.UserOrganization2
 WHERE        (UserID = @UserID) AND (OrganizationID = @OrganizationID);", new Parameter("UserID", db.UpID), new Parameter("OrganizationID", organizationId));
 
-            return isAdministratorId != null && (Boolean)isAdministratorId;
+            return isAdministrator != null && (Boolean)isAdministrator;
         }
 
         #endregion
@@ -875,7 +875,7 @@ WHERE        (UserID = @UserID) AND (OrganizationID = @OrganizationID);", new Pa
             {
                 UserCerString = null;
                 // All certificate failures use error code 2 with a fixed Slovenian message.
-                ErrorID = (MsgAction)(Int16)2;
+                ErrorID = MsgAction.PonovnaPrijava;
                 ErrorString = "Napaka pri preverjanju digitalnega potrdila.\n\n\nPodrobnosti:\nDigitalno potrdilo ni bilo izbrano.";
                 return false;
             }
@@ -889,7 +889,7 @@ WHERE        (UserID = @UserID) AND (OrganizationID = @OrganizationID);", new Pa
             catch (Exception exc)
             {
                 UserCerString = null;
-                ErrorID = (MsgAction)(Int16)2;
+                ErrorID = MsgAction.PonovnaPrijava;
                 ErrorString = "Napaka pri preverjanju digitalnega potrdila.\n\n\nPodrobnosti:\n" + exc.Message;
                 return false;
             }
@@ -897,7 +897,7 @@ WHERE        (UserID = @UserID) AND (OrganizationID = @OrganizationID);", new Pa
             // The raw certificate is sent Base64-encoded. ErrorID -1 signals no error.
             UserCerString = Convert.ToBase64String(foundCertificate.RawData);
 
-            ErrorID = (MsgAction)(Int16)(-1);
+            ErrorID = MsgAction.UspesnaPrijava;
             ErrorString = "";
 
             return true;
@@ -952,7 +952,7 @@ WHERE        (UserID = @UserID) AND (OrganizationID = @OrganizationID);", new Pa
         /// <summary>
         /// Int16.MinValue is the "not loaded" sentinel for all three school-year fields.
         /// </summary>
-        private static short schoolYear = -32768;
+        private static short schoolYear = Int16.MinValue;
         private static short firstSchoolYear = Int16.MinValue;
         private static short lastSchoolYear = Int16.MinValue;
         public static bool NewProgram = false;
