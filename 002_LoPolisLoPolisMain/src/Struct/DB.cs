@@ -140,22 +140,22 @@ namespace LoPolis.LoPolisMain.Struct
         /// </summary>
         public String GetSqlStr(Object val)
         {
-            String valStr, nullVal;
+            String valStr, quote;
 
             Type valType = val.GetType();
 
-            nullVal = "";
+            quote = "";
             if (val != System.DBNull.Value)
             {
                 switch (valType.FullName)
                 {
                     case "System.String":
-                        nullVal = "'";
+                        quote = "'";
                         // Trims and doubles single quotes, so " it's " becomes 'it''s'.
                         valStr = ((String)val).Trim().Replace("'", "''");
                         break;
                     case "System.DateTime":
-                        nullVal = "'";
+                        quote = "'";
                         // Formatted with the current culture, so the server has to accept that
                         // date format.
                         valStr = ((DateTime)val).ToString();
@@ -179,7 +179,7 @@ namespace LoPolis.LoPolisMain.Struct
                 valStr = "NULL";
             }
             // Only strings and dates are quoted. NULL, numbers and booleans stay bare.
-            return nullVal + valStr + nullVal;
+            return quote + valStr + quote;
 
         }
 
