@@ -22,7 +22,6 @@ namespace LoPolis.LoPolisMain.Utils
                 ZipEntry entry;
                 while ((entry = zipinput.GetNextEntry()) != null)
                 {
-                    string dirpath = System.IO.Path.GetDirectoryName(entry.Name);
                     string filename = Path.GetFileName(entry.Name);
                     if (filename != String.Empty)
                     {
@@ -72,7 +71,6 @@ namespace LoPolis.LoPolisMain.Utils
                     ZipEntry entry;
                     while ((entry = zipinput.GetNextEntry()) != null)
                     {
-                        string dirpath = System.IO.Path.GetDirectoryName(entry.Name);
                         string filename = Path.GetFileName(entry.Name);
                         if (filename != String.Empty)
                         {
@@ -138,7 +136,7 @@ namespace LoPolis.LoPolisMain.Utils
                     using (ZipOutputStream zop = new ZipOutputStream(buffstr))
                     {
                         ZipEntry entry = new ZipEntry(filename_OnlyName);
-                        zop.PutNextEntry(new ZipEntry(filename_OnlyName));
+                        zop.PutNextEntry(entry);
 
                         int size;
                         byte[] buffer = new byte[2048];
