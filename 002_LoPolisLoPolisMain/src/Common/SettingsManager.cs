@@ -39,7 +39,7 @@ namespace LoPolis.LoPolisMain.Common
             {
                 try
                 {
-                    WinReg.SetVal("LoPolis", @"Nastavitve\OSN", "Ye", (object)value);
+                    WinReg.SetVal("LoPolis", @"Nastavitve\OSN", "Ye", value);
                 }
                 catch
                 {
@@ -323,7 +323,7 @@ namespace LoPolis.LoPolisMain.Common
             {
                 try
                 {
-                    WinReg.SetVal("LoPolis", "Enviroment", "15", value as byte?);
+                    WinReg.SetVal("LoPolis", "Enviroment", "15", value);
                 }
                 catch
                 {                  

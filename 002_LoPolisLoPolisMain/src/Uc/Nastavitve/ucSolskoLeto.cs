@@ -126,7 +126,7 @@ namespace LoPolis.LoPolisMain.Uc.Nastavitve
                     dr[0] = i;
                     // Label is the year plus the last two digits of the next year, for example
                     // 2023 becomes "2023/24".
-                    dr[1] = (i.ToString() + System.Convert.ToString('/') + System.Convert.ToString(i + 1).Substring(2,2));
+                    dr[1] = (i.ToString() + "/" + System.Convert.ToString(i + 1).Substring(2,2));
                     DtSchoolYear.Rows.Add(dr);
                 }
             }
@@ -172,7 +172,7 @@ namespace LoPolis.LoPolisMain.Uc.Nastavitve
             // This year appears only in the prompt. The procedure receives just the organization
             // and the user.
             short newSchoolYear = (short)(cm.CurrentSchoolYear + 1);
-            string SugSolskoLeto = newSchoolYear.ToString() + System.Convert.ToString('/') + System.Convert.ToString(newSchoolYear + 1).Substring(2, 2);
+            string SugSolskoLeto = newSchoolYear.ToString() + "/" + System.Convert.ToString(newSchoolYear + 1).Substring(2, 2);
 
             // Refresh visibility, set in Fill from the institution-type query, also picks which
             // transfer description the prompt shows.
