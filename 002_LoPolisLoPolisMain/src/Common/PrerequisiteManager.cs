@@ -188,20 +188,20 @@ namespace LoPolis.LoPolisMain.Common
             if (keyName == null || valueName == null || keyName == DBNull.Value || valueName == DBNull.Value)
                 return true;
 
-            object name = null;
+            object registryValue = null;
 
             try
             {
                 // Registry.GetValue returns the null default when the key or the value does not
                 // exist. An exception, for example from an unknown root key, also leaves null, and
                 // null counts as not installed.
-                name = Microsoft.Win32.Registry.GetValue((string)keyName, (string)valueName, null);
+                registryValue = Microsoft.Win32.Registry.GetValue((string)keyName, (string)valueName, null);
             }
             catch
             {
             }
 
-            if (name == null)
+            if (registryValue == null)
                 return false;
 
             return true;

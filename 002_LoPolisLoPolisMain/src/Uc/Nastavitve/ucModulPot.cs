@@ -28,16 +28,16 @@ namespace LoPolis.LoPolisMain.Uc.Nastavitve
             TagModul = tag;
 
             // Stays null for any other tag, which clears both fields below.
-            string modul = null;
+            string pot = null;
 
             switch (tag)
             {
                 case NastavitveTreeViewNodeTag.ModulBanka:
-                    modul = SettingsManager.BankaPot;
+                    pot = SettingsManager.BankaPot;
                     Modul = Strings.Controls.Bank;
                     break;
                 case NastavitveTreeViewNodeTag.ModulSkladisce:
-                    modul = SettingsManager.SkladiscePot;
+                    pot = SettingsManager.SkladiscePot;
                     Modul = Strings.Controls.VOD;
                     break;
             }
@@ -45,10 +45,10 @@ namespace LoPolis.LoPolisMain.Uc.Nastavitve
             gbModulPot.Text = Strings.Controls.PathToTheBootFile + " " + Modul.ToUpper() + ":";
             ofd.Title = Strings.Controls.SelectFileToRun + " " + Modul;
 
-            if (modul != null)
+            if (pot != null)
             {
-                tbPot.Text = modul;
-                lDatoteka.Text = Path.GetFileName(modul);
+                tbPot.Text = pot;
+                lDatoteka.Text = Path.GetFileName(pot);
             }
             else
             {
