@@ -14,7 +14,7 @@ namespace LoPolis.LoPolisMain.Uc.Mesto
     public class ucModulDodatnaIzbira : UserControl
     {
 
-        private frmMain.ucMestoEventHandler f;
+        private frmMain.ucMestoEventHandler MestoClickEvent;
         public event frmMain.ucMestoEventHandler MestoClick
         {
            // Synchronized locks this instance so concurrent subscribe and unsubscribe calls cannot
@@ -22,22 +22,22 @@ namespace LoPolis.LoPolisMain.Uc.Mesto
            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                f += value;
+                MestoClickEvent += value;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                f -= value;
+                MestoClickEvent -= value;
             }
         }
 
         public virtual void ModulClick(ucMestoEventArgs e)
         {
             // With no subscribers the click is dropped.
-            if ((f != null))
+            if ((MestoClickEvent != null))
             {
-                f(this, e);
+                MestoClickEvent(this, e);
             }
         }
         private IContainer components;

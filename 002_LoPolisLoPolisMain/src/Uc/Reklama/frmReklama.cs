@@ -102,8 +102,7 @@ namespace LoPolis.LoPolisMain.Uc.Reklama
 
         private void bPredstavitev_Click(object sender, EventArgs e)
         {
-            var res = GetFile();
-            if (!res)
+            if (!GetFile())
             {
                 MessageBox.Show(Errors.FileIsNotCurrentlyPossibleToRun + ".", Errors.Warning, MessageBoxButtons.OK,
                                 MessageBoxIcon.Warning);

@@ -10,6 +10,7 @@ using System.IO;
 using System.Windows.Forms;
 using LoPolis.LoPolisMain;
 using LoPolis.LoPolisMain.Struct;
+using LoPolis.LoPolisMain.Enums;
 #endregion
 
 namespace LoPolis.LoPolisMain.Uc.VerzijeModulov {
@@ -106,8 +107,8 @@ namespace LoPolis.LoPolisMain.Uc.VerzijeModulov {
                                              "WHERE     (dbo._LoPolisModulDatoteka.Tip = @Exe) OR\r\n" +
                                              "                      (dbo._LoPolisModulDatoteka.Tip = @Exe2);",
                                              new Logos.Mediator.Parameter[] {
-                                                 new Logos.Mediator.Parameter("@Exe", SqlDbType.TinyInt, (byte)1),
-                                                 new Logos.Mediator.Parameter("@Exe2", SqlDbType.TinyInt, (byte)4)
+                                                 new Logos.Mediator.Parameter("@Exe", SqlDbType.TinyInt, (byte)LoPolisModulDatotekaTip.Exe),
+                                                 new Logos.Mediator.Parameter("@Exe2", SqlDbType.TinyInt, (byte)LoPolisModulDatotekaTip.Exe2)
                                              },
                                              "t");
 
